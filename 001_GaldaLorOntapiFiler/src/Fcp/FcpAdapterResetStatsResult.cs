@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+
+namespace GaldaLor.Ontapi.Filer.Fcp
+{
+	///<remarks/>
+	[XmlRoot("results")]
+	public class FcpAdapterResetStatsResult : ApiResult
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+
+namespace GaldaLor.Ontapi.Filer.File
+{
+	///<remarks/>
+	[XmlRoot("results")]
+	public class FileCreateDirectoryResult : ApiResult
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+using GaldaLor.Ontapi.Validate;
+
+
+namespace GaldaLor.Ontapi.Filer.Volume {
+    /// <summary>
+    /// Empty reply to volume-rename.
+    /// </summary>
+    [XmlRoot("results")]    public class VolumeRenameResult : ApiResult {
+    }
+}
