@@ -433,22 +433,22 @@ namespace GaldaLor.SystemCenter
                 // never missing from the request.
                 if (this.CloneInSameLUN == true)
                 {
-                    clonerequest.Data[(int)ScCloneOptionsTags._clone_in_same_lun, Types._str] = "true";
+                    clonerequest.Data[ScCloneOptionsTags._clone_in_same_lun, Types._str] = "true";
                 }
                 else
                 {
-                    clonerequest.Data[(int)ScCloneOptionsTags._clone_in_same_lun, Types._str] = "false";
+                    clonerequest.Data[ScCloneOptionsTags._clone_in_same_lun, Types._str] = "false";
                 }
 
                 // ValidateInput only lets an empty base VM name through with -JustCloneVHD. The
                 // slot then holds the literal "false".
                 if (!string.IsNullOrEmpty(BaseVMName))
                 {
-                    clonerequest.Data[(int)ScCloneOptionsTags._clone_base_name, Types._str] = this.BaseVMName;
+                    clonerequest.Data[ScCloneOptionsTags._clone_base_name, Types._str] = this.BaseVMName;
                 }
                 else
                 {
-                    clonerequest.Data[(int)ScCloneOptionsTags._clone_base_name, Types._str] = "false";
+                    clonerequest.Data[ScCloneOptionsTags._clone_base_name, Types._str] = "false";
                 }
 
                 #endregion

@@ -20,7 +20,9 @@ namespace GaldaLor.SystemCenter
         OperationNotStarted,
         OperationProgress,
         OperationFailed,
-        OperationAborted
+        OperationAborted,
+        // Success as some cmdlets name it: the same value as OperationDone.
+        OperationSucceeded = OperationDone
     };
     /// <summary>
     /// Delegators call back through this on their own threads, so implementers must guard shared

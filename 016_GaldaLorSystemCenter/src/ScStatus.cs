@@ -45,5 +45,15 @@ namespace GaldaLor.SystemCenter
         eInformation,
         [EnumMember]
         eDebugInformation,
+        // Names the callers use for the values above; no EnumMember, so the data contract keeps
+        // one name per value.
+        Success = eSuccess,
+        SUCCESS = eSuccess,
+        ScStatusSuccess = eSuccess,
+        ScStatusFailed = eError,
+        Pending = eIdle,
+        Running = eExecutionOn,
+        Debug = eDebugInformation,
+        DEBUG = eDebugInformation,
     }
 }
