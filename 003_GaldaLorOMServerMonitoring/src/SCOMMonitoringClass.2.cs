@@ -9,7 +9,7 @@ using GaldaLor.Ontapi.Filer.Volume;
 using GaldaLor.Ontapi.Filer.Aggregate;
 using GaldaLor.Ontapi.Filer.Disk;
 using GaldaLor.Ontapi.Filer.Cluster;
-using GaldaLor.Ontapi.Filer.System;
+using GaldaLor.Ontapi.Filer.SystemApi;
 using GaldaLor.Ontapi.Filer.Snap;
 using GaldaLor.Ontapi.Filer.Initiator;
 using Ontap.FasSystem;

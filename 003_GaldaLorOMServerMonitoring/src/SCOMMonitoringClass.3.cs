@@ -17,7 +17,7 @@ using GaldaLor.Ontapi.Filer.Disk;
 using GaldaLor.Ontapi.Filer.Qtree;
 using GaldaLor.Ontapi.Filer.Ses73;
 using GaldaLor.Ontapi.Filer.Snapmirror;
-using GaldaLor.Ontapi.Filer.System;
+using GaldaLor.Ontapi.Filer.SystemApi;
 using GaldaLor.Ontapi.Filer.Volume;
 
 namespace GaldaLor.OM.Server.Monitoring

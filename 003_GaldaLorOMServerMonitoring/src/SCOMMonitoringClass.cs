@@ -19,7 +19,7 @@ using GaldaLor.Ontapi;
 using GaldaLor.Ontapi.Filer;
 using GaldaLor.Ontapi.Filer.Aggr;
 using GaldaLor.Ontapi.Filer.Cf;
-using GaldaLor.Ontapi.Filer.System;
+using GaldaLor.Ontapi.Filer.SystemApi;
 
 namespace GaldaLor.OM.Server.Monitoring
 {
@@ -527,13 +527,13 @@ namespace GaldaLor.OM.Server.Monitoring
             else
             {
                 SystemInfo systemInfo = ZAPIUtils.GetSystemInfo(filer);
-                if (filer.Protocol == ServerProtocol.Http)
+                if (filer.Protocol == ServerProtocol.HTTP)
                 {
                     sb.Append(string.Format(loc("controllerConnectionHttpArg"), systemInfo.SystemName));
                     eventType = EventLogEntryType.Warning;
                     filerEvent = AppWatchFilerEvent.FILER_CONNECTION_HTTP;
                 }
-                else if (filer.Protocol == ServerProtocol.Https)
+                else if (filer.Protocol == ServerProtocol.HTTPS)
                 {
                     sb.Append(string.Format(loc("controllerConnectionHttpsArg"), systemInfo.SystemName));
                     eventType = EventLogEntryType.Information;

@@ -24,7 +24,7 @@ using GaldaLor.Ontapi.Filer.Lun;
 using GaldaLor.Ontapi.Filer.Lun73;
 using GaldaLor.Ontapi.Filer.Qtree;
 using GaldaLor.Ontapi.Filer.Ses73;
-using GaldaLor.Ontapi.Filer.System;
+using GaldaLor.Ontapi.Filer.SystemApi;
 using GaldaLor.Ontapi.Filer.Vfiler;
 using GaldaLor.Ontapi.Filer.Volume;
 

@@ -26,7 +26,7 @@ using GaldaLor.Ontapi.Filer.Cf;
 using GaldaLor.Ontapi.Filer.Disk;
 using GaldaLor.Ontapi.Filer.Qtree;
 using GaldaLor.Ontapi.Filer.Ses73;
-using GaldaLor.Ontapi.Filer.System;
+using GaldaLor.Ontapi.Filer.SystemApi;
 using GaldaLor.Ontapi.Filer.Volume;
 using GaldaLor.Ontapi.Filer.Vfiler;
 

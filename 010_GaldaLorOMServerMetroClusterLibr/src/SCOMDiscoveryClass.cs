@@ -21,7 +21,7 @@ using GaldaLor.Ontapi.Filer.Aggr;
 using GaldaLor.Ontapi.Filer.Controller;
 using GaldaLor.Ontapi.Filer.Disk;
 using GaldaLor.Ontapi.Filer.License;
-using GaldaLor.Ontapi.Filer.System;
+using GaldaLor.Ontapi.Filer.SystemApi;
 
 namespace GaldaLor.OM.Server.MetroCluster.Library {
     /// <summary>

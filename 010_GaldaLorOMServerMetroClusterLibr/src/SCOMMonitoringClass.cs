@@ -24,7 +24,7 @@ namespace GaldaLor.OM.Server.MetroCluster.Library {
     using GaldaLor.Ontapi.Filer.Disk;
     using GaldaLor.Ontapi.Filer.Aggr;
     using GaldaLor.Ontapi.Filer.Cf;
-    using GaldaLor.Ontapi.Filer.System;
+    using GaldaLor.Ontapi.Filer.SystemApi;
     using GaldaLor.Ontapi.Filer.Volume;
     using GaldaLor.OM.Server.Utility;
 

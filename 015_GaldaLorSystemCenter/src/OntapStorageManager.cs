@@ -4,7 +4,7 @@ using GaldaLor.Ontapi.Filer;
 using Clone = GaldaLor.Ontapi.Filer.Clone;
 using Lun = GaldaLor.Ontapi.Filer.Lun;
 using License = GaldaLor.Ontapi.Filer.License;
-using OntapSystem = GaldaLor.Ontapi.Filer.System;
+using OntapSystem = GaldaLor.Ontapi.Filer.SystemApi;
 
 namespace GaldaLor.SystemCenter
 {

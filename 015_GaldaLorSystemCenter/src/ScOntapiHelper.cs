@@ -8,7 +8,7 @@ using GaldaLor.Ontapi.Filer.Fcp;
 using GaldaLor.Ontapi.Filer.Iscsi;
 using GaldaLor.Ontapi.Filer.Lun73;
 using GaldaLor.Ontapi.Filer.Igroup;
-using GaldaLor.Ontapi.Filer.System;
+using GaldaLor.Ontapi.Filer.SystemApi;
 using System.Text.RegularExpressions;
 using LunApi = GaldaLor.Ontapi.Filer.Lun;
 

@@ -1,6 +1,7 @@
 namespace GaldaLor.Ontapi.Filer.Lun {
     using System.Xml.Serialization;
     using GaldaLor.Ontapi.Filer;
+    using GaldaLor.Ontapi.Filer.Lun73;
     using System.Web;
     
     

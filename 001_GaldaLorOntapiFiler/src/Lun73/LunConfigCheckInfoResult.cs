@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 using GaldaLor.Ontapi.Validate;
+using GaldaLor.Ontapi.Filer.Lun;
 
 
 namespace GaldaLor.Ontapi.Filer.Lun73 {

@@ -3,6 +3,7 @@ namespace GaldaLor.Ontapi.Filer.Ses73;
 using System;
 using GaldaLor.Ontapi.Validate;
 using System.Xml.Serialization;
+using GaldaLor.Ontapi.Filer.Ses;
 
 /// <summary>
 /// Reply describing one shelf: its bays, firmware revisions and shelf type.

@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 using GaldaLor.Ontapi.Validate;
+using GaldaLor.Ontapi.Filer.Nfs;
 
 
 namespace GaldaLor.Ontapi.Filer.Snaplock {

@@ -4,7 +4,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using log4net;
 
-namespace GaldaLor.Ontapi.Filer.System {
+namespace GaldaLor.Ontapi.Filer.SystemApi {
     /// <summary type="complexType">
     /// <para>
     /// Information about an API.

@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 using GaldaLor.Ontapi.Validate;
 
 
-namespace GaldaLor.Ontapi.Filer.System {
+namespace GaldaLor.Ontapi.Filer.SystemApi {
     /// <summary>
     /// Reply to system-api-list. Each entry is read from a system-api-info child.
     /// </summary>

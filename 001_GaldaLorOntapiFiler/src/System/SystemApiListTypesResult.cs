@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 using GaldaLor.Ontapi.Validate;
 
 
-namespace GaldaLor.Ontapi.Filer.System {
+namespace GaldaLor.Ontapi.Filer.SystemApi {
     /// <summary>
     /// Reply to system-api-list-types. Entries are read from system-api-type-entry-info children.
     /// </summary>

@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 using GaldaLor.Ontapi.Validate;
 
 
-namespace GaldaLor.Ontapi.Filer.System {
+namespace GaldaLor.Ontapi.Filer.SystemApi {
     /// <summary>
     /// Takes no parameters; only the root element is sent.
     /// </summary>

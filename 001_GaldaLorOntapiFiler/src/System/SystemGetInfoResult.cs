@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 using GaldaLor.Ontapi.Validate;
 
 
-namespace GaldaLor.Ontapi.Filer.System {
+namespace GaldaLor.Ontapi.Filer.SystemApi {
     /// <summary>
     /// Reply to system-get-info. The single system-info record is Required.
     /// </summary>

@@ -17,7 +17,7 @@ using GaldaLor.OM.Library;
 using GaldaLor.Ontapi.Filer;
 using GaldaLor.Ontapi.Filer.Qtree;
 using GaldaLor.Ontapi.Filer.Snapmirror;
-using GaldaLor.Ontapi.Filer.System;
+using GaldaLor.Ontapi.Filer.SystemApi;
 using GaldaLor.Ontapi.Filer.Volume;
 using GaldaLor.OM.Library.CustomExceptions;
 using GaldaLor.OM.Library.DB;

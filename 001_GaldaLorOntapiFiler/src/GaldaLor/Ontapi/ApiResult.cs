@@ -1,0 +1,25 @@
+using System.Xml.Serialization;
+
+namespace GaldaLor.Ontapi
+{
+    /// <summary>
+    /// Base of every reply. The reply's root element is always &lt;results&gt;; its attributes
+    /// status ("passed" or "failed"), reason and errno (0 when the call passed) are read here,
+    /// the payload elements by the subclass.
+    /// </summary>
+    [XmlRoot("results")]
+    public class ApiResult : NaSerializable
+    {
+        public const string StatusPassed = "passed";
+        public const string StatusFailed = "failed";
+
+        [XmlAttribute("status")]
+        public string APIStatus { get; set; }
+
+        [XmlAttribute("reason")]
+        public string FailureReason { get; set; }
+
+        [XmlAttribute("errno")]
+        public int Errno { get; set; }
+    }
+}
