@@ -10,6 +10,7 @@ using System.Management;
 using System.Runtime.InteropServices;
 using System.Text;
 using GaldaLor.Ontapi;
+using GaldaLor.Ontapi.Filer;
 
 namespace GaldaLor.SystemCenter
 {
