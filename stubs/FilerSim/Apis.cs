@@ -30,7 +30,7 @@ namespace FilerSim
         public string Need(string name)
         {
             string value = Arg(name);
-            if (string.IsNullOrEmpty(value)) throw new SimFault("EINVALIDINPUTERROR", name + " is required");
+            if (string.IsNullOrEmpty(value)) throw new SimFault("EINVALIDINPUT", name + " is required");
             return value;
         }
 
@@ -52,6 +52,13 @@ namespace FilerSim
         {
             if (name != null && name.StartsWith("/vol/")) name = name.Substring(5).Split('/')[0];
             return Named("volumes", "name", name, "EVOLUMEDOESNOTEXIST", "Volume");
+        }
+
+        public XElement OnlineVolume(string name)
+        {
+            XElement volume = Volume(name);
+            if ((string)volume.Element("state") != "online") throw new SimFault("EVOLUMEOFFLINE", "Volume " + name + " is offline");
+            return volume;
         }
 
         public XElement Lun(string path)
@@ -98,7 +105,7 @@ namespace FilerSim
         /// <summary>Finds a SnapMirror relationship by destination on this controller.</summary>
         private static XElement Relationship(Call c)
         {
-            return c.Named("snapmirror", "destination-location", c.Need("destination-location"), "EINVALIDINPUTERROR", "SnapMirror destination");
+            return c.Named("snapmirror", "destination-location", c.Need("destination-location"), "EINVALIDINPUT", "SnapMirror destination");
         }
 
         private static long Bytes(string size)
@@ -154,11 +161,11 @@ namespace FilerSim
             {
                 XElement cf = c.Ctrl.Element("cf-status");
                 if (cf == null || !IsTrue((string)cf.Element("is-enabled")))
-                    throw new SimFault("ECLUSTERNOTENABLED", "Cluster failover is not enabled");
+                    throw new SimFault("EINVALIDINPUT", "Cluster failover is not enabled");
                 XElement partner = c.Sim.Controller((string)cf.Element("partner"));
                 bool partnerUp = partner != null && (string)partner.Attribute("up") != "false";
                 if (partnerUp && !IsTrue(c.Arg("force")))
-                    throw new SimFault("ETAKEOVERINPROGRESS", "Partner is up; takeover needs force");
+                    throw new SimFault("EINVALIDINPUT", "Partner is up; takeover needs force");
                 // The survivor serves its partner; the partner reads as down.
                 c.Set(cf, "state", "TAKEOVER");
                 c.Set(cf, "is-interconnect-up", false);
@@ -197,10 +204,16 @@ namespace FilerSim
                 if (option == null) options.Add(option = new XElement("volume-option-info", new XElement("name", name)));
                 c.Set(option, "value", c.Arg("option-value") ?? "");
             },
-            ["volume-autosize-get"] = (c, r) => Children(r, c.Volume(c.Need("volume")).Element("autosize")),
+            ["volume-autosize-get"] = (c, r) =>
+            {
+                XElement volume = c.OnlineVolume(c.Need("volume"));
+                if (volume.Element("options")?.Elements().Any(o => (string)o.Element("name") == "snapmirrored" && (string)o.Element("value") == "on") == true)
+                    throw new SimFault("EINTERNALERROR", "Autosize is not supported on a SnapMirror destination volume");
+                Children(r, volume.Element("autosize"));
+            },
             ["volume-autosize-set"] = (c, r) =>
             {
-                XElement volume = c.Volume(c.Need("volume"));
+                XElement volume = c.OnlineVolume(c.Need("volume"));
                 XElement autosize = volume.Element("autosize");
                 if (autosize == null) volume.Add(autosize = new XElement("autosize"));
                 foreach (string name in new[] { "is-enabled", "maximum-size", "increment-size" })
@@ -208,7 +221,7 @@ namespace FilerSim
             },
             ["volume-size"] = (c, r) =>
             {
-                XElement volume = c.Volume(c.Need("volume"));
+                XElement volume = c.OnlineVolume(c.Need("volume"));
                 long total = (long)volume.Element("size-total");
                 string newSize = c.Arg("new-size");
                 if (newSize != null)
@@ -216,7 +229,7 @@ namespace FilerSim
                     long bytes = Bytes(newSize.TrimStart('+', '-'));
                     total = newSize.StartsWith("+") ? total + bytes : newSize.StartsWith("-") ? total - bytes : bytes;
                     long used = (long?)volume.Element("size-used") ?? 0;
-                    if (total <= used) throw new SimFault("EVOLUMESIZE", "New size is below the used space");
+                    if (total <= used) throw new SimFault("EINVALIDINPUT", "New size is below the used space");
                     c.Set(volume, "size-total", total);
                     c.Set(volume, "size-available", total - used);
                     c.Set(volume, "percentage-used", (int)Math.Round(used * 100.0 / total));
@@ -245,7 +258,7 @@ namespace FilerSim
             {
                 string name = c.Need("name");
                 XElement attr = c.Lun(c.Need("path")).Element("attributes")?.Elements().FirstOrDefault(a => (string)a.Attribute("name") == name);
-                if (attr == null) throw new SimFault("EVDISK_ERROR_NO_SUCH_ATTRIBUTE", "No attribute " + name);
+                if (attr == null) throw new SimFault("EINVALIDINPUT", "No attribute " + name);
                 r.Add(new XElement("value", (string)attr.Attribute("value")));
             },
 
@@ -267,7 +280,7 @@ namespace FilerSim
             {
                 string name = c.Arg("disk");
                 r.Add(Copy("disk-details", name == null ? c.Records("disks")
-                    : new[] { c.Named("disks", "name", name, "EDISKNOTFOUND", "Disk") }));
+                    : new[] { c.Named("disks", "name", name, "EINVALIDINPUT", "Disk") }));
             },
             ["disk-sanown-list-info"] = (c, r) =>
             {
@@ -303,13 +316,15 @@ namespace FilerSim
 
         private static void SetSis(Call c, string state, string status)
         {
-            XElement volume = c.Volume(c.Need("path"));
+            XElement volume = c.OnlineVolume(c.Need("path"));
+            bool licensed = c.Records("licenses").Any(l => (string)l.Element("service") == "a_sis" && IsTrue((string)l.Element("is-licensed")));
+            if (!licensed) throw new SimFault("ELICENSE_NOT_FOUND", "a_sis is not licensed");
             XElement sis = volume.Element("sis");
             if (sis == null) volume.Add(sis = new XElement("sis"));
             XElement info = sis.Element("sis-info");
             if (info == null) sis.Add(info = new XElement("sis-info", new XElement("state", "disabled")));
             if (state == null && (string)info.Element("state") != "enabled")
-                throw new SimFault("ESISNOTENABLED", "Deduplication is not enabled on " + (string)volume.Element("name"));
+                throw new SimFault("EINVALIDINPUT", "Deduplication is not enabled on " + (string)volume.Element("name"));
             if (state != null) c.Set(info, "state", state);
             c.Set(info, "status", status);
         }
@@ -319,7 +334,7 @@ namespace FilerSim
         {
             XElement relationship = Relationship(c);
             if (required != null && (string)relationship.Element("state") != required && (string)relationship.Element("status") != required)
-                throw new SimFault("EINVALIDINPUTERROR", "Relationship is not " + required);
+                throw new SimFault("EINVALIDINPUT", "Relationship is not " + required);
             // The source controller keeps a copy of the relationship too.
             foreach (XElement copy in c.Sim.Relationships((string)relationship.Element("destination-location")))
             {
