@@ -204,7 +204,7 @@ namespace FilerSim
         {
             results.SetAttributeValue("status", "failed");
             results.SetAttributeValue("reason", reason);
-            results.SetAttributeValue("errno", Errno.Number(errno));
+            results.SetAttributeValue("errno", GaldaLor.Ontapi.Filer.ErrnoException.GetErrno(errno));
             return results;
         }
 
