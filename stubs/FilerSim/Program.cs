@@ -53,7 +53,8 @@ namespace FilerSim
         private readonly string statePath;
         private readonly int? port;
         private readonly object gate = new object();
-        private readonly List<HttpListener> listeners = new List<HttpListener>();
+        private readonly Dictionary<string, HttpListener> listeners = new Dictionary<string, HttpListener>();
+        private Timer watcher;
         private XDocument state;
         private DateTime stamp;
 
@@ -68,26 +69,60 @@ namespace FilerSim
         public void Start()
         {
             Load();
-            foreach (XElement controller in state.Root.Elements("controller"))
+            Reconcile();
+            // People and tests may edit the file while the simulator runs (e.g. mark a controller down).
+            watcher = new Timer(_ =>
             {
-                int p = port ?? (int?)controller.Attribute("port") ?? (int?)state.Root.Attribute("port") ?? 80;
-                string prefix = "http://" + (string)controller.Attribute("address") + ":" + p + ApiPath + "/";
-                var listener = new HttpListener();
-                listener.Prefixes.Add(prefix);
-                listener.Start();
-                listeners.Add(listener);
-                Prefixes.Add(prefix);
-                string address = (string)controller.Attribute("address");
-                var thread = new Thread(() => Serve(listener, address)) { IsBackground = true };
-                thread.Start();
+                lock (gate)
+                {
+                    if (File.GetLastWriteTimeUtc(statePath) != stamp) Load();
+                    Reconcile();
+                }
+            }, null, 1000, 1000);
+        }
+
+        /// <summary>Listens for every controller that is up, and stops listening for one that is down (up="false").</summary>
+        private void Reconcile()
+        {
+            lock (gate)
+            {
+                foreach (XElement controller in state.Root.Elements("controller"))
+                {
+                    string address = (string)controller.Attribute("address");
+                    bool up = (string)controller.Attribute("up") != "false";
+                    HttpListener listener;
+                    listeners.TryGetValue(address, out listener);
+                    if (up && listener == null)
+                    {
+                        int p = port ?? (int?)controller.Attribute("port") ?? (int?)state.Root.Attribute("port") ?? 80;
+                        string prefix = "http://" + address + ":" + p + ApiPath + "/";
+                        listener = new HttpListener();
+                        listener.Prefixes.Add(prefix);
+                        listener.Start();
+                        listeners[address] = listener;
+                        if (!Prefixes.Contains(prefix)) Prefixes.Add(prefix);
+                        var thread = new Thread(() => Serve(listener, address)) { IsBackground = true };
+                        thread.Start();
+                    }
+                    else if (!up && listener != null)
+                    {
+                        listeners.Remove(address);
+                        listener.Close();
+                    }
+                }
             }
         }
 
         public void Dispose()
         {
-            foreach (HttpListener listener in listeners)
+            lock (gate)
             {
-                try { listener.Close(); } catch (Exception) { }
+                if (watcher != null) watcher.Dispose();
+                foreach (HttpListener listener in listeners.Values)
+                {
+                    try { listener.Close(); } catch (Exception) { }
+                }
+                listeners.Clear();
             }
         }
 
@@ -123,7 +158,6 @@ namespace FilerSim
             string reply;
             lock (gate)
             {
-                // People and tests may edit the file while the simulator runs (e.g. mark a controller down).
                 if (File.GetLastWriteTimeUtc(statePath) != stamp) Load();
                 XElement controller = state.Root.Elements("controller").First(c => (string)c.Attribute("address") == address);
                 if ((string)controller.Attribute("up") == "false")
