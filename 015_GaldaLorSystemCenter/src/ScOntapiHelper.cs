@@ -84,8 +84,8 @@ namespace GaldaLor.SystemCenter
                 // An IPv4 address is preferred. If the host resolves only to other families, the
                 // stored name is used to connect instead. A DNS failure is rethrown and is not
                 // retried.
-                System.Net.IPHostEntry hostEntry = System.Net.Dns.GetHostEntry(myStorageSystem.SystemName);
-                foreach (System.Net.IPAddress ip in hostEntry.AddressList)
+                // GetHostAddresses takes an address as it is; GetHostEntry would look its name up.
+                foreach (System.Net.IPAddress ip in System.Net.Dns.GetHostAddresses(myStorageSystem.SystemName))
                 {
                     if (ip.AddressFamily.ToString() == System.Net.Sockets.ProtocolFamily.InterNetwork.ToString())
                     {

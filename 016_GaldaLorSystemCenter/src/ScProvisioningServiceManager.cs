@@ -22,8 +22,7 @@ namespace GaldaLor.SystemCenter
 
         /// <summary>
         /// Creates the LUN (OS type hyper_v), maps it to the server's igroup, then brings the disk
-        /// up on the host: partition, NTFS format, mount point. A failure after the LUN exists
-        /// destroys it again.
+        /// up on the host: partition, NTFS format, mount point.
         /// </summary>
         public ScCreateStorageResponse CreateStorage(ScCreateStorageRequest request)
         {
@@ -47,15 +46,6 @@ namespace GaldaLor.SystemCenter
             }
             catch (Exception ex)
             {
-                try
-                {
-                    ScOntapiHelper.UnmapLun(filer, request.Server, request.LunPath);
-                    ScOntapiHelper.DestroyLun(filer, request.Server, request.LunPath, true);
-                }
-                catch (Exception cleanup)
-                {
-                    LogManager.Log("ScProvisioningServiceManager::CreateStorage: cleanup failed", cleanup);
-                }
                 ScExceptionHandler.ProcessScError("Create storage failed for " + request.LunPath.FilerName + ":" + request.LunPath.LunPath + ".", ex);
             }
             LogManager.Log("ScProvisioningServiceManager::CreateStorage-Exit");
