@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.ServiceModel;
 using GaldaLor.Ontapi;
 using GaldaLor.Utilities;
@@ -42,15 +40,13 @@ namespace GaldaLor.SystemCenter.Tests
         }
 
         /// <summary>
-        /// The cmdlets in PowerShell 7 (PWSH, else .tools/pwsh of the work tree): add, list, the
-        /// whitespace rule, remove, and removing an unknown system.
+        /// The cmdlets in PowerShell 7: add, list, the whitespace rule, remove, and removing an
+        /// unknown system.
         /// </summary>
         [Fact]
         public void Cmdlets_InPowerShell()
         {
-            string module = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaldaLor.SystemCenter.dll");
-            string output = RunPwsh(
-                "Import-Module '" + module + "'\n" +
+            string output = Pwsh.Run(
                 "Add-StorageSystemCredential " + System + " root secret\n" +
                 "try { Add-StorageSystemCredential " + System + " 'ro ot' secret } catch { 'refused: ' + $_ }\n" +
                 "Get-StorageSystemCredential\n" +
@@ -62,37 +58,6 @@ namespace GaldaLor.SystemCenter.Tests
             Assert.DoesNotContain("secret", output.Replace("root secret", ""));
             Assert.Contains("Successfully removed the <" + System + "> StorageSystem.", output);
             Assert.Contains("StorageSystem <" + System + "> is not found in the repository", output);
-        }
-
-        private static string RunPwsh(string script)
-        {
-            string pwsh = Environment.GetEnvironmentVariable("PWSH");
-            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); pwsh == null && dir != null; dir = dir.Parent)
-            {
-                if (File.Exists(Path.Combine(dir.FullName, ".tools/pwsh")))
-                    pwsh = Path.Combine(dir.FullName, ".tools/pwsh");
-            }
-            Assert.True(pwsh != null, "PowerShell 7.6.10 not found: dotnet tool install --tool-path .tools PowerShell --version 7.6.10");
-            string scriptFile = Path.GetTempFileName() + ".ps1";
-            File.WriteAllText(scriptFile, script);
-            try
-            {
-                ProcessStartInfo info = new ProcessStartInfo(pwsh, "-NoProfile -NonInteractive -File \"" + scriptFile + "\"");
-                info.UseShellExecute = false;
-                info.RedirectStandardOutput = true;
-                info.RedirectStandardError = true;
-                info.EnvironmentVariables["NO_COLOR"] = "1";
-                using (Process process = Process.Start(info))
-                {
-                    string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
-                    Assert.True(process.WaitForExit(120000), "pwsh did not finish");
-                    return output;
-                }
-            }
-            finally
-            {
-                File.Delete(scriptFile);
-            }
         }
     }
 
