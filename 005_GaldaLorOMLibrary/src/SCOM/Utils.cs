@@ -11,7 +11,7 @@ using Microsoft.EnterpriseManagement.Common;
 using Microsoft.EnterpriseManagement.Configuration;
 using Microsoft.EnterpriseManagement.ConnectorFramework;
 using Microsoft.EnterpriseManagement.Monitoring;
-using GaldaLor.OM.Library.SCOM.Credentials;
+using GaldaLor.OM.Server.Utility.Credentials;
 using GaldaLor.OM.Library.ZAPI;
 using CMonitoringObject = Microsoft.EnterpriseManagement.Monitoring.MonitoringObject;
 using GaldaLor.OM.Library.Generated.DataONTAP;

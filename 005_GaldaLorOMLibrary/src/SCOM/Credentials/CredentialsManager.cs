@@ -9,10 +9,11 @@ using Microsoft.EnterpriseManagement.Monitoring;
 using log4net;
 using GaldaLor.OM.Library.Generated.DataONTAP;
 using GaldaLor.OM.Library.Logger;
+using GaldaLor.OM.Library.SCOM;
 using System.Reflection;
 using System.Text;
 
-namespace GaldaLor.OM.Library.SCOM.Credentials
+namespace GaldaLor.OM.Server.Utility.Credentials
 {
     public class CredentialsManager
     {

@@ -6,7 +6,7 @@ using GaldaLor.OM.Library.Logger;
 using System.Text.RegularExpressions;
 using log4net;
 using System.Reflection;
-namespace GaldaLor.OM.Library.SCOM.Credentials
+namespace GaldaLor.OM.Server.Utility.Credentials
 {
     public class FilerCreds
     {
