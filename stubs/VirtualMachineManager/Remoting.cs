@@ -25,20 +25,3 @@ namespace Microsoft.VirtualManager.Remoting
         SCSI = 1
     }
 }
-
-// The callers import these namespaces without using anything from them; they exist here so the
-// imports resolve.
-namespace Microsoft.VirtualManager.TM.Remoting
-{
-    internal static class NamespaceDoc { }
-}
-
-namespace Microsoft.VirtualManager.SystemContracts
-{
-    internal static class NamespaceDoc { }
-}
-
-namespace Microsoft.Hosting.SystemCenter.Cloning
-{
-    internal static class NamespaceDoc { }
-}
