@@ -1,0 +1,433 @@
+// Stands in for the Operations Manager SDK (Microsoft.EnterpriseManagement.Monitoring) and the
+// management server behind it: monitoring objects read from the store, new objects built by
+// discovery code, relationships, criteria and performance data.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Linq;
+using Microsoft.EnterpriseManagement.Configuration;
+
+namespace Microsoft.EnterpriseManagement.Monitoring
+{
+    public enum HealthState
+    {
+        Uninitialized = 0,
+        Success = 1,
+        Warning = 2,
+        Error = 3,
+    }
+
+    /// <summary>An object of the management group as read from the server (a snapshot of its values).</summary>
+    public class PartialMonitoringObject
+    {
+        internal readonly ManagementGroup Group;
+        internal readonly MonitoringClass Class;
+        internal readonly Dictionary<Guid, object> Values;
+
+        internal PartialMonitoringObject(ManagementGroup group, ObjectRecord record)
+        {
+            Group = group;
+            Class = record.Class;
+            Values = new Dictionary<Guid, object>(record.Values);
+            Id = record.Id;
+            HealthState = record.Health;
+            LastModified = record.LastModified;
+        }
+
+        public Guid Id { get; private set; }
+        public HealthState HealthState { get; private set; }
+        public DateTime LastModified { get; private set; }
+
+        /// <summary>The key values of the object, as the server names it.</summary>
+        public string Name
+        {
+            get { return ObjectNaming.NameOf(Group.Definition, Class, Values); }
+        }
+
+        public string DisplayName
+        {
+            get { return ObjectNaming.DisplayNameOf(Group.Definition, Values) ?? Name; }
+        }
+
+        public string FullName
+        {
+            get { return Class.Name + ":" + Name; }
+        }
+
+        public MonitoringClass GetLeastDerivedNonAbstractMonitoringClass()
+        {
+            return Class;
+        }
+
+        public ReadOnlyCollection<MonitoringClass> GetMonitoringClasses()
+        {
+            return Class.Lineage().ToList().AsReadOnly();
+        }
+
+        /// <summary>Relationships whose source is this object.</summary>
+        public ReadOnlyCollection<MonitoringRelationshipObject> GetMonitoringRelationshipObjectsWhereSource()
+        {
+            return Group.RelationshipsOf(Id, true);
+        }
+
+        public ReadOnlyCollection<MonitoringRelationshipObject> GetMonitoringRelationshipObjectsWhereTarget()
+        {
+            return Group.RelationshipsOf(Id, false);
+        }
+
+        public void InsertCustomMonitoringPerformanceData(CustomMonitoringPerformanceData performanceData)
+        {
+            InsertCustomMonitoringPerformanceData(new List<CustomMonitoringPerformanceData> { performanceData });
+        }
+
+        public void InsertCustomMonitoringPerformanceData(IList<CustomMonitoringPerformanceData> performanceData)
+        {
+            Group.InsertPerformanceData(Id, performanceData);
+        }
+
+        public override string ToString()
+        {
+            return DisplayName;
+        }
+    }
+
+    public class MonitoringObject : PartialMonitoringObject
+    {
+        internal MonitoringObject(ManagementGroup group, ObjectRecord record)
+            : base(group, record)
+        {
+        }
+
+        public object GetMonitoringPropertyValue(MonitoringClassProperty property)
+        {
+            object value;
+            return Values.TryGetValue(property.Id, out value) ? value : null;
+        }
+
+        public object this[MonitoringClassProperty property]
+        {
+            get { return GetMonitoringPropertyValue(property); }
+        }
+    }
+
+    /// <summary>The result of GetMonitoringObjects.</summary>
+    public class MonitoringObjectCollection : ReadOnlyCollection<MonitoringObject>
+    {
+        internal MonitoringObjectCollection(IList<MonitoringObject> list)
+            : base(list)
+        {
+        }
+    }
+
+    /// <summary>An object built by discovery code, to be committed through a connector.</summary>
+    public class CustomMonitoringObject
+    {
+        internal readonly Dictionary<Guid, object> Values = new Dictionary<Guid, object>();
+        internal readonly Dictionary<Guid, MonitoringClassProperty> Properties = new Dictionary<Guid, MonitoringClassProperty>();
+
+        public CustomMonitoringObject(MonitoringClass monitoringClass)
+        {
+            if (monitoringClass == null)
+            {
+                throw new ArgumentNullException("monitoringClass");
+            }
+            MonitoringClass = monitoringClass;
+        }
+
+        public MonitoringClass MonitoringClass { get; private set; }
+
+        /// <summary>The id the object has (or will have) in the management group, once its keys are set.</summary>
+        public Guid? Id
+        {
+            get
+            {
+                if (!Properties.Values.Any(p => p.Key))
+                {
+                    return null;
+                }
+                return ManagementPackDefinition.NameGuid(IdentityText());
+            }
+        }
+
+        internal string IdentityText()
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("object:").Append(MonitoringClass.Name);
+            foreach (KeyValuePair<Guid, object> pair in Values.OrderBy(p => p.Key))
+            {
+                MonitoringClassProperty p = Properties[pair.Key];
+                if (p.Key)
+                {
+                    sb.Append('|').Append(pair.Key).Append('=').Append(p.Format(p.Coerce(pair.Value)));
+                }
+            }
+            return sb.ToString();
+        }
+
+        public string Name
+        {
+            get { return ObjectNaming.NameOf(Properties, MonitoringClass, Values); }
+        }
+
+        public string DisplayName
+        {
+            get
+            {
+                KeyValuePair<Guid, MonitoringClassProperty> display = Properties.FirstOrDefault(p => p.Value.Name == "DisplayName" && p.Value.ParentElement.Name == "System.Entity");
+                object value;
+                return display.Value != null && Values.TryGetValue(display.Key, out value) && value != null ? value.ToString() : Name;
+            }
+        }
+
+        public object GetMonitoringPropertyValue(MonitoringClassProperty property)
+        {
+            object value;
+            return Values.TryGetValue(property.Id, out value) ? value : null;
+        }
+
+        public void SetMonitoringPropertyValue(MonitoringClassProperty property, object value)
+        {
+            if (property == null)
+            {
+                throw new ArgumentNullException("property");
+            }
+            Properties[property.Id] = property;
+            Values[property.Id] = value;
+        }
+
+        public object this[MonitoringClassProperty property]
+        {
+            get { return GetMonitoringPropertyValue(property); }
+            set { SetMonitoringPropertyValue(property, value); }
+        }
+
+        public override string ToString()
+        {
+            return DisplayName;
+        }
+    }
+
+    internal static class ObjectNaming
+    {
+        public static string NameOf(ManagementPackDefinition mp, MonitoringClass mc, IDictionary<Guid, object> values)
+        {
+            Dictionary<Guid, MonitoringClassProperty> properties = new Dictionary<Guid, MonitoringClassProperty>();
+            foreach (Guid id in values.Keys)
+            {
+                MonitoringClassProperty p = mp.FindProperty(id);
+                if (p != null)
+                {
+                    properties[id] = p;
+                }
+            }
+            return NameOf(properties, mc, values);
+        }
+
+        /// <summary>The object's own key values (else all its key values) joined by ';', or the class name.</summary>
+        public static string NameOf(IDictionary<Guid, MonitoringClassProperty> properties, MonitoringClass mc, IDictionary<Guid, object> values)
+        {
+            List<KeyValuePair<Guid, object>> keys = values.Where(v => properties.ContainsKey(v.Key) && properties[v.Key].Key && v.Value != null).ToList();
+            List<KeyValuePair<Guid, object>> own = keys.Where(v => mc.IsA(properties[v.Key].ParentElement)).ToList();
+            List<KeyValuePair<Guid, object>> chosen = own.Count > 0 ? own : keys;
+            if (chosen.Count == 0)
+            {
+                return mc.Name;
+            }
+            return string.Join(";", chosen.Select(v => Convert.ToString(v.Value, CultureInfo.InvariantCulture)));
+        }
+
+        public static string DisplayNameOf(ManagementPackDefinition mp, IDictionary<Guid, object> values)
+        {
+            MonitoringClass entity;
+            if (!mp.Classes.TryGetValue("System.Entity", out entity))
+            {
+                return null;
+            }
+            object value;
+            return values.TryGetValue(entity.GetMonitoringProperty("DisplayName").Id, out value) && value != null ? value.ToString() : null;
+        }
+    }
+
+    /// <summary>Criteria over the objects of one class (and the classes derived from it).</summary>
+    public class MonitoringObjectCriteria
+    {
+        public MonitoringObjectCriteria(string criteria, MonitoringClass monitoringClass)
+        {
+            if (monitoringClass == null)
+            {
+                throw new ArgumentNullException("monitoringClass");
+            }
+            Criteria = criteria;
+            MonitoringClass = monitoringClass;
+            Expression = CriteriaExpression.Parse(criteria);
+            foreach (string name in Expression.PropertyNames())
+            {
+                ResolveProperty(name);
+            }
+        }
+
+        public string Criteria { get; private set; }
+        public MonitoringClass MonitoringClass { get; private set; }
+        internal CriteriaExpression Expression { get; private set; }
+
+        /// <summary>A criteria property names a property of the class (or a base class), or Id/Name/DisplayName.</summary>
+        internal MonitoringClassProperty ResolveProperty(string name)
+        {
+            try
+            {
+                return MonitoringClass.GetMonitoringProperty(name);
+            }
+            catch (Microsoft.EnterpriseManagement.Common.ObjectNotFoundException)
+            {
+                if (name == "Id" || name == "Name" || name == "DisplayName" || name == "FullName")
+                {
+                    return null;
+                }
+                throw new Microsoft.EnterpriseManagement.Common.InvalidCriteriaException(
+                    "Class " + MonitoringClass.Name + " has no property " + name + " (criteria '" + Criteria + "')");
+            }
+        }
+
+        internal bool Matches(MonitoringObject mo)
+        {
+            return Expression.Evaluate(delegate (string name, out object value)
+            {
+                MonitoringClassProperty p = ResolveProperty(name);
+                if (p != null)
+                {
+                    value = mo.GetMonitoringPropertyValue(p);
+                }
+                else
+                {
+                    value = name == "Id" ? (object)mo.Id.ToString() : name == "Name" ? mo.Name : name == "FullName" ? mo.FullName : mo.DisplayName;
+                }
+                return true;
+            });
+        }
+    }
+
+    public class MonitoringRelationshipObject
+    {
+        internal MonitoringRelationshipObject(RelationshipRecord record, MonitoringObject source, MonitoringObject target)
+        {
+            Id = record.Id;
+            MonitoringRelationshipClass = record.Class;
+            SourceMonitoringObject = source;
+            TargetMonitoringObject = target;
+        }
+
+        public Guid Id { get; private set; }
+        public MonitoringRelationshipClass MonitoringRelationshipClass { get; private set; }
+        public MonitoringObject SourceMonitoringObject { get; private set; }
+        public MonitoringObject TargetMonitoringObject { get; private set; }
+    }
+
+    /// <summary>A relationship built by discovery code; its ends are new or existing objects.</summary>
+    public class CustomMonitoringRelationshipObject
+    {
+        internal object SourceEnd, TargetEnd;
+
+        public CustomMonitoringRelationshipObject(MonitoringRelationshipClass relationshipClass)
+        {
+            if (relationshipClass == null)
+            {
+                throw new ArgumentNullException("relationshipClass");
+            }
+            MonitoringRelationshipClass = relationshipClass;
+        }
+
+        public MonitoringRelationshipClass MonitoringRelationshipClass { get; private set; }
+
+        public void SetSource(CustomMonitoringObject source) { SourceEnd = source; }
+        public void SetSource(MonitoringObject source) { SourceEnd = source; }
+        public void SetTarget(CustomMonitoringObject target) { TargetEnd = target; }
+        public void SetTarget(MonitoringObject target) { TargetEnd = target; }
+    }
+
+    /// <summary>One performance sample to insert on a monitoring object.</summary>
+    public class CustomMonitoringPerformanceData
+    {
+        public CustomMonitoringPerformanceData(string objectName, string counterName, double value)
+        {
+            ObjectName = objectName;
+            CounterName = counterName;
+            Value = value;
+            InstanceName = "";
+            TimeSampled = DateTime.UtcNow;
+        }
+
+        public string ObjectName { get; set; }
+        public string CounterName { get; set; }
+        public string InstanceName { get; set; }
+        public double Value { get; set; }
+        public DateTime TimeSampled { get; set; }
+    }
+
+    /// <summary>Criteria over performance series: ObjectName, CounterName, InstanceName, MonitoringObjectId.</summary>
+    public class MonitoringPerformanceDataCriteria
+    {
+        public MonitoringPerformanceDataCriteria(string criteria)
+        {
+            Criteria = criteria;
+            Expression = CriteriaExpression.Parse(criteria);
+        }
+
+        public string Criteria { get; private set; }
+        internal CriteriaExpression Expression { get; private set; }
+    }
+
+    /// <summary>One performance series: the samples of one counter of one instance on one object.</summary>
+    public class MonitoringPerformanceData
+    {
+        private readonly ManagementGroup group;
+
+        internal MonitoringPerformanceData(ManagementGroup group, Guid objectId, string objectName, string counterName, string instanceName, string objectDisplayName)
+        {
+            this.group = group;
+            MonitoringObjectId = objectId;
+            ObjectName = objectName;
+            CounterName = counterName;
+            InstanceName = instanceName;
+            MonitoringObjectDisplayName = objectDisplayName;
+        }
+
+        public Guid MonitoringObjectId { get; private set; }
+        public string MonitoringObjectDisplayName { get; private set; }
+        public string ObjectName { get; private set; }
+        public string CounterName { get; private set; }
+        public string InstanceName { get; private set; }
+
+        /// <summary>The samples taken between the two times (inclusive), oldest first.</summary>
+        public ReadOnlyCollection<MonitoringPerformanceDataValue> GetValues(DateTime startTime, DateTime endTime)
+        {
+            return group.PerformanceValues(this, startTime.ToUniversalTime(), endTime.ToUniversalTime());
+        }
+    }
+
+    public class MonitoringPerformanceDataValue
+    {
+        internal MonitoringPerformanceDataValue(DateTime timeSampled, double? sampleValue)
+        {
+            TimeSampled = timeSampled;
+            SampleValue = sampleValue;
+        }
+
+        public DateTime TimeSampled { get; private set; }
+        public double? SampleValue { get; private set; }
+    }
+
+    /// <summary>The outcome of a task run by a management server (e.g. device discovery).</summary>
+    public class MonitoringTaskResult
+    {
+        internal MonitoringTaskResult(int errorCode, string errorMessage, string output)
+        {
+            ErrorCode = errorCode;
+            ErrorMessage = errorMessage;
+            Output = output;
+        }
+
+        public int ErrorCode { get; private set; }
+        public string ErrorMessage { get; private set; }
+        public string Output { get; private set; }
+    }
+}
