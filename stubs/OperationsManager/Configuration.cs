@@ -82,6 +82,8 @@ namespace Microsoft.EnterpriseManagement.Configuration
         public MonitoringClass Base { get; internal set; }
         public bool Abstract { get; internal set; }
         public bool Hosted { get; internal set; }
+        /// <summary>A class with exactly one instance, which the management pack itself brings.</summary>
+        public bool Singleton { get; internal set; }
 
         /// <summary>This class and its base classes, nearest first.</summary>
         internal IEnumerable<MonitoringClass> Lineage()
@@ -221,6 +223,7 @@ namespace Microsoft.EnterpriseManagement.Configuration
     ///   &lt;/ManagementPack&gt;
     /// &lt;/ManagementPacks&gt;
     /// </code>
+    /// Singleton="true": the class has one instance from the start (a group the pack defines).
     /// Property types: string (default), int, double, decimal, bool, datetime. Classes and
     /// relationship types get an Id derived from their name unless they carry a Guid attribute.
     /// </summary>
@@ -268,6 +271,7 @@ namespace Microsoft.EnterpriseManagement.Configuration
                     mc.DisplayName = (string)classElement.Attribute("DisplayName") ?? name;
                     mc.Abstract = (bool?)classElement.Attribute("Abstract") ?? false;
                     mc.Hosted = (bool?)classElement.Attribute("Hosted") ?? false;
+                    mc.Singleton = (bool?)classElement.Attribute("Singleton") ?? false;
                     string baseName = (string)classElement.Attribute("Base");
                     if (!string.IsNullOrEmpty(baseName))
                     {

@@ -22,7 +22,8 @@
 // managementPacks defaults to GaldaLor.ManagementPack.xml next to this assembly (the build copies
 // it there from folder 005), else next to the store file. An object without id gets the id that
 // its class and key values give. health is Success, Warning, Error or Uninitialized (default).
-// managedBy marks a remotely managed device of that management server.
+// managedBy marks a remotely managed device of that management server. The one instance of a
+// singleton class of the management packs (DataONTAP.Controller.Group) is always there.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -228,6 +229,16 @@ namespace Microsoft.EnterpriseManagement
                     : DateTime.Parse(lastModified, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind).ToUniversalTime();
                 o.ManagedBy = (string)e.Attribute("managedBy");
                 Objects[o.Id] = o;
+            }
+            foreach (MonitoringClass singleton in Mp.Classes.Values.Where(c => c.Singleton))
+            {
+                Guid id = IdentityOf(singleton, new Dictionary<Guid, object>());
+                if (!Objects.ContainsKey(id))
+                {
+                    ObjectRecord o = new ObjectRecord { Id = id, Class = singleton };
+                    o.Values[singleton.GetMonitoringProperty("DisplayName").Id] = singleton.DisplayName;
+                    Objects[id] = o;
+                }
             }
             Relationships = new Dictionary<Guid, RelationshipRecord>();
             foreach (XElement e in root.Elements("relationship"))
