@@ -19,7 +19,7 @@ using GaldaLor.Ontapi.Filer.Snapmirror;
 using GaldaLor.Ontapi.Filer.SystemApi;
 using GaldaLor.Ontapi.Filer.Vfiler;
 using GaldaLor.Ontapi.Filer.Volume;
-using GaldaLor.OM.Library.SCOM.Credentials;
+using GaldaLor.OM.Server.Utility.Credentials;
 using Lun = GaldaLor.Ontapi.Filer.Lun;
 using Lun73 = GaldaLor.Ontapi.Filer.Lun73;
 

@@ -5,6 +5,7 @@ namespace GaldaLor.OM.Library.Generated.DataONTAP
 	using System;
 
 	// Microsoft.EnterpriseManagement.Common.dll
+	using Microsoft.EnterpriseManagement;
 	using Microsoft.EnterpriseManagement.Common;
 
 	// Microsoft.EnterpriseManagement.OperationsManager.dll

@@ -6,6 +6,7 @@ namespace GaldaLor.OM.Library.Generated.DataONTAP
     using System.Linq;
     using System.Xml.XPath;
     using System.Xml.Schema;
+    using Microsoft.EnterpriseManagement;
     using Microsoft.EnterpriseManagement.ConsoleFramework;
     using Microsoft.EnterpriseManagement.Common;
     using Microsoft.EnterpriseManagement.Configuration;

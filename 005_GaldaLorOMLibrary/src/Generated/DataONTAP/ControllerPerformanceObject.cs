@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Microsoft.EnterpriseManagement;
 using Microsoft.EnterpriseManagement.Configuration;
 using Microsoft.EnterpriseManagement.Monitoring;
 using Microsoft.EnterpriseManagement.ManagementPacks;
