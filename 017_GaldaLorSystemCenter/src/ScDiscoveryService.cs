@@ -26,9 +26,10 @@ namespace GaldaLor.SystemCenter
             try
             {
                 string host = (request == null || request.TargetHost == null) ? string.Empty : request.TargetHost.Name;
+                List<ScDisk> hostDisks = GetHostDisks(host);
                 Dictionary<string, ScLunPath> lunsBySerial = GetControllerLuns();
                 ScDisk filter = request == null ? null : request.scResourceID as ScDisk;
-                foreach (ScDisk disk in GetHostDisks(host))
+                foreach (ScDisk disk in hostDisks)
                 {
                     ScLunPath lunPath;
                     if (string.IsNullOrEmpty(disk.DiskSerialNumber) || !lunsBySerial.TryGetValue(disk.DiskSerialNumber.Trim(), out lunPath))
