@@ -52,13 +52,6 @@ namespace GaldaLor.SystemCenter.SubLUNCloneHelper
             ranges = null;
             try
             {
-                string root = Path.GetPathRoot(Path.GetFullPath(srcFile));
-                uint sectorsPerCluster, bytesPerSector, free, total;
-                if (!GetDiskFreeSpace(root, out sectorsPerCluster, out bytesPerSector, out free, out total))
-                    return new SCResult("GetDiskFreeSpace failed for " + root, Marshal.GetLastWin32Error());
-                long clusterSize = (long)sectorsPerCluster * bytesPerSector;
-                long volumeOffset = GetVolumeStartingOffset(root);
-
                 long length = new FileInfo(srcFile).Length;
                 using (FileStream dest = new FileStream(destFile, FileMode.CreateNew, FileAccess.ReadWrite))
                 {
@@ -75,6 +68,13 @@ namespace GaldaLor.SystemCenter.SubLUNCloneHelper
                 using (FileStream dest = new FileStream(destFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     destExtents = GetExtents(dest.SafeFileHandle);
 
+                // Source and destination may lie on different volumes (LUNs).
+                long clusterSize, srcOffset, destOffset, destClusterSize;
+                GetVolumeGeometry(srcFile, out clusterSize, out srcOffset);
+                GetVolumeGeometry(destFile, out destClusterSize, out destOffset);
+                if (destClusterSize != clusterSize)
+                    return new SCResult("Source and destination volumes have different cluster sizes", -1);
+
                 // Walk both files' runs by virtual cluster; each overlap is one range.
                 ranges = new List<LBARangeCloneInput>();
                 long clusters = (length + clusterSize - 1) / clusterSize;
@@ -84,8 +84,8 @@ namespace GaldaLor.SystemCenter.SubLUNCloneHelper
                     long[] se = srcExtents[s], de = destExtents[d];
                     long count = Math.Min(Math.Min(se[0] + se[2] - vcn, de[0] + de[2] - vcn), clusters - vcn);
                     LBARangeCloneInput range = new LBARangeCloneInput();
-                    range.nSrcBlockNumber = (ulong)((volumeOffset + (se[1] + vcn - se[0]) * clusterSize) / BlockSize);
-                    range.nDestinationBlockNumber = (ulong)((volumeOffset + (de[1] + vcn - de[0]) * clusterSize) / BlockSize);
+                    range.nSrcBlockNumber = (ulong)((srcOffset + (se[1] + vcn - se[0]) * clusterSize) / BlockSize);
+                    range.nDestinationBlockNumber = (ulong)((destOffset + (de[1] + vcn - de[0]) * clusterSize) / BlockSize);
                     range.nBlockCount = (ulong)(count * clusterSize / BlockSize);
                     ranges.Add(range);
                     vcn += count;
@@ -133,8 +133,18 @@ namespace GaldaLor.SystemCenter.SubLUNCloneHelper
         }
 
         /// <summary>
-        /// Byte offset of the volume on its disk (the LUN).
+        /// Cluster size of the file's volume and the volume's byte offset on its disk (the LUN).
         /// </summary>
+        private static void GetVolumeGeometry(string file, out long clusterSize, out long offset)
+        {
+            string root = Path.GetPathRoot(Path.GetFullPath(file));
+            uint sectorsPerCluster, bytesPerSector, free, total;
+            if (!GetDiskFreeSpace(root, out sectorsPerCluster, out bytesPerSector, out free, out total))
+                throw new IOException("GetDiskFreeSpace failed for " + root, Marshal.GetLastWin32Error());
+            clusterSize = (long)sectorsPerCluster * bytesPerSector;
+            offset = GetVolumeStartingOffset(root);
+        }
+
         private static long GetVolumeStartingOffset(string root)
         {
             using (SafeFileHandle volume = CreateFile(@"\\.\" + root.TrimEnd('\\'), 0, 3, IntPtr.Zero, 3, 0, IntPtr.Zero))
