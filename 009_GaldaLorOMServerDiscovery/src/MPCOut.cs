@@ -218,7 +218,7 @@ namespace GaldaLor.OM.Server.Discovery
             UInt32 outLength = (uint)Marshal.OffsetOf(typeof(ScsiPassThroughWithBuffers), "ucDataBuf") + 
                           sptwb.spt.DataTransferLength;
 			IntPtr inBuffer = Marshal.AllocHGlobal((int)inLength);
-			IntPtr outBuffer = Marshal.AllocHGlobal((int)outLength);;
+			IntPtr outBuffer = Marshal.AllocHGlobal((int)inLength); // whole structure: PtrToStructure reads all of it
             Marshal.StructureToPtr(sptwb, inBuffer, true);
 
             try

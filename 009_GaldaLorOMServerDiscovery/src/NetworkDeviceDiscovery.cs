@@ -361,10 +361,9 @@ namespace GaldaLor.OM.Server.Discovery
 		public List<IPAddress> ParseIPAddressesControllersWithNewCredentials(string eventDescription)
 		{
 			eventDescription = eventDescription.Trim();
-			// The verbatim string @"\n" is the two characters backslash and n, not a line break.
-			// The description is split on that literal text, so a description holding only real
-			// line breaks stays as one line and fails the count check below.
-			string[] line_splitters = { @"\n" };
+			// Lines end in a real line break (as the Credentials Manager writes them) or in the
+			// two characters backslash and n (a description passed on one line).
+			string[] line_splitters = { @"\n", "\r\n", "\n" };
 			List<string> lines = new List<string>(eventDescription.Split(line_splitters, StringSplitOptions.RemoveEmptyEntries));
 			List<IPAddress> ipAddresses = new List<IPAddress>();
 
@@ -422,9 +421,9 @@ namespace GaldaLor.OM.Server.Discovery
 		public List<IPAddress> ParseIPAddressesRecentNetworkDevices(string eventDescription)
 		{
 			eventDescription = eventDescription.Trim();
-			// This is the same literal backslash-n split as in
-			// ParseIPAddressesControllersWithNewCredentials.
-			string[] lineSplitter = { @"\n" };
+			// The same line split as in ParseIPAddressesControllersWithNewCredentials
+			// (CheckRecentNetworkDevices writes real line breaks).
+			string[] lineSplitter = { @"\n", "\r\n", "\n" };
 			List<string> lines = new List<string>(eventDescription.Split(lineSplitter, StringSplitOptions.RemoveEmptyEntries));
 			List<IPAddress> ipAddresses = new List<IPAddress>();
 
