@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 
 using log4net;
+using Microsoft.EnterpriseManagement;
 using Microsoft.EnterpriseManagement.Common;
 using Microsoft.EnterpriseManagement.Configuration;
 using Microsoft.EnterpriseManagement.ManagementPacks;
