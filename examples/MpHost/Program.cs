@@ -17,6 +17,12 @@ namespace MpHost
             // 004
 
             // 009
+            { "discover", a => new GaldaLor.OM.Server.Discovery.SCOMDiscoveryClass().DoDiscovery(GaldaLor.OM.Server.Discovery.SCOMDiscoveryClass.COMPLETE_DISCOVERY, a[0]) },
+            { "pro-discover", a => new GaldaLor.OM.Server.Discovery.SCOMDiscoveryClass().DoSCVMMProDiscovery(a[0]) },
+            { "disk-info", a => string.Join(Environment.NewLine, Array.ConvertAll(new GaldaLor.OM.Server.Discovery.DiskDiscoveryClass().GetDiskInfo(),
+                vm => { var t = (System.Collections.Hashtable)vm; return t["VmName"] + " " + t["VmGuid"] + ": " + ((object[])t["VmDisks"]).Length + " controller disk(s)"; })) },
+            { "trigger", a => new GaldaLor.OM.Server.Discovery.NetworkDeviceDiscovery().TriggerDiscovery(a[0], a[2], a[1]) },
+            { "recent-devices", a => new GaldaLor.OM.Server.Discovery.NetworkDeviceDiscovery().CheckRecentNetworkDevices(a[0]) },
 
             // 010
 
