@@ -43,11 +43,6 @@ namespace Microsoft.EnterpriseManagement.Administration
             })).ToList().AsReadOnly();
         }
 
-        public ReadOnlyCollection<RemotelyManagedDevice> GetAllRemotelyManagedDevices()
-        {
-            return Devices(o => true);
-        }
-
         public ReadOnlyCollection<RemotelyManagedDevice> GetAllRemotelyManagedDevicesByType(MonitoringClass monitoringClass)
         {
             return Devices(o => o.Class.IsA(monitoringClass));
@@ -90,7 +85,7 @@ namespace Microsoft.EnterpriseManagement.Administration
             Expression = CriteriaExpression.Parse(criteria);
         }
 
-        public string Criteria { get; private set; }
+        internal string Criteria { get; private set; }
         internal CriteriaExpression Expression { get; private set; }
     }
 
@@ -111,12 +106,7 @@ namespace Microsoft.EnterpriseManagement.Administration
             get { return Record.Name; }
         }
 
-        public string DisplayName
-        {
-            get { return Record.NetworkName; }
-        }
-
-        public Guid Id
+        internal Guid Id
         {
             get { return ManagementPackDefinition.NameGuid("server:" + Record.Name.ToUpperInvariant()); }
         }
@@ -232,23 +222,13 @@ namespace Microsoft.EnterpriseManagement.Administration
             SnmpDevice = new MonitoringObject(group, record);
             Id = record.Id;
             LastModified = record.LastModified;
-            ProxyAgentPrincipalName = record.ManagedBy;
             MonitoringClassProperty ip = record.Class.GetMonitoringProperties().FirstOrDefault(p => p.Name == "IPAddress");
             IPAddress = ip == null ? null : (string)SnmpDevice.GetMonitoringPropertyValue(ip);
         }
 
-        public Guid Id { get; private set; }
+        internal Guid Id { get; private set; }
         public string IPAddress { get; private set; }
-        public string Name
-        {
-            get { return SnmpDevice.Name; }
-        }
-        public string DisplayName
-        {
-            get { return SnmpDevice.DisplayName; }
-        }
         public DateTime LastModified { get; private set; }
-        public string ProxyAgentPrincipalName { get; private set; }
         /// <summary>The device's monitoring object.</summary>
         public MonitoringObject SnmpDevice { get; private set; }
     }
@@ -261,8 +241,8 @@ namespace Microsoft.EnterpriseManagement.Administration
             EndAddress = endAddress;
         }
 
-        public IPAddress StartAddress { get; private set; }
-        public IPAddress EndAddress { get; private set; }
+        internal IPAddress StartAddress { get; private set; }
+        internal IPAddress EndAddress { get; private set; }
 
         internal bool Contains(IPAddress address)
         {
@@ -299,8 +279,8 @@ namespace Microsoft.EnterpriseManagement.Administration
             TimeoutSeconds = 2;
         }
 
-        public MonitoringClass MonitoringClass { get; private set; }
-        public IPAddressRangeDiscoveryCriteria Range { get; private set; }
+        internal MonitoringClass MonitoringClass { get; private set; }
+        internal IPAddressRangeDiscoveryCriteria Range { get; private set; }
         public int SnmpVersion { get; set; }
         /// <summary>The community, Base64 of its UTF-16LE bytes.</summary>
         public string ReadOnlyCommunity { get; set; }

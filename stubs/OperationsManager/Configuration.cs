@@ -23,13 +23,8 @@ namespace Microsoft.EnterpriseManagement.Configuration
 
         public string Name { get; private set; }
         public Guid Id { get; private set; }
-        public string DisplayName { get; internal set; }
+        internal string DisplayName { get; set; }
         internal ManagementPack ManagementPack { get; private set; }
-
-        public ManagementPack GetManagementPack()
-        {
-            return ManagementPack;
-        }
 
         public override bool Equals(object obj)
         {
@@ -60,8 +55,8 @@ namespace Microsoft.EnterpriseManagement.Configuration
 
         public string Name { get; private set; }
         public Version Version { get; private set; }
-        public string DisplayName { get; private set; }
-        public Guid Id { get; private set; }
+        internal string DisplayName { get; private set; }
+        internal Guid Id { get; private set; }
 
         public override string ToString()
         {
@@ -79,11 +74,11 @@ namespace Microsoft.EnterpriseManagement.Configuration
         }
 
         /// <summary>The class this one derives from (null for System.Entity).</summary>
-        public MonitoringClass Base { get; internal set; }
-        public bool Abstract { get; internal set; }
-        public bool Hosted { get; internal set; }
+        internal MonitoringClass Base { get; set; }
+        internal bool Abstract { get; set; }
+        internal bool Hosted { get; set; }
         /// <summary>A class with exactly one instance, which the management pack itself brings.</summary>
-        public bool Singleton { get; internal set; }
+        internal bool Singleton { get; set; }
 
         /// <summary>This class and its base classes, nearest first.</summary>
         internal IEnumerable<MonitoringClass> Lineage()
@@ -117,7 +112,7 @@ namespace Microsoft.EnterpriseManagement.Configuration
                 "Class " + Name + " has no property " + propertyName);
         }
 
-        public ReadOnlyCollection<MonitoringClassProperty> GetMonitoringProperties()
+        internal ReadOnlyCollection<MonitoringClassProperty> GetMonitoringProperties()
         {
             return Lineage().SelectMany(c => c.OwnProperties).ToList().AsReadOnly();
         }
@@ -133,10 +128,10 @@ namespace Microsoft.EnterpriseManagement.Configuration
             Key = key;
         }
 
-        public MonitoringClass ParentElement { get; private set; }
-        public bool Key { get; private set; }
+        internal MonitoringClass ParentElement { get; private set; }
+        internal bool Key { get; private set; }
         /// <summary>string, int, double, decimal, bool or datetime.</summary>
-        public string Type { get; private set; }
+        internal string Type { get; private set; }
 
         /// <summary>Brings a value into this property's type, as the server stores it.</summary>
         internal object Coerce(object value)
@@ -193,8 +188,8 @@ namespace Microsoft.EnterpriseManagement.Configuration
         {
         }
 
-        public MonitoringClass Source { get; internal set; }
-        public MonitoringClass Target { get; internal set; }
+        internal MonitoringClass Source { get; set; }
+        internal MonitoringClass Target { get; set; }
     }
 
     /// <summary>Criteria over management packs, e.g. "Name = 'DataONTAP'".</summary>
@@ -206,7 +201,7 @@ namespace Microsoft.EnterpriseManagement.Configuration
             Expression = Microsoft.EnterpriseManagement.CriteriaExpression.Parse(criteria);
         }
 
-        public string Criteria { get; private set; }
+        internal string Criteria { get; private set; }
         internal Microsoft.EnterpriseManagement.CriteriaExpression Expression { get; private set; }
     }
 

@@ -40,21 +40,16 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             get { return group; }
         }
 
-        public Guid Id { get; private set; }
-        public string Name { get; private set; }
-        public string DisplayName { get; private set; }
-        public string Description { get; private set; }
-        public bool DiscoveryDataIsManaged { get; private set; }
+        internal Guid Id { get; private set; }
+        internal string Name { get; private set; }
+        internal string DisplayName { get; private set; }
+        internal string Description { get; private set; }
+        internal bool DiscoveryDataIsManaged { get; private set; }
         public bool Initialized { get; private set; }
 
         public void Initialize()
         {
             SetInitialized(true);
-        }
-
-        public void Uninitialize()
-        {
-            SetInitialized(false);
         }
 
         private void SetInitialized(bool initialized)
@@ -101,16 +96,6 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             }
         }
 
-        public ReadOnlyCollection<MonitoringConnector> GetMonitoringConnectors()
-        {
-            Store store = group.Store;
-            lock (store)
-            {
-                store.Refresh();
-                return store.Connectors.Values.Select(r => new MonitoringConnector(group, r)).ToList().AsReadOnly();
-            }
-        }
-
         /// <summary>Registers a new connector under the given id.</summary>
         public MonitoringConnector Setup(ConnectorInfo info, Guid connectorId)
         {
@@ -137,26 +122,6 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             return new MonitoringConnector(group, record);
         }
 
-        /// <summary>Removes the connector and what only it discovered.</summary>
-        public void Cleanup(MonitoringConnector connector)
-        {
-            Store store = group.Store;
-            lock (store)
-            {
-                store.Change(delegate
-                {
-                    foreach (Guid id in store.Objects.Values.Where(o => o.Sources.Contains(connector.Id)).Select(o => o.Id).ToList())
-                    {
-                        store.Withdraw(id, connector.Id);
-                    }
-                    foreach (Guid id in store.Relationships.Values.Where(r => r.Sources.Contains(connector.Id)).Select(r => r.Id).ToList())
-                    {
-                        store.WithdrawRelationship(id, connector.Id);
-                    }
-                    store.Connectors.Remove(connector.Id);
-                });
-            }
-        }
     }
 
     /// <summary>Shared commit logic of the two kinds of discovery data.</summary>

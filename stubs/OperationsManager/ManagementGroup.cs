@@ -29,7 +29,7 @@ namespace Microsoft.EnterpriseManagement
         public SecureString Password { get; set; }
     }
 
-    public class ManagementGroup : IDisposable
+    public class ManagementGroup
     {
         private readonly ManagementGroupConnectionSettings settings;
         private Store store;
@@ -43,16 +43,6 @@ namespace Microsoft.EnterpriseManagement
         {
             this.settings = settings;
             Connect();
-        }
-
-        public static ManagementGroup Connect(string serverName)
-        {
-            return new ManagementGroup(serverName);
-        }
-
-        public static ManagementGroup Connect(ManagementGroupConnectionSettings settings)
-        {
-            return new ManagementGroup(settings);
         }
 
         private void Connect()
@@ -119,11 +109,6 @@ namespace Microsoft.EnterpriseManagement
             Connect();
         }
 
-        public void Dispose()
-        {
-            store = null;
-        }
-
         public ManagementGroupAdministration GetAdministration()
         {
             return new ManagementGroupAdministration(this);
@@ -136,11 +121,6 @@ namespace Microsoft.EnterpriseManagement
 
         #region Management packs and classes
 
-        public ReadOnlyCollection<ManagementPack> GetManagementPacks()
-        {
-            return Definition.Packs.AsReadOnly();
-        }
-
         public ReadOnlyCollection<ManagementPack> GetManagementPacks(ManagementPackCriteria criteria)
         {
             return Definition.Packs.Where(mp => criteria.Expression.Evaluate(delegate (string name, out object value)
@@ -148,11 +128,6 @@ namespace Microsoft.EnterpriseManagement
                 value = name == "Name" ? mp.Name : name == "DisplayName" ? mp.DisplayName : name == "Version" ? mp.Version.ToString() : name == "Id" ? (object)mp.Id.ToString() : null;
                 return value != null;
             })).ToList().AsReadOnly();
-        }
-
-        public ReadOnlyCollection<MonitoringClass> GetMonitoringClasses()
-        {
-            return Definition.Classes.Values.ToList().AsReadOnly();
         }
 
         public ReadOnlyCollection<MonitoringClass> GetMonitoringClasses(string name)
@@ -176,11 +151,6 @@ namespace Microsoft.EnterpriseManagement
             return mc;
         }
 
-        public ReadOnlyCollection<MonitoringRelationshipClass> GetMonitoringRelationshipClasses()
-        {
-            return Definition.Relationships.Values.ToList().AsReadOnly();
-        }
-
         public ReadOnlyCollection<MonitoringRelationshipClass> GetMonitoringRelationshipClasses(string name)
         {
             MonitoringRelationshipClass rc;
@@ -190,16 +160,6 @@ namespace Microsoft.EnterpriseManagement
                 found.Add(rc);
             }
             return found.AsReadOnly();
-        }
-
-        public MonitoringRelationshipClass GetMonitoringRelationshipClass(Guid id)
-        {
-            MonitoringRelationshipClass rc = Definition.Relationships.Values.FirstOrDefault(c => c.Id == id);
-            if (rc == null)
-            {
-                throw new ObjectNotFoundException("No relationship class with id " + id);
-            }
-            return rc;
         }
 
         #endregion
@@ -228,11 +188,6 @@ namespace Microsoft.EnterpriseManagement
         public MonitoringObjectCollection GetMonitoringObjects(MonitoringObjectCriteria criteria)
         {
             return new MonitoringObjectCollection(ObjectsOf(criteria.MonitoringClass).Where(criteria.Matches).ToList());
-        }
-
-        public ReadOnlyCollection<PartialMonitoringObject> GetPartialMonitoringObjects(MonitoringClass monitoringClass)
-        {
-            return ObjectsOf(monitoringClass).Cast<PartialMonitoringObject>().ToList().AsReadOnly();
         }
 
         public MonitoringObject GetMonitoringObject(Guid id)

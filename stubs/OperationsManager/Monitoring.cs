@@ -19,13 +19,13 @@ namespace Microsoft.EnterpriseManagement.Monitoring
     }
 
     /// <summary>An object of the management group as read from the server (a snapshot of its values).</summary>
-    public class PartialMonitoringObject
+    public class MonitoringObject
     {
         internal readonly ManagementGroup Group;
         internal readonly MonitoringClass Class;
         internal readonly Dictionary<Guid, object> Values;
 
-        internal PartialMonitoringObject(ManagementGroup group, ObjectRecord record)
+        internal MonitoringObject(ManagementGroup group, ObjectRecord record)
         {
             Group = group;
             Class = record.Class;
@@ -37,7 +37,7 @@ namespace Microsoft.EnterpriseManagement.Monitoring
 
         public Guid Id { get; private set; }
         public HealthState HealthState { get; private set; }
-        public DateTime LastModified { get; private set; }
+        internal DateTime LastModified { get; private set; }
 
         /// <summary>The key values of the object, as the server names it.</summary>
         public string Name
@@ -45,35 +45,21 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             get { return ObjectNaming.NameOf(Group.Definition, Class, Values); }
         }
 
-        public string DisplayName
+        internal string DisplayName
         {
             get { return ObjectNaming.DisplayNameOf(Group.Definition, Values) ?? Name; }
         }
 
-        public string FullName
+        public object GetMonitoringPropertyValue(MonitoringClassProperty property)
         {
-            get { return Class.Name + ":" + Name; }
-        }
-
-        public MonitoringClass GetLeastDerivedNonAbstractMonitoringClass()
-        {
-            return Class;
-        }
-
-        public ReadOnlyCollection<MonitoringClass> GetMonitoringClasses()
-        {
-            return Class.Lineage().ToList().AsReadOnly();
+            object value;
+            return Values.TryGetValue(property.Id, out value) ? value : null;
         }
 
         /// <summary>Relationships whose source is this object.</summary>
         public ReadOnlyCollection<MonitoringRelationshipObject> GetMonitoringRelationshipObjectsWhereSource()
         {
             return Group.RelationshipsOf(Id, true);
-        }
-
-        public ReadOnlyCollection<MonitoringRelationshipObject> GetMonitoringRelationshipObjectsWhereTarget()
-        {
-            return Group.RelationshipsOf(Id, false);
         }
 
         public void InsertCustomMonitoringPerformanceData(CustomMonitoringPerformanceData performanceData)
@@ -89,25 +75,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
         public override string ToString()
         {
             return DisplayName;
-        }
-    }
-
-    public class MonitoringObject : PartialMonitoringObject
-    {
-        internal MonitoringObject(ManagementGroup group, ObjectRecord record)
-            : base(group, record)
-        {
-        }
-
-        public object GetMonitoringPropertyValue(MonitoringClassProperty property)
-        {
-            object value;
-            return Values.TryGetValue(property.Id, out value) ? value : null;
-        }
-
-        public object this[MonitoringClassProperty property]
-        {
-            get { return GetMonitoringPropertyValue(property); }
         }
     }
 
@@ -169,7 +136,7 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             get { return ObjectNaming.NameOf(Properties, MonitoringClass, Values); }
         }
 
-        public string DisplayName
+        internal string DisplayName
         {
             get
             {
@@ -193,12 +160,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             }
             Properties[property.Id] = property;
             Values[property.Id] = value;
-        }
-
-        public object this[MonitoringClassProperty property]
-        {
-            get { return GetMonitoringPropertyValue(property); }
-            set { SetMonitoringPropertyValue(property, value); }
         }
 
         public override string ToString()
@@ -266,7 +227,7 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             }
         }
 
-        public string Criteria { get; private set; }
+        internal string Criteria { get; private set; }
         public MonitoringClass MonitoringClass { get; private set; }
         internal CriteriaExpression Expression { get; private set; }
 
@@ -279,7 +240,7 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             }
             catch (Microsoft.EnterpriseManagement.Common.ObjectNotFoundException)
             {
-                if (name == "Id" || name == "Name" || name == "DisplayName" || name == "FullName")
+                if (name == "Id" || name == "Name" || name == "DisplayName")
                 {
                     return null;
                 }
@@ -299,7 +260,7 @@ namespace Microsoft.EnterpriseManagement.Monitoring
                 }
                 else
                 {
-                    value = name == "Id" ? (object)mo.Id.ToString() : name == "Name" ? mo.Name : name == "FullName" ? mo.FullName : mo.DisplayName;
+                    value = name == "Id" ? (object)mo.Id.ToString() : name == "Name" ? mo.Name : mo.DisplayName;
                 }
                 return true;
             });
@@ -316,9 +277,9 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             TargetMonitoringObject = target;
         }
 
-        public Guid Id { get; private set; }
-        public MonitoringRelationshipClass MonitoringRelationshipClass { get; private set; }
-        public MonitoringObject SourceMonitoringObject { get; private set; }
+        internal Guid Id { get; private set; }
+        internal MonitoringRelationshipClass MonitoringRelationshipClass { get; private set; }
+        internal MonitoringObject SourceMonitoringObject { get; private set; }
         public MonitoringObject TargetMonitoringObject { get; private set; }
     }
 
@@ -372,7 +333,7 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             Expression = CriteriaExpression.Parse(criteria);
         }
 
-        public string Criteria { get; private set; }
+        internal string Criteria { get; private set; }
         internal CriteriaExpression Expression { get; private set; }
     }
 
@@ -391,10 +352,10 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             MonitoringObjectDisplayName = objectDisplayName;
         }
 
-        public Guid MonitoringObjectId { get; private set; }
-        public string MonitoringObjectDisplayName { get; private set; }
-        public string ObjectName { get; private set; }
-        public string CounterName { get; private set; }
+        internal Guid MonitoringObjectId { get; private set; }
+        internal string MonitoringObjectDisplayName { get; private set; }
+        internal string ObjectName { get; private set; }
+        internal string CounterName { get; private set; }
         public string InstanceName { get; private set; }
 
         /// <summary>The samples taken between the two times (inclusive), oldest first.</summary>
@@ -428,6 +389,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
 
         public int ErrorCode { get; private set; }
         public string ErrorMessage { get; private set; }
-        public string Output { get; private set; }
+        internal string Output { get; private set; }
     }
 }
