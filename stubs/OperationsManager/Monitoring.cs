@@ -113,22 +113,8 @@ namespace Microsoft.EnterpriseManagement.Monitoring
                 {
                     return null;
                 }
-                return ManagementPackDefinition.NameGuid(IdentityText());
+                return ObjectNaming.Identity(MonitoringClass, Values.Select(v => new KeyValuePair<MonitoringClassProperty, object>(Properties[v.Key], v.Value)));
             }
-        }
-
-        internal string IdentityText()
-        {
-            System.Text.StringBuilder sb = new System.Text.StringBuilder("object:").Append(MonitoringClass.Name);
-            foreach (KeyValuePair<Guid, object> pair in Values.OrderBy(p => p.Key))
-            {
-                MonitoringClassProperty p = Properties[pair.Key];
-                if (p.Key)
-                {
-                    sb.Append('|').Append(pair.Key).Append('=').Append(p.Format(p.Coerce(pair.Value)));
-                }
-            }
-            return sb.ToString();
         }
 
         public string Name
@@ -170,6 +156,20 @@ namespace Microsoft.EnterpriseManagement.Monitoring
 
     internal static class ObjectNaming
     {
+        /// <summary>
+        /// An object's id follows from its class and its key values (its own keys and the keys of
+        /// its hosts), so discovering the same thing twice gives the same object.
+        /// </summary>
+        public static Guid Identity(MonitoringClass monitoringClass, IEnumerable<KeyValuePair<MonitoringClassProperty, object>> values)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("object:").Append(monitoringClass.Name);
+            foreach (KeyValuePair<MonitoringClassProperty, object> pair in values.Where(v => v.Key != null && v.Key.Key && v.Value != null).OrderBy(v => v.Key.Id))
+            {
+                sb.Append('|').Append(pair.Key.Id).Append('=').Append(pair.Key.Format(pair.Key.Coerce(pair.Value)));
+            }
+            return ManagementPackDefinition.NameGuid(sb.ToString());
+        }
+
         public static string NameOf(ManagementPackDefinition mp, MonitoringClass mc, IDictionary<Guid, object> values)
         {
             Dictionary<Guid, MonitoringClassProperty> properties = new Dictionary<Guid, MonitoringClassProperty>();

@@ -365,22 +365,9 @@ namespace Microsoft.EnterpriseManagement
             return mc;
         }
 
-        /// <summary>
-        /// An object's id follows from its class and its key values (its own keys and the keys of
-        /// its hosts), so discovering the same thing twice gives the same object.
-        /// </summary>
         public Guid IdentityOf(MonitoringClass monitoringClass, IDictionary<Guid, object> values)
         {
-            StringBuilder sb = new StringBuilder("object:").Append(monitoringClass.Name);
-            foreach (KeyValuePair<Guid, object> pair in values.OrderBy(p => p.Key))
-            {
-                MonitoringClassProperty p = Mp.FindProperty(pair.Key);
-                if (p != null && p.Key)
-                {
-                    sb.Append('|').Append(pair.Key).Append('=').Append(p.Format(p.Coerce(pair.Value)));
-                }
-            }
-            return ManagementPackDefinition.NameGuid(sb.ToString());
+            return ObjectNaming.Identity(monitoringClass, values.Select(v => new KeyValuePair<MonitoringClassProperty, object>(Mp.FindProperty(v.Key), v.Value)));
         }
 
         public static Guid RelationshipIdentity(MonitoringRelationshipClass rc, Guid source, Guid target)
