@@ -6,6 +6,7 @@
 // Store format (all elements optional except one managementServer; unknown elements are kept out):
 //   <store name="GaldaLor" managementPacks="path/to/GaldaLor.ManagementPack.xml">
 //     <managementServer name="HOST1" networkName="host1.example.com" />   servers you can connect to
+//                                              (name "localhost" stands for this machine)
 //     <user name="admin" domain="EXAMPLE" password="secret" />            accounts for user/password connects
 //     <snmpDevice ip="127.0.0.2" community="public" sysObjectID="1.3.6.1.4.1.789.2.1"
 //                 name="filer1" description="" location="" contact="" />  what device discovery finds
@@ -481,31 +482,29 @@ namespace Microsoft.EnterpriseManagement
             }
         }
 
-        /// <summary>Finds the server that a connect names: its name, network name or first label; localhost is this machine.</summary>
+        /// <summary>
+        /// Finds the server that a connect names: by name, network name or first label; "localhost",
+        /// "." and 127.0.0.1 stand for this machine, on either side.
+        /// </summary>
         public ServerRecord FindServer(string serverName)
         {
             if (string.IsNullOrEmpty(serverName))
             {
                 return null;
             }
-            string wanted = serverName.Trim();
-            if (wanted == "." || wanted.Equals("localhost", StringComparison.OrdinalIgnoreCase) || wanted == "127.0.0.1")
-            {
-                ServerRecord local = Servers.FirstOrDefault(s => Matches(s, wanted));
-                if (local != null)
-                {
-                    return local;
-                }
-                wanted = Environment.MachineName;
-            }
-            return Servers.FirstOrDefault(s => Matches(s, wanted));
+            string wanted = ThisMachine(serverName.Trim());
+            return Servers.FirstOrDefault(s => Same(ThisMachine(s.Name), wanted) || Same(ThisMachine(s.NetworkName), wanted)
+                || Same(ThisMachine(s.Name).Split('.')[0], wanted.Split('.')[0]));
         }
 
-        private static bool Matches(ServerRecord s, string wanted)
+        private static string ThisMachine(string name)
         {
-            return string.Equals(s.Name, wanted, StringComparison.OrdinalIgnoreCase)
-                || string.Equals(s.NetworkName, wanted, StringComparison.OrdinalIgnoreCase)
-                || string.Equals(s.Name.Split('.')[0], wanted.Split('.')[0], StringComparison.OrdinalIgnoreCase);
+            return name == "." || name == "127.0.0.1" || name.Equals("localhost", StringComparison.OrdinalIgnoreCase) ? Environment.MachineName : name;
+        }
+
+        private static bool Same(string a, string b)
+        {
+            return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
         }
     }
 }
