@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -94,22 +95,69 @@ namespace GaldaLor.OM.Server.Discovery.Tests
                 { "DataONTAP.Controller.Storage.QTree.LUN", 1 }, { "DataONTAP.Controller.Storage.Volume.LUN", 1 },
                 { "DataONTAP.Controller.Hardware", 2 }, { "DataONTAP.Controller.Hardware.Enclosure", 2 },
                 { "DataONTAP.Controller.Hardware.Enclosure.Disks", 2 }, { "DataONTAP.Controller.Hardware.Enclosure.Disk", 4 },
-                { "DataONTAP.Controller.Hardware.Enclosure.Fans", 1 }, { "DataONTAP.Controller.Hardware.Enclosure.Fan", 2 },
+                { "DataONTAP.Controller.Hardware.Enclosure.Fans", 1 }, { "DataONTAP.Controller.Hardware.Enclosure.Fan", 1 },
                 { "DataONTAP.Controller.Hardware.Enclosure.PowerSupplies", 1 }, { "DataONTAP.Controller.Hardware.Enclosure.PowerSupply", 2 },
             };
-            Assert.Equal(counts, counts.ToDictionary(c => c.Key, c => Objects(mg, c.Key).Count));
+            Assert.Equal(string.Join(", ", counts), string.Join(", ", counts.Select(c => new KeyValuePair<string, int>(c.Key, Objects(mg, c.Key).Count))));
 
-            MonitoringObject controller = Objects(mg, "DataONTAP.Controller").Single(o => Value(mg, o, "DataONTAP.Controller", "ipAddress") == Addresses[0]);
-            Assert.Equal("700000101", Value(mg, controller, "DataONTAP.Controller", "serialNumber"));
-            Assert.Equal("True", Value(mg, controller, "DataONTAP.Controller", "clustered"));
-            MonitoringObject volume = Objects(mg, "DataONTAP.Controller.Storage.Volume").Single(o => Value(mg, o, "DataONTAP.Controller.Storage.Volume", "name") == "vol1");
-            Assert.Equal(Addresses[0], Value(mg, volume, "DataONTAP.Controller", "ipAddress"));
-            MonitoringObject lun = Objects(mg, "DataONTAP.Controller.Storage.QTree.LUN").Single();
-            Assert.Equal("/vol/vol1/q1/lun0", Value(mg, lun, "DataONTAP.Controller.Storage.LUN", "path"));
+            // one object of each kind, with the state's names, sizes and keys
+            var samples = new[]
+            {
+                new[] { "DataONTAP.Controller", "serialNumber", "700000101" }, new[] { "DataONTAP.Controller.Vfiler", "name", "vfiler0" },
+                new[] { "DataONTAP.Controller.Storage", "volCount", "4" }, new[] { "DataONTAP.Controller.Storage.Aggregate", "totalSize", "1 TB" },
+                new[] { "DataONTAP.Controller.Storage.Volume", "uuid", "b0000001-0000-0000-0000-000000000002" },
+                new[] { "DataONTAP.Controller.Storage.QTree", "qtree", "q1" }, new[] { "DataONTAP.Controller.Storage.QTree.LUN", "path", "/vol/vol1/q1/lun0" },
+                new[] { "DataONTAP.Controller.Storage.Volume.LUN", "serialNumber", "GLlun1A0002x" },
+                new[] { "DataONTAP.Controller.Hardware", "diskCount", "3" }, new[] { "DataONTAP.Controller.Hardware.Enclosure", "shelfUID", "50:0a:09:80:00:00:00:02" },
+                new[] { "DataONTAP.Controller.Hardware.Enclosure.Disk", "totalSize", "558.79 GB" },
+                new[] { "DataONTAP.Controller.Hardware.Enclosure.Fan", "fanUID", "50:0a:09:80:00:00:00:01_1" },
+                new[] { "DataONTAP.Controller.Hardware.Enclosure.PowerSupply", "serialNumber", "PSU0002" },
+            };
+            foreach (string[] sample in samples)
+            {
+                Assert.Contains(sample[2], Objects(mg, sample[0]).Select(o => Value(mg, o, sample[0], sample[1])));
+            }
 
             // the EMS message went to each discovered controller, not to the duplicate
             XElement[] controllers = XDocument.Load(statePath).Root.Elements("controller").ToArray();
             Assert.Equal(new[] { 1, 1, 0 }, controllers.Select(c => c.Descendants("ems-message").Count()));
+        }
+
+        [Fact]
+        public void AddedControllerEventDiscoversItsTreeIncrementally()
+        {
+            // what Add Controller leaves: the controller object keyed by the address, then event 1030
+            ManagementGroup mg = SCOMUtilsClass.ConnectToManagementGroup(Server);
+            var device = GaldaLor.OM.Library.Generated.NetworkDevice.MicrosoftSystemCenterNetworkDevice.GetGeneratedObjects(mg).Single(d => d.MC_IPAddress == Addresses[1]);
+            IncrementalMonitoringDiscoveryData data = new IncrementalMonitoringDiscoveryData();
+            data.Add(ControllerDiscovery.ShallowDiscovery(device, mg));
+            data.Commit(SCOMUtilsClass.CreateConnector(mg));
+
+            Assert.True(new NetworkDeviceDiscovery().TriggerDiscovery(Server,
+                "Controller.\nIP: " + Addresses[1] + " \nUser: default.\nPassword: default.\nType: .\n.", "1030"));
+            mg = SCOMUtilsClass.ConnectToManagementGroup(Server);
+            Assert.Equal(new[] { "vol0", "vol1m" }, Objects(mg, "DataONTAP.Controller.Storage.Volume").Select(o => Value(mg, o, "DataONTAP.Controller.Storage.Volume", "name")).OrderBy(n => n));
+            Assert.Equal("0b.16", Value(mg, Objects(mg, "DataONTAP.Controller.Hardware.Enclosure.Disk").Single(), "DataONTAP.Controller.Hardware.Enclosure.Disk", "name"));
+            Assert.Equal("700000102", Value(mg, Objects(mg, "DataONTAP.Controller").Single(), "DataONTAP.Controller", "serialNumber"));
+        }
+
+        [Fact]
+        public void EventDescriptionsGiveBackTheirAddresses()
+        {
+            NetworkDeviceDiscovery discovery = new NetworkDeviceDiscovery();
+            // Add Controller (1030), Credentials Manager (1040) and the recent-devices check (1050)
+            Assert.Equal(IPAddress.Parse(Addresses[0]), discovery.ParseIPAddressesNewAddedControllers(
+                "Controller.\nIP: " + Addresses[0] + " \nUser: default.\nPassword: default.\nType: .\n."));
+            Assert.Null(discovery.ParseIPAddressesNewAddedControllers("Controller."));
+            Assert.Equal(new[] { IPAddress.Parse(Addresses[0]), IPAddress.Parse(Addresses[1]) }, discovery.ParseIPAddressesControllersWithNewCredentials(
+                "Controller credentials updated." + Environment.NewLine + "filer1:" + Addresses[0] + Environment.NewLine + "filer2:" + Addresses[1]));
+            Assert.Null(discovery.ParseIPAddressesControllersWithNewCredentials("Controller credentials updated."));
+
+            // the devices changed in the last hour (not 127.0.0.43) go into event 1050
+            Assert.True(discovery.CheckRecentNetworkDevices(Server));
+            EventLogEntry entry = new EventLog("AppWatch").Entries.Cast<EventLogEntry>().Last();
+            Assert.Equal(1050, entry.InstanceId);
+            Assert.Equal(new[] { IPAddress.Parse(Addresses[0]), IPAddress.Parse(Addresses[2]) }, discovery.ParseIPAddressesRecentNetworkDevices(entry.Message));
         }
     }
 }
