@@ -4,14 +4,13 @@ using System.Net;
 using System.Xml.Linq;
 using GaldaLor.Ontapi;
 using GaldaLor.Ontapi.Filer;
-using GaldaLor.Ontapi.Filer.Lun;
-using GaldaLor.Ontapi.Filer.SystemApi;
 using GaldaLor.Ontapi.Filer.Volume;
+using GaldaLor.OM.Library.ZAPI;
 using Xunit;
 
 namespace FilerSim.Tests
 {
-    /// <summary>The ONTAPI client (001) against the controller simulator on 127.0.0.9.</summary>
+    /// <summary>ZAPIUtils over the ONTAPI client (001) against the controller simulator on 127.0.0.9.</summary>
     public class ControllerTests : IDisposable
     {
         private const string Address = "127.0.0.9";
@@ -37,22 +36,22 @@ namespace FilerSim.Tests
             File.Delete(statePath);
         }
 
-        private static NaFiler Filer(string password)
+        private static NaFiler Filer()
         {
-            return new NaFiler(Address, new NetworkCredential("root", password), false);
+            return ZAPIUtils.GetFilerConnection(Address, "DOMAIN\\root", "secret", false);
         }
 
         [Fact]
-        public void WrongCredentialsThrowNaAuthException()
+        public void GetFilerConnectionChecksTheCredentials()
         {
-            Assert.StartsWith("GaldaLor Release 8.1.2", new SystemGetVersion().Invoke(Filer("secret")).Version);
-            Assert.Throws<NaAuthException>(() => new SystemGetVersion().Invoke(Filer("wrong")));
+            Assert.Equal("8.1.2", ZAPIUtils.PrettyOntapVersion(ZAPIUtils.GetSystemVersion(Filer())));
+            Assert.Throws<NaAuthException>(() => ZAPIUtils.GetFilerConnection(Address, "root", "wrong", false));
         }
 
         [Fact]
         public void VolumeListReturnsTheStateRecords()
         {
-            VolumeInfo volume = Assert.Single(new VolumeListInfo().Invoke(Filer("secret")).Volumes);
+            VolumeInfo volume = Assert.Single(ZAPIUtils.GetVolumeList(Filer()));
             Assert.Equal("vol1", volume.Name);
             Assert.Equal(107374182400m, volume.SizeTotal);
             Assert.Equal(90, volume.PercentageUsed);
@@ -63,14 +62,15 @@ namespace FilerSim.Tests
         [Fact]
         public void FailedReplyBecomesTheErrnoException()
         {
-            var ex = Assert.Throws<ErrnoException.EVDISK_ERROR_NO_SUCH_VDISK>(() => new LunListInfo { Path = "/vol/vol1/none" }.Invoke(Filer("secret")));
-            Assert.Equal(ErrnoException.GetErrno("EVDISK_ERROR_NO_SUCH_VDISK"), ex.Errno);
+            NaFiler filer = Filer();
+            Assert.Throws<ErrnoException.EVDISK_ERROR_NO_SUCH_VDISK>(() => ZAPIUtils.GetLUNList(filer, "/vol/vol1/none"));
+            Assert.Equal(ErrnoException.GetErrno("EVOLUMEDOESNOTEXIST"), Assert.Throws<ErrnoException>(() => ZAPIUtils.GetVolumeList(filer, "none")).Errno);
         }
 
         [Fact]
         public void WriteCallIsSavedToTheStateFile()
         {
-            Assert.Equal("105906176k", new VolumeSize { Volume = "vol1", NewSize = "+1g" }.Invoke(Filer("secret")).VolumeSize);
+            Assert.Equal("105906176k", ZAPIUtils.SetVolumeSize(Filer(), "vol1", "+1g").VolumeSize);
             XElement volume = XDocument.Load(statePath).Root.Element("controller").Element("volumes").Element("volume-info");
             Assert.Equal("108447924224", (string)volume.Element("size-total"));
             Assert.Equal("89", (string)volume.Element("percentage-used"));
