@@ -4,7 +4,7 @@ using Microsoft.EnterpriseManagement.Common;
 using Microsoft.EnterpriseManagement.Monitoring;
 using Microsoft.Win32;
 using GaldaLor.OM.Library.AppWatch.RESTAPI;
-using GaldaLor.OM.Library.EventLog.Events;
+using static GaldaLor.OM.Library.EventLog.Events;
 using GaldaLor.OM.Library.Folder;
 using GaldaLor.OM.Library.Generated.DataONTAPPRO;
 using GaldaLor.OM.Library.RegistryManager;

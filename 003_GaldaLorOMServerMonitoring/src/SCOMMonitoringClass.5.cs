@@ -12,7 +12,7 @@ using GaldaLor.Ontapi.Filer;
 using GaldaLor.Ontapi.Filer.Lun;
 using GaldaLor.Ontapi.Filer.Volume;
 using GaldaLor.OM.Library;
-using GaldaLor.OM.Library.EventLog.Events;
+using static GaldaLor.OM.Library.EventLog.Events;
 using GaldaLor.OM.Library.Generated;
 using GaldaLor.OM.Library.Generated.DataONTAPPRO;
 using GaldaLor.OM.Library.SCOM;
@@ -196,7 +196,7 @@ namespace GaldaLor.OM.Server.Monitoring {
                     evt.Append(eventSeparator);
                 }
 
-                eventLog.WriteEntry(evt.ToString(), logMessageType, (int)eventId, (short)ProcessCategories.Monitoring);
+                eventLog.WriteEntry(evt.ToString(), logMessageType, (int)eventId, (short)AppWatchEventCategory.SCVMM_PRO);
             }
 
             return true;
@@ -526,7 +526,7 @@ namespace GaldaLor.OM.Server.Monitoring {
                     evt.Append(eventSeparator);
                 }
 
-                eventLog.WriteEntry(evt.ToString(), logMessageType, (int)eventId, (short)ProcessCategories.Monitoring);
+                eventLog.WriteEntry(evt.ToString(), logMessageType, (int)eventId, (short)AppWatchEventCategory.SCVMM_PRO);
             }
             return true;
         }

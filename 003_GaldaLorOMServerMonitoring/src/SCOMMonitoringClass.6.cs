@@ -17,8 +17,6 @@ using System.Text;
 
 namespace GaldaLor.OM.Server.Monitoring
 {
-    [Guid("77FA6C2B-678A-4b6e-A6AE-9F0299402008")]
-    [ComVisible(true)]
     public partial class SCOMMonitoringClass : IGaldaLorSCOMMonitoring
     {
         /// <summary>

@@ -14,7 +14,7 @@ using GaldaLor.Ontapi.Filer.Fans;
 using GaldaLor.Ontapi.Filer.Qtree;
 using GaldaLor.Ontapi.Filer.Volume;
 using GaldaLor.OM.Library;
-using GaldaLor.OM.Library.CustomTypes;
+using static GaldaLor.OM.Library.CustomTypes;
 using GaldaLor.OM.Library.EventLog;
 using GaldaLor.OM.Library.Generated.DataONTAPPRO;
 using GaldaLor.OM.Library.SCOM;
@@ -81,10 +81,14 @@ namespace GaldaLor.OM.Server.Monitoring
             VM_VOLUMES_ONLINE_PROTIP_OK = 330,
             VM_VOLUMES_ONLINE_PROTIP_WARNING = 331,
             VM_VOLUMES_ONLINE_PROTIP_UNKNOWN = 333,
+            VM_VOLUMES_ONLINE_PROTIP_INFO = VM_VOLUMES_ONLINE_PROTIP_OK,
+            VM_VOLUMES_ONLINE_NOT_KNOWN = VM_VOLUMES_ONLINE_PROTIP_UNKNOWN,
 
             VM_LUNS_ONLINE_PROTIP_OK = 340,
             VM_LUNS_ONLINE_PROTIP_WARNING = 341,
             VM_LUNS_ONLINE_PROTIP_UNKNOWN = 343,            
+            VM_LUNS_ONLINE_PROTIP_PASS = VM_LUNS_ONLINE_PROTIP_OK,
+            VM_LUNS_ONLINE_PROTIP_DATA_NOT_FOUND = VM_LUNS_ONLINE_PROTIP_UNKNOWN,
 
             VM_VOLUMES_USED_SPACE_FOR_GROW_PROTIP_OK = 350,
             VM_VOLUMES_USED_SPACE_FOR_GROW_PROTIP_WARNING = 351,

@@ -16,7 +16,20 @@ namespace GaldaLor.OM.Library
             brokenOff = 3,
             quiesced = 4,
             source = 5,
-            unknown = 6
+            unknown = 6,
+            // A relationship's transfer status (003 monitoring, 004 SnapMirror tasks) beside its
+            // state; mapSnapMirrorState reads either text.
+            Unknown = unknown,
+            Idle = 7,
+            Transferring = 8,
+            TransferringScheduled = 9,
+            Failed = 10,
+            RestoreScheduled = 11,
+            Initializing = 12,
+            Resyncing = 13,
+            Resumed = 14,
+            Updating = 15,
+            Paused = 16
         }
     }
 }

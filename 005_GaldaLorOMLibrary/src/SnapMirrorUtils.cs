@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GaldaLor.OM.Library.Properties;
 
 namespace GaldaLor.OM.Library
@@ -36,10 +37,22 @@ namespace GaldaLor.OM.Library
             {
                 return CustomTypes.SnapMirrorState.unknown;
             }
+            else if (StatusByName(stateString) != null)
+            {
+                return StatusByName(stateString).Value;
+            }
             else
             {
                 return CustomTypes.SnapMirrorState.unknown;
             }
+        }
+
+        // A transfer status text ("idle", "transferring", "resyncing", "paused", ...) names its value, in any case.
+        private static CustomTypes.SnapMirrorState? StatusByName(string text)
+        {
+            string name = Enum.GetNames(typeof(CustomTypes.SnapMirrorState)).FirstOrDefault(
+                n => n.Equals((text ?? "").Replace("-", ""), StringComparison.OrdinalIgnoreCase));
+            return name == null ? (CustomTypes.SnapMirrorState?)null : (CustomTypes.SnapMirrorState)Enum.Parse(typeof(CustomTypes.SnapMirrorState), name);
         }
 
         //Format of snapmirror lag time
