@@ -13,6 +13,21 @@ namespace MpHost
             // 002
 
             // 003
+            { "monitor", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().InvokeMonitoringMethod(a[0], a[1]) },
+            { "monitor-thresholds", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().InvokeDoubleThresholdMonitoringMethod(a[0], a[1], int.Parse(a[2]), int.Parse(a[3])) },
+            { "monitor-connections", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogControllerConnectionProtocolAll(a[0]) },
+            { "trap", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogControllerTrap(a[0], a[1], a[2], a[3]) },
+            { "protip-volume-dedupe", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogVolumeDedupeStatusProTips(a[0]) },
+            { "protip-volume-grow", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogVolumeUsedSpaceForGrowProTip(a[0], int.Parse(a[1]), int.Parse(a[2])) },
+            { "protip-volume-online", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogVolumeOnlineStatusProTip(a[0]) },
+            { "protip-lun-online", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogLunOnlineStatusProTip(a[0]) },
+            { "protip-vm-space-rate", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogVMUsedSpaceRateProTip(a[0], int.Parse(a[1]), int.Parse(a[2]), int.Parse(a[3])) },
+            { "protip-vm-thin", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogVMThinProvisioningStatusProTip(a[0]) },
+            { "protip-lun-igroup", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogLunIgroupTypeStatusProTip(a[0]) },
+            { "protip-lun-space", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogLunUsedSpaceProtip(a[0], int.Parse(a[1]), int.Parse(a[2])) },
+            { "protip-vm-replication", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogVMReplicationProtip(a[0], int.Parse(a[1]), int.Parse(a[2])) },
+            { "protip-lun-reservation", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogLunSpaceReservationProTip(a[0]) },
+            { "protip-snapshot-autodelete", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogVolumeSnapshotAutoDeleteProTip(a[0]) },
 
             // 004
 
