@@ -19,7 +19,6 @@ using GaldaLor.OM.Library.EventLog;
 using GaldaLor.OM.Library.Generated.DataONTAPPRO;
 using GaldaLor.OM.Library.SCOM;
 using GaldaLor.OM.Library.ZAPI;
-using GaldaLor.OM.Server.Monitoring.Generated;
 using GaldaLor.OM.Server.Utility;
 using System.Net;
 using Microsoft.EnterpriseManagement.Configuration;
