@@ -260,7 +260,7 @@ namespace GaldaLor.OM.Server.Monitoring
                 status = System.Diagnostics.EventLogEntryType.FailureAudit;
             }
 
-            SnapMirrorState smState = SnapMirrorUtils.mapSnapMirrorState(smObj.MC_State);
+            SnapMirrorState smState = SnapMirrorUtils.mapSnapMirrorState(smObj.MC_Status);
             // The lag result survives only for the two transferring states. Every other state,
             // including Unknown and any unmapped value, replaces it outright.
             switch (smState)

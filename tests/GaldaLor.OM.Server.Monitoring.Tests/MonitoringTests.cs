@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+namespace GaldaLor.OM.Server.Monitoring.Tests
+{
+    public class MonitoringTests : IClassFixture<MonitoringFixture>
+    {
+        private const string Server = MonitoringFixture.Server;
+        private readonly MonitoringFixture fx;
+        private readonly SCOMMonitoringClass monitoring = new SCOMMonitoringClass();
+
+        public MonitoringTests(MonitoringFixture fx)
+        {
+            this.fx = fx;
+        }
+
+        private static string Ids(IEnumerable<EventLogEntry> events)
+        {
+            return string.Join(" ", events.Select(e => e.InstanceId));
+        }
+
+        // The controller without credentials makes the run false; the others are still checked (1001 is filer2's).
+        [Theory]
+        [InlineData("LogGlobalSystemHealth", "1000 1001")]
+        [InlineData("LogControllerClusterStatus", "1010")]
+        [InlineData("LogControllerConnectionProtocol", "1021")]
+        [InlineData("LogAggregateState", "3010")]
+        [InlineData("LogVolumeState", "4010 4012")]
+        [InlineData("LogQuotaHealth", "4033 5033")]
+        [InlineData("LogLunState", "6010 6012")]
+        [InlineData("LogDiskState", "8000 8002")]
+        [InlineData("LogShelfState", "7000 9000 10000 10002")]
+        [InlineData("LogSnapMirrorState", "4040 4043 5043")]
+        public void EachCheckWritesEachControllersStateEvents(string check, string ids)
+        {
+            List<EventLogEntry> events = fx.Events(() => monitoring.InvokeMonitoringMethod(Server, check), false);
+            Assert.Equal(ids, Ids(events.GroupBy(e => e.InstanceId).Select(g => g.First()).OrderBy(e => e.InstanceId)));
+        }
+
+        [Fact]
+        public void ChangedControllerStateChangesTheEvent()
+        {
+            fx.WithState(s => s.Descendants("volume-info").First(v => (string)v.Element("name") == "vol2").SetElementValue("state", "online"),
+                () => Assert.DoesNotContain(fx.Events(() => monitoring.InvokeMonitoringMethod(Server, "LogVolumeState"), false), e => e.InstanceId == 4012));
+        }
+
+        // Used space equal to a threshold counts as reaching it, critical first; each value is stored as performance data.
+        [Fact]
+        public void ThresholdsAreInclusiveAndTheValueIsStored()
+        {
+            // aggr0 of filer1 is 60 % used, of filer2 90 %.
+            Assert.Equal("3002 3002", Ids(fx.Events(() => monitoring.InvokeDoubleThresholdMonitoringMethod(Server, "LogAggregateUsedSpace", 50, 60), false)));
+            Assert.Equal("3001 3002", Ids(fx.Events(() => monitoring.InvokeDoubleThresholdMonitoringMethod(Server, "LogAggregateUsedSpace", 60, 61), false)));
+            Assert.Equal("3000 3001", Ids(fx.Events(() => monitoring.InvokeDoubleThresholdMonitoringMethod(Server, "LogAggregateUsedSpace", 61, 91), false)));
+            XElement perf = XDocument.Load(Path.Combine(fx.Dir, "store.xml")).Descendants("perf")
+                .Last(p => (string)p.Attribute("instance") == "a0000001-0000-0000-0000-000000000001");
+            Assert.Equal(60.0, (double)perf.Attribute("value"));
+        }
+
+        // The trap number's last digit is the severity: 1-4 error, 5 warning, 6-8 information, else unknown.
+        [Fact]
+        public void TrapSeverityIsTheLastDigitOfTheTrapNumber()
+        {
+            string address = MonitoringFixture.Addresses[0];
+            var traps = new Dictionary<string, string> { { "13", "20003 Error" }, { "25", "20005 Warning" }, { "87", "20007 Information" }, { "90", "20000 Information" } };
+            foreach (var trap in traps)
+            {
+                EventLogEntry entry = Assert.Single(fx.Events(() => monitoring.LogControllerTrap(address, "filer1", "1.3.6.1.4.1.789.0." + trap.Key, "m")));
+                Assert.Equal(trap.Value, entry.InstanceId + " " + entry.EntryType);
+            }
+            Assert.Empty(fx.Events(() => monitoring.LogControllerTrap(address, "filer1", "1.3.6.1.4.1.9.0.13", "m"), false));
+        }
+
+        [Fact]
+        public void ControllerWithoutCredentialsGetsTheConnectionFailedEvent()
+        {
+            List<EventLogEntry> events = fx.Events(() => monitoring.LogControllerConnectionProtocolAll(Server));
+            Assert.Equal("1021 1021 1022", Ids(events));
+            Assert.Contains(MonitoringFixture.Addresses[2], events[2].Message);
+        }
+
+        // One event per VM of the store's PRO classes: vm1's volume is online, vm2's offline.
+        [Fact]
+        public void ProTipWritesOneEventPerVm()
+        {
+            List<EventLogEntry> events = fx.Events(() => monitoring.LogVolumeOnlineStatusProTip(Server));
+            Assert.Equal("330 331", Ids(events.OrderBy(e => e.InstanceId)));
+            Assert.Contains("Storage: 127.0.3.1,filer1,vol2", events.Single(e => e.InstanceId == 331).Message);
+        }
+    }
+}
