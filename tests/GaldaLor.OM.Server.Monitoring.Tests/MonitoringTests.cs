@@ -45,7 +45,8 @@ namespace GaldaLor.OM.Server.Monitoring.Tests
         public void ChangedControllerStateChangesTheEvent()
         {
             fx.WithState(s => s.Descendants("volume-info").First(v => (string)v.Element("name") == "vol2").SetElementValue("state", "online"),
-                () => Assert.DoesNotContain(fx.Events(() => monitoring.InvokeMonitoringMethod(Server, "LogVolumeState"), false), e => e.InstanceId == 4012));
+                () => Assert.Equal(4010, fx.Events(() => monitoring.InvokeMonitoringMethod(Server, "LogVolumeState"), false)
+                    .Single(e => e.Message.Contains("b0000001-0000-0000-0000-000000000003")).InstanceId));
         }
 
         // Used space equal to a threshold counts as reaching it, critical first; each value is stored as performance data.
