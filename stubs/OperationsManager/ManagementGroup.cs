@@ -267,12 +267,7 @@ namespace Microsoft.EnterpriseManagement
                             default: value = null; return false;
                         }
                     }))
-                    .Select(g =>
-                    {
-                        ObjectRecord o;
-                        string display = Store.Objects.TryGetValue(g.Key.ObjectId, out o) ? new MonitoringObject(this, o).DisplayName : null;
-                        return new MonitoringPerformanceData(this, g.Key.ObjectId, g.Key.ObjectName, g.Key.CounterName, g.Key.InstanceName, display);
-                    })
+                    .Select(g => new MonitoringPerformanceData(this, g.Key.ObjectId, g.Key.ObjectName, g.Key.CounterName, g.Key.InstanceName))
                     .ToList().AsReadOnly();
             }
         }

@@ -45,11 +45,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             get { return ObjectNaming.NameOf(Group.Definition, Class, Values); }
         }
 
-        internal string DisplayName
-        {
-            get { return ObjectNaming.DisplayNameOf(Group.Definition, Values) ?? Name; }
-        }
-
         public object GetMonitoringPropertyValue(MonitoringClassProperty property)
         {
             object value;
@@ -70,11 +65,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
         public void InsertCustomMonitoringPerformanceData(IList<CustomMonitoringPerformanceData> performanceData)
         {
             Group.InsertPerformanceData(Id, performanceData);
-        }
-
-        public override string ToString()
-        {
-            return DisplayName;
         }
     }
 
@@ -122,16 +112,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             get { return ObjectNaming.NameOf(Properties, MonitoringClass, Values); }
         }
 
-        internal string DisplayName
-        {
-            get
-            {
-                KeyValuePair<Guid, MonitoringClassProperty> display = Properties.FirstOrDefault(p => p.Value.Name == "DisplayName" && p.Value.ParentElement.Name == "System.Entity");
-                object value;
-                return display.Value != null && Values.TryGetValue(display.Key, out value) && value != null ? value.ToString() : Name;
-            }
-        }
-
         public object GetMonitoringPropertyValue(MonitoringClassProperty property)
         {
             object value;
@@ -146,11 +126,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             }
             Properties[property.Id] = property;
             Values[property.Id] = value;
-        }
-
-        public override string ToString()
-        {
-            return DisplayName;
         }
     }
 
@@ -196,17 +171,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             }
             return string.Join(";", chosen.Select(v => Convert.ToString(v.Value, CultureInfo.InvariantCulture)));
         }
-
-        public static string DisplayNameOf(ManagementPackDefinition mp, IDictionary<Guid, object> values)
-        {
-            MonitoringClass entity;
-            if (!mp.Classes.TryGetValue("System.Entity", out entity))
-            {
-                return null;
-            }
-            object value;
-            return values.TryGetValue(entity.GetMonitoringProperty("DisplayName").Id, out value) && value != null ? value.ToString() : null;
-        }
     }
 
     /// <summary>Criteria over the objects of one class (and the classes derived from it).</summary>
@@ -231,7 +195,7 @@ namespace Microsoft.EnterpriseManagement.Monitoring
         public MonitoringClass MonitoringClass { get; private set; }
         internal CriteriaExpression Expression { get; private set; }
 
-        /// <summary>A criteria property names a property of the class (or a base class), or Id/Name/DisplayName.</summary>
+        /// <summary>A criteria property names a property of the class (or of a base class).</summary>
         internal MonitoringClassProperty ResolveProperty(string name)
         {
             try
@@ -240,10 +204,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             }
             catch (Microsoft.EnterpriseManagement.Common.ObjectNotFoundException)
             {
-                if (name == "Id" || name == "Name" || name == "DisplayName")
-                {
-                    return null;
-                }
                 throw new Microsoft.EnterpriseManagement.Common.InvalidCriteriaException(
                     "Class " + MonitoringClass.Name + " has no property " + name + " (criteria '" + Criteria + "')");
             }
@@ -253,15 +213,7 @@ namespace Microsoft.EnterpriseManagement.Monitoring
         {
             return Expression.Evaluate(delegate (string name, out object value)
             {
-                MonitoringClassProperty p = ResolveProperty(name);
-                if (p != null)
-                {
-                    value = mo.GetMonitoringPropertyValue(p);
-                }
-                else
-                {
-                    value = name == "Id" ? (object)mo.Id.ToString() : name == "Name" ? mo.Name : mo.DisplayName;
-                }
+                value = mo.GetMonitoringPropertyValue(ResolveProperty(name));
                 return true;
             });
         }
@@ -342,18 +294,16 @@ namespace Microsoft.EnterpriseManagement.Monitoring
     {
         private readonly ManagementGroup group;
 
-        internal MonitoringPerformanceData(ManagementGroup group, Guid objectId, string objectName, string counterName, string instanceName, string objectDisplayName)
+        internal MonitoringPerformanceData(ManagementGroup group, Guid objectId, string objectName, string counterName, string instanceName)
         {
             this.group = group;
             MonitoringObjectId = objectId;
             ObjectName = objectName;
             CounterName = counterName;
             InstanceName = instanceName;
-            MonitoringObjectDisplayName = objectDisplayName;
         }
 
         internal Guid MonitoringObjectId { get; private set; }
-        internal string MonitoringObjectDisplayName { get; private set; }
         internal string ObjectName { get; private set; }
         internal string CounterName { get; private set; }
         public string InstanceName { get; private set; }
