@@ -75,7 +75,6 @@ namespace Microsoft.EnterpriseManagement.Configuration
 
         /// <summary>The class this one derives from (null for System.Entity).</summary>
         internal MonitoringClass Base { get; set; }
-        internal bool Abstract { get; set; }
         internal bool Hosted { get; set; }
         /// <summary>A class with exactly one instance, which the management pack itself brings.</summary>
         internal bool Singleton { get; set; }
@@ -211,7 +210,7 @@ namespace Microsoft.EnterpriseManagement.Configuration
     /// <code>
     /// &lt;ManagementPacks&gt;
     ///   &lt;ManagementPack Name="DataONTAP" Version="3.1.0.0" DisplayName="..."&gt;
-    ///     &lt;ClassType ID="DataONTAP.Controller" Base="System.Entity" Abstract="false" Hosted="false"&gt;
+    ///     &lt;ClassType ID="DataONTAP.Controller" Base="System.Entity" Hosted="false"&gt;
     ///       &lt;Property ID="ipAddress" Guid="5c6d1000-..." Type="string" Key="true" /&gt;
     ///     &lt;/ClassType&gt;
     ///     &lt;RelationshipType ID="..." Source="class" Target="class" /&gt;
@@ -264,7 +263,6 @@ namespace Microsoft.EnterpriseManagement.Configuration
                     string name = (string)classElement.Attribute("ID");
                     MonitoringClass mc = new MonitoringClass(name, IdOf(classElement, "class:" + name), mp);
                     mc.DisplayName = (string)classElement.Attribute("DisplayName") ?? name;
-                    mc.Abstract = (bool?)classElement.Attribute("Abstract") ?? false;
                     mc.Hosted = (bool?)classElement.Attribute("Hosted") ?? false;
                     mc.Singleton = (bool?)classElement.Attribute("Singleton") ?? false;
                     string baseName = (string)classElement.Attribute("Base");

@@ -172,13 +172,13 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             }
             foreach (CustomMonitoringRelationshipObject r in relationships)
             {
-                Guid sourceId = EndId(store, r.SourceEnd, "source");
-                Guid targetId = EndId(store, r.TargetEnd, "target");
+                Guid sourceId = EndId(store, r.SourceEnd, "source", r.MonitoringRelationshipClass.Source);
+                Guid targetId = EndId(store, r.TargetEnd, "target", r.MonitoringRelationshipClass.Target);
                 relationshipIds.Add(store.UpsertRelationship(r.MonitoringRelationshipClass, sourceId, targetId, source).Id);
             }
         }
 
-        private static Guid EndId(Store store, object end, string which)
+        private static Guid EndId(Store store, object end, string which, MonitoringClass endClass)
         {
             Guid id;
             if (end is MonitoringObject)
@@ -197,6 +197,10 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             if (!store.Objects.ContainsKey(id))
             {
                 throw new ObjectNotFoundException("The " + which + " of a relationship is not in the management group.");
+            }
+            if (!store.Objects[id].Class.IsA(endClass))
+            {
+                throw new ArgumentException("The " + which + " of a relationship must be a " + endClass.Name + ".");
             }
             return id;
         }
