@@ -34,7 +34,7 @@ namespace GaldaLor.OM.Server.Monitoring.Tests
         [InlineData("LogLunState", "6010 6012")]
         [InlineData("LogDiskState", "8000 8002")]
         [InlineData("LogShelfState", "7000 9000 10000 10002")]
-        [InlineData("LogSnapMirrorState", "4040 4043 5043")]
+        [InlineData("LogSnapMirrorState", "4040 4043 5040")]
         public void EachCheckWritesEachControllersStateEvents(string check, string ids)
         {
             List<EventLogEntry> events = fx.Events(() => monitoring.InvokeMonitoringMethod(Server, check), false);
