@@ -14,12 +14,11 @@ using GaldaLor.Ontapi.Filer.Fans;
 using GaldaLor.Ontapi.Filer.Qtree;
 using GaldaLor.Ontapi.Filer.Volume;
 using GaldaLor.OM.Library;
-using GaldaLor.OM.Library.CustomTypes;
+using static GaldaLor.OM.Library.CustomTypes;
 using GaldaLor.OM.Library.EventLog;
 using GaldaLor.OM.Library.Generated.DataONTAPPRO;
 using GaldaLor.OM.Library.SCOM;
 using GaldaLor.OM.Library.ZAPI;
-using GaldaLor.OM.Server.Monitoring.Generated;
 using GaldaLor.OM.Server.Utility;
 using System.Net;
 using Microsoft.EnterpriseManagement.Configuration;
@@ -81,10 +80,14 @@ namespace GaldaLor.OM.Server.Monitoring
             VM_VOLUMES_ONLINE_PROTIP_OK = 330,
             VM_VOLUMES_ONLINE_PROTIP_WARNING = 331,
             VM_VOLUMES_ONLINE_PROTIP_UNKNOWN = 333,
+            VM_VOLUMES_ONLINE_PROTIP_INFO = VM_VOLUMES_ONLINE_PROTIP_OK,
+            VM_VOLUMES_ONLINE_NOT_KNOWN = VM_VOLUMES_ONLINE_PROTIP_UNKNOWN,
 
             VM_LUNS_ONLINE_PROTIP_OK = 340,
             VM_LUNS_ONLINE_PROTIP_WARNING = 341,
             VM_LUNS_ONLINE_PROTIP_UNKNOWN = 343,            
+            VM_LUNS_ONLINE_PROTIP_PASS = VM_LUNS_ONLINE_PROTIP_OK,
+            VM_LUNS_ONLINE_PROTIP_DATA_NOT_FOUND = VM_LUNS_ONLINE_PROTIP_UNKNOWN,
 
             VM_VOLUMES_USED_SPACE_FOR_GROW_PROTIP_OK = 350,
             VM_VOLUMES_USED_SPACE_FOR_GROW_PROTIP_WARNING = 351,
@@ -257,7 +260,7 @@ namespace GaldaLor.OM.Server.Monitoring
                 status = System.Diagnostics.EventLogEntryType.FailureAudit;
             }
 
-            SnapMirrorState smState = SnapMirrorUtils.mapSnapMirrorState(smObj.MC_State);
+            SnapMirrorState smState = SnapMirrorUtils.mapSnapMirrorState(smObj.MC_Status);
             // The lag result survives only for the two transferring states. Every other state,
             // including Unknown and any unmapped value, replaces it outright.
             switch (smState)
