@@ -19,7 +19,6 @@ using GaldaLor.Ontapi.Filer.Disk;
 using GaldaLor.Ontapi.Filer.Lun;
 using GaldaLor.OM.Library.SCOM;
 using GaldaLor.OM.Library.ZAPI;
-using GaldaLor.OM.Server.Utilities;
 using GaldaLor.Ontapi.Filer.Qtree;
 using System.Linq;
 

@@ -20,7 +20,6 @@ using GaldaLor.Ontapi.Filer.Snapmirror;
 using GaldaLor.Ontapi.Filer.SystemApi;
 using GaldaLor.Ontapi.Filer.Volume;
 using GaldaLor.OM.Library.CustomExceptions;
-using GaldaLor.OM.Library.DB;
 using GaldaLor.OM.Library.EventLog;
 using GaldaLor.OM.Library.Generated.DataONTAP;
 using GaldaLor.OM.Library.SCOM;
@@ -758,7 +757,7 @@ namespace GaldaLor.OM.Server.SnapMirror {
             eventLog.WriteEntry(logMessage.ToString(),
                 errorType,
                 (int) eventId,
-                (short) ObjectPerfStatsSearch.ObjectType.SnapMirror);
+                (short) Events.EventCategory.SNAPMIRROR);
         }
 
         /// <summary>
@@ -1174,7 +1173,7 @@ namespace GaldaLor.OM.Server.SnapMirror {
                 var volSnapMirrorEvent = new StringBuilder();
 
                 var eventLogEntryType = EventLogEntryType.Information;
-                var eventID = Events.VolumeEventID.SnapMirrorNoError;
+                var eventID = Events.VolumeEventID.VOLUME_SNAPMIRROR_OK;
 
                 // first, write the error event
                 // if the volume is listed in the hash then it had 1 or more source/destination path with errors
@@ -1185,14 +1184,14 @@ namespace GaldaLor.OM.Server.SnapMirror {
                             vol.Name, count));
                         volSnapMirrorEvent.Append(Events.EventSeparator);
                         eventLogEntryType = EventLogEntryType.Error;
-                        eventID = Events.VolumeEventID.SnapMirrorWithError;
+                        eventID = Events.VolumeEventID.VOLUME_SNAPMIRROR_ERROR;
                     }
                     else {
                         volSnapMirrorEvent.Append(String.Format(Properties.Resources.EventLogVolumeSnapMirrorOK,
                             vol.Name));
                         volSnapMirrorEvent.Append(Events.EventSeparator);
                         eventLogEntryType = EventLogEntryType.Information;
-                        eventID = Events.VolumeEventID.SnapMirrorNoError;
+                        eventID = Events.VolumeEventID.VOLUME_SNAPMIRROR_OK;
                     }
                 }
 
@@ -1209,7 +1208,7 @@ namespace GaldaLor.OM.Server.SnapMirror {
                 eventLog.WriteEntry(volSnapMirrorEvent.ToString(),
                     eventLogEntryType,
                     (int) eventID,
-                    (short) ObjectPerfStatsSearch.ObjectType.Volume);
+                    (short) Events.EventCategory.VOLUME);
 
                 // now, go through the qtrees (we get the qtrees this way because we need
                 // The volume uuid - which we need to put on the qtree
@@ -1226,7 +1225,7 @@ namespace GaldaLor.OM.Server.SnapMirror {
 
                     var qtreeSnapMirrorEvent = new StringBuilder();
                     var eventType = EventLogEntryType.Information;
-                    var eventIdentifier = Events.QtreeEventID.SnapMirrorNoError;
+                    var eventIdentifier = Events.QtreeEventID.QTREE_SNAPMIRROR_OK;
 
                     // fully qualified qtree name
                     var fullQtreeName = "/vol/" + qtree.Volume + "/" + qtree.Qtree;
@@ -1243,14 +1242,14 @@ namespace GaldaLor.OM.Server.SnapMirror {
                                 fullQtreeName, count));
                             qtreeSnapMirrorEvent.Append(Events.EventSeparator);
                             eventType = EventLogEntryType.Error;
-                            eventIdentifier = Events.QtreeEventID.SnapMirrorWithError;
+                            eventIdentifier = Events.QtreeEventID.QTREE_SNAPMIRROR_ERROR;
                         }
                         else {
                             qtreeSnapMirrorEvent.Append(
                                 String.Format(Properties.Resources.EventLogQtreeSnapMirrorOK, fullQtreeName));
                             qtreeSnapMirrorEvent.Append(Events.EventSeparator);
                             eventType = EventLogEntryType.Information;
-                            eventIdentifier = Events.QtreeEventID.SnapMirrorNoError;
+                            eventIdentifier = Events.QtreeEventID.QTREE_SNAPMIRROR_OK;
                         }
                     }
 
@@ -1269,7 +1268,7 @@ namespace GaldaLor.OM.Server.SnapMirror {
                     eventLog.WriteEntry(qtreeSnapMirrorEvent.ToString(),
                         eventType,
                         (int) eventIdentifier,
-                        (short) ObjectPerfStatsSearch.ObjectType.Qtree);
+                        (short) Events.EventCategory.QTREE);
                 }
             }
 

@@ -210,6 +210,11 @@ namespace GaldaLor.OM.Library.EventLog
             SM_WARNING = 11001,
             SM_CRITICAL = 11002,
             SM_UNKNOWN = 11003,
+            // The same ids under the names the SnapMirror collector (002) writes them with.
+            SnapMirrorInfoMessage = SM_OK,
+            SnapMirrorWarningMessage = SM_WARNING,
+            SnapMirrorCriticalMessage = SM_CRITICAL,
+            SnapMirrorStateUnknown = SM_UNKNOWN,
         }
 
         public enum TrapEventID
