@@ -11,6 +11,10 @@ namespace MpHost
             new Dictionary<string, Func<string[], object>>(StringComparer.OrdinalIgnoreCase)
         {
             // 002
+            { "group-performance", a => new GaldaLor.OM.Server.Counters.GroupPerformance().CommitGroupPerformance(a[0]) },
+            { "storage-rate", a => { new GaldaLor.OM.Server.Counters.GroupPerformance().CommitControllerStorageRateCounter(a[0]); return null; } },
+            { "snapmirror-status", a => new GaldaLor.OM.Server.SnapMirror.SnapMirror().GetAllControllerSnapMirrorStatus(a[0], ulong.Parse(a[1]), ulong.Parse(a[2])) },
+            { "snapmirror-lag", a => { new GaldaLor.OM.Server.SnapMirror.SnapMirror().pushSnapMirrorLagTimeForReportToDB(a[0]); return null; } },
 
             // 003
 

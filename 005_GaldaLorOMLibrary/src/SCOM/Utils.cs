@@ -237,7 +237,16 @@ namespace GaldaLor.OM.Library.SCOM
             }
 
 
-            NaFiler filer = ZAPIUtils.GetFilerConnection(filerAddress, creds);
+            NaFiler filer = null;
+            try
+            {
+                filer = ZAPIUtils.GetFilerConnection(filerAddress, creds);
+            }
+            catch (Exception e)
+            {
+                // Wrong credentials or an unreachable controller: null, and the caller skips it.
+                logger.Error("ConnectToFiler - " + e.Message, e);
+            }
             if (filer == null)
             {
                 logger.ErrorFormat("ConnectToFiler - failed to connect to filer: {0}", filerAddress);
@@ -350,7 +359,16 @@ namespace GaldaLor.OM.Library.SCOM
                     return null;
                 }
 
-                NaFiler filer = ZAPIUtils.GetFilerConnection(filerAddress, creds);
+                NaFiler filer = null;
+                try
+                {
+                    filer = ZAPIUtils.GetFilerConnection(filerAddress, creds);
+                }
+                catch (Exception e)
+                {
+                    // Wrong credentials or an unreachable controller: null, and the caller skips it.
+                    logger.Error("ConnectToFiler - " + e.Message, e);
+                }
                 if (filer == null)
                 {
                     logger.ErrorFormat("ConnectToFiler - failed to connect to filer: {0}", filerAddress);
