@@ -1313,6 +1313,7 @@ namespace GaldaLor.OM.Server.SnapMirror {
                     }
                     else {
                         lagLookupMap.Add(filerObj.MC_Name, new SMLagLookup(filerObj));
+                        lagLookupMap[filerObj.MC_Name].addLagTime(genSMObj.MC_Lag);
                     }
                 }
                 catch (Exception e) {
