@@ -80,16 +80,16 @@ namespace GaldaLor.OM.Server.Tests
         }
 
         [Fact]
-        public void SnapMirrorStatusDiscoversTheRelationshipAndWarnsOfItsLag()
+        public void SnapMirrorStatusDiscoversTheRelationshipsAndWarnsOfTheLag()
         {
             bool result = false;
             List<EventLogEntry> events = fx.Events(() => result = new SnapMirror.SnapMirror().GetAllControllerSnapMirrorStatus(Server, 4320, 8640));
 
             Assert.True(result);
-            ControllerSnapMirror mirror = Assert.Single(ControllerSnapMirror.GetGeneratedObjects(Utils.ConnectToManagementGroup(Server)));
-            Assert.Equal("filer2:vol1m", mirror.MC_DestinationPath);
+            Assert.Equal(new[] { "filer2:/vol/vol1m/q1", "filer2:vol1m" },
+                ControllerSnapMirror.GetGeneratedObjects(Utils.ConnectToManagementGroup(Server)).Select(m => m.MC_DestinationPath).OrderBy(d => d));
             // 400000 s of lag is 6666 minutes: past the warning threshold, short of the critical one.
-            EventLogEntry warning = Assert.Single(events, e => e.InstanceId == 11001);
+            EventLogEntry warning = Assert.Single(events, e => e.InstanceId == 11001 && e.Message.Contains("Destination: filer2:vol1m"));
             Assert.Equal(EventLogEntryType.Warning, warning.EntryType);
             Assert.Contains("6666 minutes exceeds the warning threshold of 4320", warning.Message);
             Assert.Contains(events, e => e.InstanceId == 4040 && e.Message.Contains("Volume vol1m successfully transferred."));
