@@ -6,7 +6,6 @@ using System.Reflection;
 using log4net;
 
 using Microsoft.EnterpriseManagement;
-using Tamir.SharpSsh;
 
 using GaldaLor.OM.Server.Utility;
 
