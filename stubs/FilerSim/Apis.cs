@@ -156,7 +156,16 @@ namespace FilerSim
             },
 
             // --- cluster failover ---
-            ["cf-status"] = (c, r) => Children(r, c.Ctrl.Element("cf-status")),
+            ["cf-status"] = (c, r) =>
+            {
+                Children(r, c.Ctrl.Element("cf-status"));
+                // A partner marked down no longer answers on the interconnect.
+                if (PartnerDown(c) && (string)r.Element("state") == "CONNECTED")
+                {
+                    r.SetElementValue("is-interconnect-up", "false");
+                    r.SetElementValue("state", "ERROR");
+                }
+            },
             ["cf-takeover"] = (c, r) =>
             {
                 XElement cf = c.Ctrl.Element("cf-status");
@@ -182,6 +191,9 @@ namespace FilerSim
                 string name = c.Arg("aggregate");
                 r.Add(Copy("aggregates", name == null ? c.Records("aggregates")
                     : new[] { c.Named("aggregates", "name", name, "EAGGRDOESNOTEXIST", "Aggregate") }));
+                // The second plex of a mirrored aggregate lies at the partner's site: with the partner down it is degraded.
+                if (PartnerDown(c))
+                    foreach (XElement mirror in r.Descendants("mirror-status").Where(m => m.Value == "mirrored")) mirror.Value = "mirror degraded";
             },
             ["aggr-options-list-info"] = (c, r) =>
                 r.Add(Copy("options", c.Named("aggregates", "name", c.Need("aggregate"), "EAGGRDOESNOTEXIST", "Aggregate").Element("options")?.Elements() ?? Enumerable.Empty<XElement>())),
@@ -313,6 +325,13 @@ namespace FilerSim
             ["snapmirror-resume"] = (c, r) => SetMirror(c, "quiesced", "snapmirrored", "idle"),
             ["snapmirror-update"] = (c, r) => SetMirror(c, null, null, "idle"),
         };
+
+        /// <summary>The controller's HA partner is marked down (up="false").</summary>
+        private static bool PartnerDown(Call c)
+        {
+            XElement partner = c.Sim.Controller((string)c.Ctrl.Element("cf-status")?.Element("partner"));
+            return partner != null && (string)partner.Attribute("up") == "false";
+        }
 
         private static void SetSis(Call c, string state, string status)
         {
