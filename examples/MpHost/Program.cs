@@ -25,14 +25,14 @@ namespace MpHost
             { "recent-devices", a => new GaldaLor.OM.Server.Discovery.NetworkDeviceDiscovery().CheckRecentNetworkDevices(a[0]) },
 
             // 010
-            ["mc-discover"] = a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMDiscoveryClass().DoDiscovery(a[0]),
-            ["mc-monitor"] = a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMMonitoringClass().InvokeMonitoringMethod(a[0], a[1]),
-            ["mc-protip"] = a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMMonitoringClass().LogMetroClusterMemberTakenOverProTip(a[0]),
-            ["rlm-test"] = a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().TestRlmConnection(a[0], a[1], a[2]),
-            ["rlm-off"] = a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().SetRlmPowerOff(a[0], a[1], a[2]),
-            ["rlm-on"] = a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().SetRlmPowerOn(a[0], a[1], a[2]),
-            ["rlm-status"] = a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().GetRlmPowerStatus(a[0], a[1], a[2]),
-            ["mc-failover"] = a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().InitiateClusterFailoverOnDisaster(a[0], a[1], bool.Parse(a[2])),
+            { "mc-discover", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMDiscoveryClass().DoDiscovery(a[0]) },
+            { "mc-monitor", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMMonitoringClass().InvokeMonitoringMethod(a[0], a[1]) },
+            { "mc-protip", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMMonitoringClass().LogMetroClusterMemberTakenOverProTip(a[0]) },
+            { "rlm-test", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().TestRlmConnection(a[0], a[1], a[2]) },
+            { "rlm-off", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().SetRlmPowerOff(a[0], a[1], a[2]) },
+            { "rlm-on", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().SetRlmPowerOn(a[0], a[1], a[2]) },
+            { "rlm-status", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().GetRlmPowerStatus(a[0], a[1], a[2]) },
+            { "mc-failover", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().InitiateClusterFailoverOnDisaster(a[0], a[1], bool.Parse(a[2])) },
 
         };
 
