@@ -176,7 +176,7 @@ namespace FilerSim
                 if (partnerUp && !IsTrue(c.Arg("force")))
                     throw new SimFault("EINVALIDINPUT", "Partner is up; takeover needs force");
                 // The survivor serves its partner; the partner reads as down.
-                c.Set(cf, "state", "TAKEOVER");
+                c.Set(cf, "state", "TAKEN OVER");
                 c.Set(cf, "is-interconnect-up", false);
                 if (partner != null)
                 {

@@ -152,7 +152,7 @@ namespace GaldaLor.OM.Server.MetroCluster.Tests
                 Assert.True((bool)decide.Invoke(monitor, args));
                 Assert.Equal(1, args[1]);
                 Assert.True((bool)monitorType.GetMethod("IssueClusterFailoverOnDisaster", flags).Invoke(monitor, new[] { args[0] }));
-                Assert.Equal("TAKEOVER", (string)XDocument.Load(fx.StatePath).Descendants("cf-status").First().Element("state"));
+                Assert.Equal("TAKEN OVER", (string)XDocument.Load(fx.StatePath).Descendants("cf-status").First().Element("state"));
             }
             finally
             {
