@@ -210,6 +210,11 @@ namespace GaldaLor.OM.Library.EventLog
             SM_WARNING = 11001,
             SM_CRITICAL = 11002,
             SM_UNKNOWN = 11003,
+            // The same ids under the names the SnapMirror collector (002) writes them with.
+            SnapMirrorInfoMessage = SM_OK,
+            SnapMirrorWarningMessage = SM_WARNING,
+            SnapMirrorCriticalMessage = SM_CRITICAL,
+            SnapMirrorStateUnknown = SM_UNKNOWN,
         }
 
         public enum TrapEventID
@@ -287,7 +292,30 @@ namespace GaldaLor.OM.Library.EventLog
 
             VM_SNAPSHOT_AUTO_DELETE_OK = 640,
             VM_SNAPSHOT_AUTO_DELETE_WARNING = 641,
-            VM_SNAPSHOT_AUTO_DELETE_UNKNOWN = 643
+            VM_SNAPSHOT_AUTO_DELETE_UNKNOWN = 643,
+
+            // The same ids under the names the monitoring library (003) writes them with.
+            PRO_STATUS_VM_SPACE_RATE_OK = VM_USED_SPACE_RATE_PROTIP_OK,
+            PRO_STATUS_VM_SPACE_RATE_EXCEEDED_WARNING = VM_USED_SPACE_RATE_PROTIP_WARNING,
+            PRO_STATUS_VM_SPACE_RATE_EXCEEDED_CRITICAL = VM_USED_SPACE_RATE_PROTIP_CRITICAL,
+            PRO_STATUS_VM_SPACE_RATE_UNKNOWN = VM_USED_SPACE_RATE_PROTIP_UNKNOWN,
+            PRO_STATUS_VM_THIN_PROVISIONING_OK = VM_VOLUMES_AUTOSIZE_PROTIP_OK,
+            PRO_STATUS_VM_THIN_PROVISIONING_MISCONFIG = VM_VOLUMES_AUTOSIZE_PROTIP_WARNING,
+            PRO_STATUS_VM_THIN_PROVISIONING_UNKNOWN = VM_VOLUMES_AUTOSIZE_PROTIP_UNKNOWN,
+            VmLunIgroupTypeProTipPass = VM_LUNS_IGROUP_TYPE_PROTIP_OK,
+            VmLunIgroupTypeProTipWarning = VM_LUNS_IGROUP_TYPE_PROTIP_WARNING,
+            VmLunIgroupTypeProTipCritical = VM_LUNS_IGROUP_TYPE_PROTIP_CRITICAL,
+            VmLunIgroupTypeProTipDataNotFound = VM_LUNS_IGROUP_TYPE_PROTIP_UNKNOWN,
+            VMLunReplicationStatus = VM_LUNS_REPLICATION_PROTIP_REPLICATION_OK,
+            VMLunReplicationStatusReplicationProtectionWarning = VM_LUNS_REPLICATION_PROTIP_REPLICATION_WARNING,
+            VMLunReplicationStatusReplicationProtectionCriticalWarning = VM_LUNS_REPLICATION_PROTIP_REPLICATION_CRITICAL,
+            VMLunReplicationStatusNoReplicationFound = VM_LUNS_REPLICATION_PROTIP_NOREPLICATION,
+            LunSpaceReservationProTipOk = VM_LUNS_SPACE_RESERVATION_OK,
+            LunSpaceReservationProTipWarning = VM_LUNS_SPACE_RESERVATION_WARNING,
+            LunSpaceReservationProTipUnknown = VM_LUNS_SPACE_RESERVATION_UNKNOWN,
+            PRO_STATUS_VM_SNAPSHOT_AUTODELETE_OK = VM_SNAPSHOT_AUTO_DELETE_OK,
+            PRO_STATUS_VM_SNAPSHOT_AUTODELETE_MISCONFIG = VM_SNAPSHOT_AUTO_DELETE_WARNING,
+            PRO_STATUS_VM_SNAPSHOT_AUTODELETE_UNKNOWN = VM_SNAPSHOT_AUTO_DELETE_UNKNOWN
         }
 
         public enum ProImplementEventID
