@@ -207,7 +207,9 @@ namespace GaldaLor.OM.Library.UserControls.Error
         /// <param name="e"></param>
         private void btnOk_Click(object sender, EventArgs e)
         {
-            this.Visible = false;
+            // Close ends the modal loop on every runtime; under Mono hiding the dialog ends it but
+            // leaves the owner's windows disabled.
+            this.Close();
         }
 
         /// <summary>
