@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -96,17 +98,17 @@ namespace GaldaLor.OM.Management.Tests
                 // drops what a job's Application.Exit left queued
                 Application.DoEvents();
             });
-            Done.WaitOne();
+            Assert.True(Done.WaitOne(TimeSpan.FromMinutes(2)), "the UI job did not end");
             if (failure != null) throw new TargetInvocationException(failure);
             return errors;
         }
 
-        private static readonly System.Collections.Concurrent.BlockingCollection<Action> Jobs = StartUiThread();
         private static readonly AutoResetEvent Done = new AutoResetEvent(false);
+        private static readonly BlockingCollection<Action> Jobs = StartUiThread();
 
-        private static System.Collections.Concurrent.BlockingCollection<Action> StartUiThread()
+        private static BlockingCollection<Action> StartUiThread()
         {
-            System.Collections.Concurrent.BlockingCollection<Action> jobs = new System.Collections.Concurrent.BlockingCollection<Action>();
+            BlockingCollection<Action> jobs = new BlockingCollection<Action>();
             Thread thread = new Thread(() =>
             {
                 foreach (Action job in jobs.GetConsumingEnumerable())
@@ -124,7 +126,7 @@ namespace GaldaLor.OM.Management.Tests
         /// <summary>Pumps messages until the form's background worker has finished and reported.</summary>
         private static void Wait(Form form, string worker)
         {
-            System.ComponentModel.BackgroundWorker bw = Field<System.ComponentModel.BackgroundWorker>(form, worker);
+            BackgroundWorker bw = Field<BackgroundWorker>(form, worker);
             for (int i = 0; i < 1500 && bw.IsBusy; i++)
             {
                 Application.DoEvents();
