@@ -102,6 +102,7 @@ namespace FilerSim
             };
             Apis["iscsi-initiator-list-info"] = (c, r) => r.Add(Copy("iscsi-initiator-list-entries", c.Records("iscsi-initiators")));
             Apis["fcp-adapter-initiators-list-info"] = (c, r) => r.Add(Copy("fcp-adapters", c.Records("fcp-adapters")));
+            RegisterCloneApis();
         }
 
         private static XElement Igroup(Call c, string name)
