@@ -40,7 +40,7 @@ namespace FilerSim
                             ranges.Add(words[k].Split(':').Select(long.Parse).ToArray());
                         if (ranges.Count == 0 || ranges.Any(n => n.Length != 3))
                             throw new SimFault("EINVALIDINPUT", "usage: clone start <src_lun> [<dest_lun>] -r <src_block>:<dest_block>:<count> ...");
-                        output = "Clone operation started successfully. ID: " + StartClone(c, source, destination, ranges) + ".\n";
+                        output = "Clone operation started successfully. ID: " + StartClone(c, source, destination, ranges, "sub_lun") + ".\n";
                         result = 0;
                     }
                     catch (Exception ex) when (ex is SimFault || ex is FormatException)
@@ -55,8 +55,10 @@ namespace FilerSim
                 string source = c.Need("source-path"), destination = c.Need("destination-path");
                 List<long[]> ranges = c.Req.Element("block-ranges")?.Elements().Select(b => new[] {
                     (long)b.Element("source-block-number"), (long)b.Element("destination-block-number"), (long)b.Element("block-count") }).ToList();
+                string type = "sub_lun";
                 if (ranges == null || ranges.Count == 0)
                 {
+                    type = "lun";
                     // Whole-LUN clone: the destination is a new LUN like the source.
                     XElement lun = new XElement(c.Lun(source));
                     if (c.Records("luns").Any(l => (string)l.Element("path") == destination))
@@ -72,7 +74,7 @@ namespace FilerSim
                     List(c, "luns").Add(lun);
                     ranges = new List<long[]> { new[] { 0L, 0L, (long)lun.Element("size") / 512 } };
                 }
-                long id = StartClone(c, source, destination, ranges);
+                long id = StartClone(c, source, destination, ranges, type);
                 r.Add(new XElement("clone-id", CloneId(c, id, source)));
             };
             Apis["clone-list-status"] = (c, r) =>
@@ -102,7 +104,7 @@ namespace FilerSim
         }
 
         /// <summary>Copies the block ranges (each within both LUNs) and records the finished operation.</summary>
-        private static long StartClone(Call c, string source, string destination, List<long[]> ranges)
+        private static long StartClone(Call c, string source, string destination, List<long[]> ranges, string type)
         {
             long sourceBlocks = (long)c.Lun(source).Element("size") / 512, destinationBlocks = (long)c.Lun(destination).Element("size") / 512;
             foreach (long[] range in ranges)
@@ -116,7 +118,7 @@ namespace FilerSim
                 new XElement("block-ranges", ranges.Select(n => new XElement("block-range", new XElement("source-block-number", n[0]),
                     new XElement("destination-block-number", n[1]), new XElement("block-count", n[2])))),
                 new XElement("blocks-copied", total), new XElement("clone-id", CloneId(c, id, source)),
-                new XElement("clone-state", "completed"), new XElement("clone-type", source == destination ? "sub_lun" : "lun"),
+                new XElement("clone-state", "completed"), new XElement("clone-type", type),
                 new XElement("destination-file", destination), new XElement("error", 0), new XElement("percent-done", 100),
                 new XElement("source-file", source), new XElement("total-blocks", total)));
             c.Changed = true;

@@ -178,6 +178,33 @@ namespace GaldaLor.SystemCenter.Tests
         }
 
         /// <summary>
+        /// The last step of the clone job: each group of cloned disks is moved into the job group
+        /// and a VM is created from the template on the destination host in the VMM state.
+        /// </summary>
+        [Fact]
+        public void CreateVMs_CreatesOneVMPerClone()
+        {
+            ScCreateCloneRequest request = Request("vm", true);
+            ScVHD source = Vhd(Good);
+            source.VHDBusType = VHDBusType.IDE;
+            List<ScVHD> clones = new List<ScVHD>();
+            foreach (string name in new[] { "w2k8-fixed_clone.vhd", "w2k8-fixed_1.vhd" })
+            {
+                ScVHD clone = source.Clone() as ScVHD;
+                clone.VHDPath = @"M:\VMStore\Templates\" + name;
+                clones.Add(clone);
+            }
+            ScCreateCloneResponse response = new ScCreateCloneResponse();
+            typeof(TemplateCloneEngine).GetMethod("CreateVMs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new Engine(request),
+                new object[] { response, new List<ScVHD> { source }, clones, request.Template, request.SCVMMHost, request.DestinationHost, Guid.Empty, false });
+
+            Assert.Equal("2 clones completed successfully", response.CloneStatus);
+            XElement[] vms = XDocument.Load(vmmPath).Descendants("VirtualMachine").Where(v => (string)v.Attribute("Host") == "hv02" && ((string)v.Attribute("Name")).StartsWith("vm-")).ToArray();
+            Assert.Equal(new[] { "vm-0", "vm-1" }, vms.Select(v => (string)v.Attribute("Name")));
+            Assert.Equal(clones.Select(c => c.VHDPath), vms.Select(v => (string)v.Element("VirtualHardDisk").Attribute("Location")));
+        }
+
+        /// <summary>
         /// "clone start" at advanced privilege as the engine issues it, its ID read from the
         /// output, the operation listed until cleared; output without success gives no ID.
         /// </summary>
