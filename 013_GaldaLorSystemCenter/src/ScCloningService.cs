@@ -16,7 +16,8 @@ namespace GaldaLor.SystemCenter
             LogManager.Log("ScCloningService::CreateClone-Enter");
             try
             {
-                return new ScCloneServiceManager().CreateClone(request);
+                using (new ScEventCallback())
+                    return new ScCloneServiceManager().CreateClone(request);
             }
             catch (Exception ex)
             {
