@@ -5,7 +5,6 @@
 // ScFault detail is unchanged, and a client matches it by its detail type.
 using System;
 using System.Collections.ObjectModel;
-using System.Configuration;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Configuration;
