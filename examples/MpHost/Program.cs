@@ -30,6 +30,8 @@ namespace MpHost
             { "protip-snapshot-autodelete", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogVolumeSnapshotAutoDeleteProTip(a[0]) },
 
             // 004
+            { "task", a => new GaldaLor.OM.Storage.Tasks.SCOMTaskClass().Execute(a[0], int.Parse(a[1]), a[2], int.Parse(a[3]), bool.Parse(a[4])) },
+            { "protip", a => new GaldaLor.OM.Storage.Tasks.SCOMTaskClass().ImplementProTip(a[0], a[1], a[2]) },
 
             // 009
 
