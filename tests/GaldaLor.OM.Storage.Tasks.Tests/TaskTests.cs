@@ -64,5 +64,40 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
             fx.WithState(s => s.Root.Element("controller").SetAttributeValue("password", "other"),
                 () => Assert.Equal("", Ids(fx.Events(() => task.Execute(tf.Address(1), 2, "vol2", 5, false), false))));
         }
+
+        // A PRO tip runs its code's action on each "Storage: address,name,object" entry, without a GUI.
+        [Fact]
+        public void ProTipRunsItsActionOnTheStorageLine()
+        {
+            string storage = "Storage: " + tf.Address(1) + ",filer1,vol2";
+            fx.WithState(s => { }, () =>
+            {
+                Assert.Equal("110", Ids(fx.Events(() => task.ImplementProTip("tip1", "339", "Volume offline.\r\n" + storage + "\r\nVM name: vm2"))));
+                Assert.Equal("online", Value("volume-info", "vol2", "state"));
+            });
+            // No Storage line, an entry without three fields, an unknown or non-numeric code: nothing is run.
+            Assert.Empty(fx.Events(() => task.ImplementProTip("tip1", "339", "Volume offline.\r\nVM name: vm2"), false));
+            Assert.Empty(fx.Events(() => task.ImplementProTip("tip1", "339", "Storage: " + tf.Address(1) + ",vol2"), false));
+            Assert.Empty(fx.Events(() => task.ImplementProTip("tip1", "300", storage), false));
+            Assert.Empty(fx.Events(() => task.ImplementProTip("tip1", "x", storage), false));
+        }
+
+        // The replication tip as 003 writes it: only the Warning/Critical relationship is recovered, on its destination.
+        [Fact]
+        public void SnapMirrorTipRecoversUnhealthyRelationships()
+        {
+            string tip = "VM replication: 2 relationships.\r\nSource\tDestination\tState\tLag time:\tSeverity:\r\n\r\n"
+                + "filer1:/vol/vol1/q1\tfiler2:/vol/vol1m/q1\tInitializing\t0\tWarning\r\n"
+                + "filer1:vol1\tfiler2:vol1m\tUpdating\t111:06:40\tOK\r\n\r\nVM name: vm1";
+            fx.WithState(s => { }, () =>
+            {
+                Assert.True(task.ImplementProTip("tip2", "619", tip));
+                XElement filer2 = XDocument.Load(fx.StatePath).Root.Elements("controller").Last();
+                Func<string, XElement> mirror = d => filer2.Descendants("snapmirror-status-info").Single(m => (string)m.Element("destination-location") == d);
+                Assert.Equal("snapmirrored", (string)mirror("filer2:/vol/vol1m/q1").Element("state"));
+                Assert.Equal("400000", (string)mirror("filer2:vol1m").Element("lag-time"));
+            });
+            Assert.False(task.ImplementProTip("tip2", "619", "no relationships"));
+        }
     }
 }
