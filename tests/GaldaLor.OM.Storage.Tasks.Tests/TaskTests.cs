@@ -99,5 +99,81 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
             });
             Assert.False(task.ImplementProTip("tip2", "619", "no relationships"));
         }
+
+        // Answers the dialogs the task opens, in order; each answer sees the form and names its result.
+        private static List<string> Answer(Func<bool> run, params Func<Form, DialogResult>[] answers)
+        {
+            var shown = new List<string>();
+            var queue = new Queue<Func<Form, DialogResult>>(answers);
+            // Mono keeps a dialog's last result when it is shown again: a form is answered once per showing.
+            var answered = new HashSet<Form>();
+            EventHandler idle = (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !answered.Contains(f)).ToList())
+                {
+                    shown.Add(form.GetType().Name);
+                    answered.Add(form);
+                    form.VisibleChanged += (s, v) => { if (!form.Visible) answered.Remove(form); };
+                    form.DialogResult = queue.Count > 0 ? queue.Dequeue()(form) : DialogResult.Abort;
+                }
+            };
+            Application.Idle += idle;
+            try { shown.Add(run().ToString()); }
+            finally { Application.Idle -= idle; }
+            return shown;
+        }
+
+        private static T Field<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        // An empty login dialog falls back to the credentials stored for the controller.
+        private static DialogResult StoredLogin(Form login) { return DialogResult.OK; }
+
+        // With a GUI the autosize dialog opens with the volume's values; OK applies, Cancel changes nothing.
+        [Fact]
+        public void AutosizeDialogShowsAndAppliesTheSettings()
+        {
+            fx.WithState(s => { }, () =>
+            {
+                Func<Form, DialogResult> cancel = d => DialogResult.Cancel;
+                Assert.Equal("ControllerLoginDialog VolumeAutosizeSettingsDialog True",
+                    string.Join(" ", Answer(() => task.Execute(tf.Address(1), 2, "vol1", 2, true), StoredLogin, cancel)));
+                Assert.Equal("false 120g", Value("volume-info", "vol1", "autosize/is-enabled") + " " + Value("volume-info", "vol1", "autosize/maximum-size"));
+                Answer(() => task.Execute(tf.Address(1), 2, "vol1", 2, true), StoredLogin, d =>
+                {
+                    Assert.Equal("False 120 5", Field<CheckBox>(d, "enableCheckBox").Checked + " " + Field<TextBox>(d, "maxSizeTextBox").Text + " " + Field<TextBox>(d, "incrementTextBox").Text);
+                    Field<CheckBox>(d, "enableCheckBox").Checked = true;
+                    Field<TextBox>(d, "maxSizeTextBox").Text = "150";
+                    return DialogResult.OK;
+                });
+                Assert.Equal("true 150g 5g", Value("volume-info", "vol1", "autosize/is-enabled") + " " + Value("volume-info", "vol1", "autosize/maximum-size")
+                    + " " + Value("volume-info", "vol1", "autosize/increment-size"));
+            });
+        }
+
+        [Fact]
+        public void DedupeDialogShowsAndAppliesTheSetting()
+        {
+            fx.WithState(s => { }, () =>
+            {
+                Answer(() => task.Execute(tf.Address(1), 2, "vol3", 3, true), StoredLogin, d =>
+                {
+                    Assert.False(Field<CheckBox>(d, "enableCheckBox").Checked);
+                    Field<CheckBox>(d, "enableCheckBox").Checked = true;
+                    return DialogResult.OK;
+                });
+                Assert.Equal("enabled", Value("volume-info", "vol3", "sis/sis-info/state"));
+            });
+        }
+
+        // Without stored credentials the login dialog comes back until the user cancels.
+        [Fact]
+        public void LoginDialogReturnsWithoutStoredCredentials()
+        {
+            Assert.Equal("ControllerLoginDialog ControllerLoginDialog False",
+                string.Join(" ", Answer(() => task.Execute(tf.Address(3), 2, "vol1", 5, true), StoredLogin, d => DialogResult.Cancel)));
+        }
     }
 }
