@@ -35,7 +35,8 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
             return string.Join(" ", events.Select(e => e.InstanceId));
         }
 
-        // Each action run without a GUI on filer1, with its state before and after and its events.
+        // Each action run without a GUI on filer1, with its state before and after and its events. Rightsize
+        // grows vol3 (95 % of 20 GiB used) to 85 % used and leaves vol1, a SnapMirror source, as it is.
         [Theory]
         [InlineData(2, 2, "volume-info", "vol1", "autosize/is-enabled", "false", "true", "")]
         [InlineData(2, 3, "volume-info", "vol3", "sis/sis-info/state", "disabled", "enabled", "104")]
