@@ -11,6 +11,10 @@ namespace MpHost
             new Dictionary<string, Func<string[], object>>(StringComparer.OrdinalIgnoreCase)
         {
             // 002
+            { "group-performance", a => new GaldaLor.OM.Server.Counters.GroupPerformance().CommitGroupPerformance(a[0]) },
+            { "storage-rate", a => { new GaldaLor.OM.Server.Counters.GroupPerformance().CommitControllerStorageRateCounter(a[0]); return null; } },
+            { "snapmirror-status", a => new GaldaLor.OM.Server.SnapMirror.SnapMirror().GetAllControllerSnapMirrorStatus(a[0], ulong.Parse(a[1]), ulong.Parse(a[2])) },
+            { "snapmirror-lag", a => { new GaldaLor.OM.Server.SnapMirror.SnapMirror().pushSnapMirrorLagTimeForReportToDB(a[0]); return null; } },
 
             // 003
             { "monitor", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().InvokeMonitoringMethod(a[0], a[1]) },
@@ -34,8 +38,22 @@ namespace MpHost
             { "protip", a => new GaldaLor.OM.Storage.Tasks.SCOMTaskClass().ImplementProTip(a[0], a[1], a[2]) },
 
             // 009
+            { "discover", a => new GaldaLor.OM.Server.Discovery.SCOMDiscoveryClass().DoDiscovery(GaldaLor.OM.Server.Discovery.SCOMDiscoveryClass.COMPLETE_DISCOVERY, a[0]) },
+            { "pro-discover", a => new GaldaLor.OM.Server.Discovery.SCOMDiscoveryClass().DoSCVMMProDiscovery(a[0]) },
+            { "disk-info", a => string.Join(Environment.NewLine, Array.ConvertAll(new GaldaLor.OM.Server.Discovery.DiskDiscoveryClass().GetDiskInfo(),
+                vm => { var t = (System.Collections.Hashtable)vm; return t["VmName"] + " " + t["VmGuid"] + ": " + ((object[])t["VmDisks"]).Length + " controller disk(s)"; })) },
+            { "trigger", a => new GaldaLor.OM.Server.Discovery.NetworkDeviceDiscovery().TriggerDiscovery(a[0], a[2], a[1]) },
+            { "recent-devices", a => new GaldaLor.OM.Server.Discovery.NetworkDeviceDiscovery().CheckRecentNetworkDevices(a[0]) },
 
             // 010
+            { "mc-discover", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMDiscoveryClass().DoDiscovery(a[0]) },
+            { "mc-monitor", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMMonitoringClass().InvokeMonitoringMethod(a[0], a[1]) },
+            { "mc-protip", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMMonitoringClass().LogMetroClusterMemberTakenOverProTip(a[0]) },
+            { "rlm-test", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().TestRlmConnection(a[0], a[1], a[2]) },
+            { "rlm-off", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().SetRlmPowerOff(a[0], a[1], a[2]) },
+            { "rlm-on", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().SetRlmPowerOn(a[0], a[1], a[2]) },
+            { "rlm-status", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().GetRlmPowerStatus(a[0], a[1], a[2]) },
+            { "mc-failover", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMTaskClass().InitiateClusterFailoverOnDisaster(a[0], a[1], bool.Parse(a[2])) },
 
         };
 
