@@ -1,25 +1,36 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using GaldaLor.OM.Server.Monitoring.Tests;
 using Xunit;
 
 namespace GaldaLor.OM.Storage.Tasks.Tests
 {
     public class TaskTests : IClassFixture<TasksFixture>
     {
-        private readonly TasksFixture tf;
-        private readonly MonitoringFixture fx;
+        private readonly TasksFixture fx;
         private readonly SCOMTaskClass task = new SCOMTaskClass();
 
-        public TaskTests(TasksFixture tf)
+        public TaskTests(TasksFixture fx)
         {
-            this.tf = tf;
-            fx = tf.Fx;
+            this.fx = fx;
+        }
+
+        // Runs a job and puts FilerSim's state back as it was (FilerSim reloads the changed file).
+        private void Restored(Action job)
+        {
+            string original = File.ReadAllText(fx.StatePath);
+            try { job(); }
+            finally { File.WriteAllText(fx.StatePath, original); }
+        }
+
+        // Runs a task and returns the ids of the events it wrote.
+        private string Events(Func<bool> run, bool expected = true)
+        {
+            return string.Join(" ", fx.Events(() => Assert.Equal(expected, run())).Select(e => e.InstanceId));
         }
 
         // A value of a volume or LUN record of filer1 in FilerSim's saved state.
@@ -28,11 +39,6 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
             XElement r = XDocument.Load(fx.StatePath).Root.Elements("controller").First()
                 .Descendants(record).First(e => (string)(e.Element("name") ?? e.Element("path")) == name);
             return (string)r.XPathSelectElement(path);
-        }
-
-        private static string Ids(IEnumerable<EventLogEntry> events)
-        {
-            return string.Join(" ", events.Select(e => e.InstanceId));
         }
 
         // Each action run without a GUI on filer1, with its state before and after and its events. Rightsize
@@ -48,39 +54,38 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
         [InlineData(3, 7, "lun-info", "/vol/vol1/q1/lun0", "is-space-reservation-enabled", "true", "false", "")]
         public void ActionChangesTheController(int type, int action, string record, string name, string path, string before, string after, string events)
         {
-            fx.WithState(s => { }, () =>
+            Restored(() =>
             {
                 Assert.Equal(before, Value(record, name, path));
-                Assert.Equal(events, Ids(fx.Events(() => task.Execute(tf.Address(1), type, name, action, false))));
+                Assert.Equal(events, Events(() => task.Execute("127.0.4.1", type, name, action, false)));
                 Assert.Equal(after, Value(record, name, path));
             });
         }
 
-        // Unlicensed dedupe (filer2), an unknown volume and wrong credentials end false with the code's own event or none.
+        // Unlicensed dedupe (filer2), an unknown volume and wrong stored credentials (the third controller) end false with the code's own event or none.
         [Fact]
         public void RefusalsEndFalse()
         {
-            Assert.Equal("102", Ids(fx.Events(() => task.Execute(tf.Address(2), 2, "vol1m", 3, false), false)));
-            Assert.Equal("", Ids(fx.Events(() => task.Execute(tf.Address(1), 2, "nosuch", 5, false), false)));
-            fx.WithState(s => s.Root.Element("controller").SetAttributeValue("password", "other"),
-                () => Assert.Equal("", Ids(fx.Events(() => task.Execute(tf.Address(1), 2, "vol2", 5, false), false))));
+            Assert.Equal("102", Events(() => task.Execute("127.0.4.2", 2, "vol1m", 3, false), false));
+            Assert.Equal("", Events(() => task.Execute("127.0.4.1", 2, "nosuch", 5, false), false));
+            Assert.Equal("", Events(() => task.Execute("127.0.4.3", 2, "vol0", 5, false), false));
         }
 
         // A PRO tip runs its code's action on each "Storage: address,name,object" entry, without a GUI.
         [Fact]
         public void ProTipRunsItsActionOnTheStorageLine()
         {
-            string storage = "Storage: " + tf.Address(1) + ",filer1,vol2";
-            fx.WithState(s => { }, () =>
+            string storage = "Storage: 127.0.4.1,filer1,vol2";
+            Restored(() =>
             {
-                Assert.Equal("110", Ids(fx.Events(() => task.ImplementProTip("tip1", "339", "Volume offline.\r\n" + storage + "\r\nVM name: vm2"))));
+                Assert.Equal("110", Events(() => task.ImplementProTip("tip1", "339", "Volume offline.\r\n" + storage + "\r\nVM name: vm2")));
                 Assert.Equal("online", Value("volume-info", "vol2", "state"));
             });
             // No Storage line, an entry without three fields, an unknown or non-numeric code: nothing is run.
-            Assert.Empty(fx.Events(() => task.ImplementProTip("tip1", "339", "Volume offline.\r\nVM name: vm2"), false));
-            Assert.Empty(fx.Events(() => task.ImplementProTip("tip1", "339", "Storage: " + tf.Address(1) + ",vol2"), false));
-            Assert.Empty(fx.Events(() => task.ImplementProTip("tip1", "300", storage), false));
-            Assert.Empty(fx.Events(() => task.ImplementProTip("tip1", "x", storage), false));
+            Assert.Equal("", Events(() => task.ImplementProTip("tip1", "339", "Volume offline.\r\nVM name: vm2"), false));
+            Assert.Equal("", Events(() => task.ImplementProTip("tip1", "339", "Storage: 127.0.4.1,vol2"), false));
+            Assert.Equal("", Events(() => task.ImplementProTip("tip1", "300", storage), false));
+            Assert.Equal("", Events(() => task.ImplementProTip("tip1", "x", storage), false));
         }
 
         // The replication tip as 003 writes it: only the Warning/Critical relationship is recovered, on its destination.
@@ -90,10 +95,10 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
             string tip = "VM replication: 2 relationships.\r\nSource\tDestination\tState\tLag time:\tSeverity:\r\n\r\n"
                 + "filer1:/vol/vol1/q1\tfiler2:/vol/vol1m/q1\tInitializing\t0\tWarning\r\n"
                 + "filer1:vol1\tfiler2:vol1m\tUpdating\t111:06:40\tOK\r\n\r\nVM name: vm1";
-            fx.WithState(s => { }, () =>
+            Restored(() =>
             {
                 Assert.True(task.ImplementProTip("tip2", "619", tip));
-                XElement filer2 = XDocument.Load(fx.StatePath).Root.Elements("controller").Last();
+                XElement filer2 = XDocument.Load(fx.StatePath).Root.Elements("controller").ElementAt(1);
                 Func<string, XElement> mirror = d => filer2.Descendants("snapmirror-status-info").Single(m => (string)m.Element("destination-location") == d);
                 Assert.Equal("snapmirrored", (string)mirror("filer2:/vol/vol1m/q1").Element("state"));
                 Assert.Equal("400000", (string)mirror("filer2:vol1m").Element("lag-time"));
@@ -136,13 +141,13 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
         [Fact]
         public void AutosizeDialogShowsAndAppliesTheSettings()
         {
-            fx.WithState(s => { }, () =>
+            Restored(() =>
             {
                 Func<Form, DialogResult> cancel = d => DialogResult.Cancel;
                 Assert.Equal("ControllerLoginDialog VolumeAutosizeSettingsDialog True",
-                    string.Join(" ", Answer(() => task.Execute(tf.Address(1), 2, "vol1", 2, true), StoredLogin, cancel)));
+                    string.Join(" ", Answer(() => task.Execute("127.0.4.1", 2, "vol1", 2, true), StoredLogin, cancel)));
                 Assert.Equal("false 120g", Value("volume-info", "vol1", "autosize/is-enabled") + " " + Value("volume-info", "vol1", "autosize/maximum-size"));
-                Answer(() => task.Execute(tf.Address(1), 2, "vol1", 2, true), StoredLogin, d =>
+                Answer(() => task.Execute("127.0.4.1", 2, "vol1", 2, true), StoredLogin, d =>
                 {
                     Assert.Equal("False 120 5", Field<CheckBox>(d, "enableCheckBox").Checked + " " + Field<TextBox>(d, "maxSizeTextBox").Text + " " + Field<TextBox>(d, "incrementTextBox").Text);
                     Field<CheckBox>(d, "enableCheckBox").Checked = true;
@@ -157,9 +162,9 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
         [Fact]
         public void DedupeDialogShowsAndAppliesTheSetting()
         {
-            fx.WithState(s => { }, () =>
+            Restored(() =>
             {
-                Answer(() => task.Execute(tf.Address(1), 2, "vol3", 3, true), StoredLogin, d =>
+                Answer(() => task.Execute("127.0.4.1", 2, "vol3", 3, true), StoredLogin, d =>
                 {
                     Assert.False(Field<CheckBox>(d, "enableCheckBox").Checked);
                     Field<CheckBox>(d, "enableCheckBox").Checked = true;
@@ -174,7 +179,7 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
         public void LoginDialogReturnsWithoutStoredCredentials()
         {
             Assert.Equal("ControllerLoginDialog ControllerLoginDialog False",
-                string.Join(" ", Answer(() => task.Execute(tf.Address(3), 2, "vol1", 5, true), StoredLogin, d => DialogResult.Cancel)));
+                string.Join(" ", Answer(() => task.Execute("127.0.4.9", 2, "vol1", 5, true), StoredLogin, d => DialogResult.Cancel)));
         }
     }
 }

@@ -1,37 +1,21 @@
-using System;
 using System.IO;
-using System.Linq;
 using System.Xml.Linq;
-using GaldaLor.OM.Server.Monitoring.Tests;
+using TestSupport;
 
 namespace GaldaLor.OM.Storage.Tasks.Tests
 {
     /// <summary>
-    /// The monitoring tests' fixture on addresses of its own (test assemblies run side by side),
-    /// with the store reachable as "localhost" (the tasks' server) and the controllers' names (the
-    /// SnapMirror recovery finds the destination controller by name).
+    /// filer1 and filer2 of the sample and a third controller with a wrong stored password, in a
+    /// store that is also reachable as "localhost", the management server the tasks sign in to.
     /// </summary>
-    public sealed class TasksFixture : IDisposable
+    public sealed class TasksFixture : ControllerFixture
     {
-        public readonly MonitoringFixture Fx;
-
-        public TasksFixture()
+        public TasksFixture() : base("127.0.4.1", "127.0.4.2", "127.0.4.3")
         {
-            for (int i = 0; i < MonitoringFixture.Addresses.Length; i++) MonitoringFixture.Addresses[i] = "127.0.4." + (i + 1);
-            Fx = new MonitoringFixture();
-            string storePath = Path.Combine(Fx.Dir, "store.xml");
+            string storePath = Path.Combine(Dir, "store.xml");
             XDocument store = XDocument.Load(storePath);
             store.Root.Element("managementServer").AddAfterSelf(new XElement("managementServer", new XAttribute("name", "localhost")));
-            foreach (XElement controller in store.Root.Elements("object").Where(o => (string)o.Attribute("class") == "DataONTAP.Controller"))
-            {
-                int i = Array.IndexOf(MonitoringFixture.Addresses, controller.Elements("property").First(p => (string)p.Attribute("name") == "ipAddress").Value);
-                controller.Add(new XElement("property", new XAttribute("name", "name"), "filer" + (i + 1)));
-            }
             store.Save(storePath);
         }
-
-        public string Address(int controller) { return MonitoringFixture.Addresses[controller - 1]; }
-
-        public void Dispose() { Fx.Dispose(); }
     }
 }
