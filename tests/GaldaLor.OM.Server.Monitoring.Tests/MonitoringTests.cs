@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
@@ -57,7 +56,7 @@ namespace GaldaLor.OM.Server.Monitoring.Tests
             Assert.Equal("3002 3002", Ids(fx.Events(() => monitoring.InvokeDoubleThresholdMonitoringMethod(Server, "LogAggregateUsedSpace", 50, 60), false)));
             Assert.Equal("3001 3002", Ids(fx.Events(() => monitoring.InvokeDoubleThresholdMonitoringMethod(Server, "LogAggregateUsedSpace", 60, 61), false)));
             Assert.Equal("3000 3001", Ids(fx.Events(() => monitoring.InvokeDoubleThresholdMonitoringMethod(Server, "LogAggregateUsedSpace", 61, 91), false)));
-            XElement perf = XDocument.Load(Path.Combine(fx.Dir, "store.xml")).Descendants("perf")
+            XElement perf = XDocument.Load(fx.StorePath).Descendants("perf")
                 .Last(p => (string)p.Attribute("instance") == "a0000001-0000-0000-0000-000000000001");
             Assert.Equal(60.0, (double)perf.Attribute("value"));
         }
@@ -66,7 +65,7 @@ namespace GaldaLor.OM.Server.Monitoring.Tests
         [Fact]
         public void TrapSeverityIsTheLastDigitOfTheTrapNumber()
         {
-            string address = MonitoringFixture.Addresses[0];
+            string address = fx.Addresses[0];
             var traps = new Dictionary<string, string> { { "13", "20003 Error" }, { "25", "20005 Warning" }, { "87", "20007 Information" }, { "90", "20000 Information" } };
             foreach (var trap in traps)
             {
@@ -81,7 +80,7 @@ namespace GaldaLor.OM.Server.Monitoring.Tests
         {
             List<EventLogEntry> events = fx.Events(() => monitoring.LogControllerConnectionProtocolAll(Server));
             Assert.Equal("1021 1021 1022", Ids(events));
-            Assert.Contains(MonitoringFixture.Addresses[2], events[2].Message);
+            Assert.Contains(MonitoringFixture.WithoutCredentials, events[2].Message);
         }
 
         // One event per VM of the store's PRO classes: vm1's volume is online, vm2's offline.

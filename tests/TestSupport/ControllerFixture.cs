@@ -19,7 +19,8 @@ namespace TestSupport
     /// <summary>
     /// Subclass it with addresses of your own (test projects run side by side). The sample's
     /// controllers take the first addresses; each further address is a controller that FilerSim
-    /// serves but whose stored password is wrong.
+    /// serves but whose stored password is wrong. Override Sample and StoreObjects to start from
+    /// other controllers or store objects.
     /// </summary>
     public abstract class ControllerFixture : IDisposable
     {
@@ -27,6 +28,7 @@ namespace TestSupport
         public readonly string[] Addresses;
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "controllers-" + Guid.NewGuid().ToString("N"));
         public readonly string StatePath;
+        public readonly string StorePath;
         private readonly Simulator simulator;
 
         protected ControllerFixture(params string[] addresses)
@@ -34,9 +36,11 @@ namespace TestSupport
             Addresses = addresses;
             Directory.CreateDirectory(Dir);
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(Dir, "eventlog"));
-            Environment.SetEnvironmentVariable("OPSMGR_STORE", Path.Combine(Dir, "store.xml"));
+            StorePath = Path.Combine(Dir, "store.xml");
+            Environment.SetEnvironmentVariable("OPSMGR_STORE", StorePath);
 
             XDocument state = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-state.xml"));
+            Sample(state);
             int sampled = state.Root.Elements("controller").Count();
             for (int i = sampled; i < addresses.Length; i++)
             {
@@ -53,14 +57,25 @@ namespace TestSupport
             new XDocument(new XElement("store", new XAttribute("name", "GaldaLor"),
                 new XAttribute("managementPacks", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaldaLor.ManagementPack.xml")),
                 new XElement("managementServer", new XAttribute("name", Server)),
-                controllers.Select(c => StoreObject("DataONTAP.Controller", "ipAddress", (string)c.Attribute("address"), SystemName(c))),
-                state.Descendants("aggr-info").Select(a => StoreObject("DataONTAP.Controller.Storage.Aggregate", "uuid", (string)a.Element("uuid"), (string)a.Element("name"))),
-                state.Descendants("volume-info").Select(v => StoreObject("DataONTAP.Controller.Storage.Volume", "uuid", (string)v.Element("uuid"), (string)v.Element("name")))))
-                .Save(Path.Combine(Dir, "store.xml"));
+                StoreObjects(state, controllers)))
+                .Save(StorePath);
             ManagementGroup mg = GaldaLor.OM.Library.SCOM.Utils.ConnectToManagementGroup(Server);
             new CredentialsManager().SaveCredentials(mg, controllers.Select((c, i) => new { c, i }).ToDictionary(
                 x => (string)x.c.Attribute("address"),
                 x => new FilerCreds(SystemName(x.c), "root", x.i < sampled ? "secret" : "wrong", "", false)));
+        }
+
+        /// <summary>Changes the sample state before the addresses are given out (its controllers are stored with the right password).</summary>
+        protected virtual void Sample(XDocument state)
+        {
+        }
+
+        /// <summary>The store's objects: the controllers, aggregates and volumes as discovery leaves them.</summary>
+        protected virtual IEnumerable<XElement> StoreObjects(XDocument state, List<XElement> controllers)
+        {
+            return controllers.Select(c => StoreObject("DataONTAP.Controller", "ipAddress", (string)c.Attribute("address"), "name", SystemName(c)))
+                .Concat(state.Descendants("aggr-info").Select(a => StoreObject("DataONTAP.Controller.Storage.Aggregate", "uuid", (string)a.Element("uuid"), "name", (string)a.Element("name"))))
+                .Concat(state.Descendants("volume-info").Select(v => StoreObject("DataONTAP.Controller.Storage.Volume", "uuid", (string)v.Element("uuid"), "name", (string)v.Element("name"))));
         }
 
         private static string SystemName(XElement controller)
@@ -68,11 +83,12 @@ namespace TestSupport
             return (string)controller.Descendants("system-name").First();
         }
 
-        private static XElement StoreObject(string className, string key, string value, string name)
+        /// <summary>A store object of a class with properties given as name, value, name, value, ...</summary>
+        protected static XElement StoreObject(string className, params string[] properties)
         {
             return new XElement("object", new XAttribute("class", className),
-                new XElement("property", new XAttribute("name", key), value),
-                new XElement("property", new XAttribute("name", "name"), name));
+                Enumerable.Range(0, properties.Length / 2).Select(i =>
+                    new XElement("property", new XAttribute("name", properties[2 * i]), properties[2 * i + 1])));
         }
 
         /// <summary>Runs a job and returns the AppWatch entries it wrote.</summary>
@@ -83,13 +99,15 @@ namespace TestSupport
             return EventLog.Exists("AppWatch") ? new EventLog("AppWatch").Entries.Cast<EventLogEntry>().Skip(before).ToList() : new List<EventLogEntry>();
         }
 
-        /// <summary>Changes the simulated controllers' state file (FilerSim watches it).</summary>
-        public void ChangeState(Action<XDocument> change)
+        /// <summary>Runs a job with the simulated controllers' state changed (FilerSim reloads the file), then restores it.</summary>
+        public void WithState(Action<XDocument> change, Action job)
         {
-            XDocument state = XDocument.Load(StatePath);
+            string original = File.ReadAllText(StatePath);
+            XDocument state = XDocument.Parse(original);
             change(state);
             state.Save(StatePath);
-            System.Threading.Thread.Sleep(1500);
+            try { job(); }
+            finally { File.WriteAllText(StatePath, original); }
         }
 
         public void Dispose()
