@@ -1,17 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Xml.Linq;
 using GaldaLor.OM.Library.Generated.DataONTAP;
 using GaldaLor.OM.Server.Discovery;
 using GaldaLor.OM.Server.Utility;
-using GaldaLor.OM.Server.Utility.Credentials;
 using Microsoft.EnterpriseManagement;
 using Microsoft.EnterpriseManagement.ConnectorFramework;
 using Microsoft.EnterpriseManagement.Monitoring;
+using TestSupport;
 using Xunit;
 
 namespace GaldaLor.OM.Server.Discovery.Tests
@@ -21,54 +20,26 @@ namespace GaldaLor.OM.Server.Discovery.Tests
     /// the first controller on 127.0.0.44 (same serial number), and a store that has the three as
     /// network devices of management server MS1 with their credentials.
     /// </summary>
-    public class DiscoveryTests : IDisposable
+    public class DiscoveryTests : ControllerFixture
     {
-        private const string Server = "MS1";
-        private static readonly string[] Addresses = { "127.0.0.42", "127.0.0.43", "127.0.0.44" };
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "discovery-test-" + Guid.NewGuid().ToString("N"));
-        private readonly string statePath;
-        private readonly FilerSim.Simulator simulator;
-
-        public DiscoveryTests()
+        public DiscoveryTests() : base("127.0.0.42", "127.0.0.43", "127.0.0.44")
         {
-            Directory.CreateDirectory(dir);
-            XDocument state = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-state.xml"));
-            List<XElement> controllers = state.Root.Elements("controller").ToList();
-            XElement copy = new XElement(controllers[0]);
-            state.Root.Add(copy);
-            controllers.Add(copy);
-            XElement store = new XElement("store", new XAttribute("managementPacks", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaldaLor.ManagementPack.xml")),
-                new XElement("managementServer", new XAttribute("name", Server)));
-            for (int i = 0; i < Addresses.Length; i++)
+        }
+
+        protected override void Sample(XDocument state)
+        {
+            state.Root.Add(new XElement(state.Root.Element("controller")));
+        }
+
+        protected override IEnumerable<XElement> StoreObjects(XDocument state, List<XElement> controllers)
+        {
+            return Addresses.Select((address, i) =>
             {
-                controllers[i].SetAttributeValue("address", Addresses[i]);
-                store.Add(new XElement("object", new XAttribute("class", "Microsoft.SystemCenter.NetworkDevice"), new XAttribute("managedBy", Server),
-                    new XAttribute("lastModified", DateTime.UtcNow.AddHours(i == 1 ? -2 : 0).ToString("o")),
-                    Property("IPAddress", Addresses[i]), Property("Name", "filer" + (i + 1)),
-                    Property("CommunityString", "public"), Property("SystemOID", "1.3.6.1.4.1.789.2.1")));
-            }
-            statePath = Path.Combine(dir, "state.xml");
-            state.Save(statePath);
-            store.Save(Path.Combine(dir, "store.xml"));
-            Environment.SetEnvironmentVariable("OPSMGR_STORE", Path.Combine(dir, "store.xml"));
-            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(dir, "events"));
-
-            // the Credentials Manager's way of storing what it was given
-            ManagementGroup mg = SCOMUtilsClass.ConnectToManagementGroup(Server);
-            new CredentialsManager().SaveCredentials(mg, Addresses.ToDictionary(a => a, a => new FilerCreds(a, "root", "secret", "", false)));
-            simulator = new FilerSim.Simulator(statePath);
-            simulator.Start();
-        }
-
-        public void Dispose()
-        {
-            simulator.Dispose();
-            Directory.Delete(dir, true);
-        }
-
-        private static XElement Property(string name, string value)
-        {
-            return new XElement("property", new XAttribute("name", name), value);
+                XElement device = StoreObject("Microsoft.SystemCenter.NetworkDevice", "IPAddress", address, "Name", "filer" + (i + 1),
+                    "CommunityString", "public", "SystemOID", "1.3.6.1.4.1.789.2.1");
+                device.Add(new XAttribute("managedBy", Server), new XAttribute("lastModified", DateTime.UtcNow.AddHours(i == 1 ? -2 : 0).ToString("o")));
+                return device;
+            });
         }
 
         private static List<MonitoringObject> Objects(ManagementGroup mg, string className)
@@ -119,7 +90,7 @@ namespace GaldaLor.OM.Server.Discovery.Tests
             }
 
             // the EMS message went to each discovered controller, not to the duplicate
-            XElement[] controllers = XDocument.Load(statePath).Root.Elements("controller").ToArray();
+            XElement[] controllers = XDocument.Load(StatePath).Root.Elements("controller").ToArray();
             Assert.Equal(new[] { 1, 1, 0 }, controllers.Select(c => c.Descendants("ems-message").Count()));
         }
 
