@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -17,14 +16,6 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
         public TaskTests(TasksFixture fx)
         {
             this.fx = fx;
-        }
-
-        // Runs a job and puts FilerSim's state back as it was (FilerSim reloads the changed file).
-        private void Restored(Action job)
-        {
-            string original = File.ReadAllText(fx.StatePath);
-            try { job(); }
-            finally { File.WriteAllText(fx.StatePath, original); }
         }
 
         // Runs a task and returns the ids of the events it wrote.
@@ -54,7 +45,7 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
         [InlineData(3, 7, "lun-info", "/vol/vol1/q1/lun0", "is-space-reservation-enabled", "true", "false", "")]
         public void ActionChangesTheController(int type, int action, string record, string name, string path, string before, string after, string events)
         {
-            Restored(() =>
+            fx.Restored(() =>
             {
                 Assert.Equal(before, Value(record, name, path));
                 Assert.Equal(events, Events(() => task.Execute("127.0.4.1", type, name, action, false)));
@@ -76,7 +67,7 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
         public void ProTipRunsItsActionOnTheStorageLine()
         {
             string storage = "Storage: 127.0.4.1,filer1,vol2";
-            Restored(() =>
+            fx.Restored(() =>
             {
                 Assert.Equal("110", Events(() => task.ImplementProTip("tip1", "339", "Volume offline.\r\n" + storage + "\r\nVM name: vm2")));
                 Assert.Equal("online", Value("volume-info", "vol2", "state"));
@@ -95,7 +86,7 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
             string tip = "VM replication: 2 relationships.\r\nSource\tDestination\tState\tLag time:\tSeverity:\r\n\r\n"
                 + "filer1:/vol/vol1/q1\tfiler2:/vol/vol1m/q1\tInitializing\t0\tWarning\r\n"
                 + "filer1:vol1\tfiler2:vol1m\tUpdating\t111:06:40\tOK\r\n\r\nVM name: vm1";
-            Restored(() =>
+            fx.Restored(() =>
             {
                 Assert.True(task.ImplementProTip("tip2", "619", tip));
                 XElement filer2 = XDocument.Load(fx.StatePath).Root.Elements("controller").ElementAt(1);
@@ -141,7 +132,7 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
         [Fact]
         public void AutosizeDialogShowsAndAppliesTheSettings()
         {
-            Restored(() =>
+            fx.Restored(() =>
             {
                 Func<Form, DialogResult> cancel = d => DialogResult.Cancel;
                 Assert.Equal("ControllerLoginDialog VolumeAutosizeSettingsDialog True",
@@ -162,7 +153,7 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
         [Fact]
         public void DedupeDialogShowsAndAppliesTheSetting()
         {
-            Restored(() =>
+            fx.Restored(() =>
             {
                 Answer(() => task.Execute("127.0.4.1", 2, "vol3", 3, true), StoredLogin, d =>
                 {

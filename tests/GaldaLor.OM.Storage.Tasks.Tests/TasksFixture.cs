@@ -1,4 +1,3 @@
-using System.IO;
 using System.Xml.Linq;
 using TestSupport;
 
@@ -12,10 +11,9 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
     {
         public TasksFixture() : base("127.0.4.1", "127.0.4.2", "127.0.4.3")
         {
-            string storePath = Path.Combine(Dir, "store.xml");
-            XDocument store = XDocument.Load(storePath);
+            XDocument store = XDocument.Load(StorePath);
             store.Root.Element("managementServer").AddAfterSelf(new XElement("managementServer", new XAttribute("name", "localhost")));
-            store.Save(storePath);
+            store.Save(StorePath);
         }
     }
 }

@@ -99,15 +99,24 @@ namespace TestSupport
             return EventLog.Exists("AppWatch") ? new EventLog("AppWatch").Entries.Cast<EventLogEntry>().Skip(before).ToList() : new List<EventLogEntry>();
         }
 
-        /// <summary>Runs a job with the simulated controllers' state changed (FilerSim reloads the file), then restores it.</summary>
-        public void WithState(Action<XDocument> change, Action job)
+        /// <summary>Runs a job and puts the simulated controllers' state back as it was (FilerSim reloads the file).</summary>
+        public void Restored(Action job)
         {
             string original = File.ReadAllText(StatePath);
-            XDocument state = XDocument.Parse(original);
-            change(state);
-            state.Save(StatePath);
             try { job(); }
             finally { File.WriteAllText(StatePath, original); }
+        }
+
+        /// <summary>Runs a job with the simulated controllers' state changed, then restores it.</summary>
+        public void WithState(Action<XDocument> change, Action job)
+        {
+            Restored(() =>
+            {
+                XDocument state = XDocument.Load(StatePath);
+                change(state);
+                state.Save(StatePath);
+                job();
+            });
         }
 
         public void Dispose()
