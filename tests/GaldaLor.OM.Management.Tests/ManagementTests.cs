@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -33,14 +32,13 @@ namespace GaldaLor.OM.Management.Tests
     {
         public ManagementFixture() : base("127.0.5.1", "127.0.5.2", "127.0.5.3", "127.0.5.4")
         {
-            string path = Path.Combine(Dir, "store.xml");
-            XDocument store = XDocument.Load(path);
+            XDocument store = XDocument.Load(StorePath);
             store.Root.Element("managementServer").SetAttributeValue("networkName", Environment.MachineName);
             store.Root.Add(Device("127.0.5.6", "1.3.6.1.4.1.789.2.1"), Device("127.0.5.7", "1.3.6.1.4.1.9.1.1"),
                 new XElement("object", new XAttribute("class", "Microsoft.SystemCenter.NetworkDevice"), new XAttribute("managedBy", Server),
                     new XElement("property", new XAttribute("name", "IPAddress"), "127.0.5.1"),
                     new XElement("property", new XAttribute("name", "Name"), "filer1")));
-            store.Save(path);
+            store.Save(StorePath);
         }
 
         private static XElement Device(string ip, string sysObjectId)
