@@ -629,7 +629,7 @@ namespace GaldaLor.OM.Server.Monitoring
                         lunReplicationMessageBuilder.Append("\t");
                         lunReplicationMessageBuilder.Append(foundSnapMirror.MC_DestinationPath);
                         lunReplicationMessageBuilder.Append("\t");
-                        lunReplicationMessageBuilder.Append(foundSnapMirror.MC_State);
+                        lunReplicationMessageBuilder.Append(foundSnapMirror.MC_Status);
                         lunReplicationMessageBuilder.Append("\t");
                         lunReplicationMessageBuilder.Append(foundSnapMirror.MC_Lag);
                         lunReplicationMessageBuilder.Append("\t");

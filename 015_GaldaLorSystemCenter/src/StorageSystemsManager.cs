@@ -22,11 +22,11 @@ namespace GaldaLor.SystemCenter
             string fileName = "StorageSystems.xml";
             String commonAppFolderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
             String filePath = commonAppFolderPath +
-                                     "\\" + "ApplianceWatch PRO";
+                                     Path.DirectorySeparatorChar + "ApplianceWatch PRO";
             if (!Directory.Exists(filePath))         
                 Directory.CreateDirectory(filePath);             
 
-            String fileLocation = filePath + "\\" + fileName;
+            String fileLocation = Path.Combine(filePath, fileName);
             
             return fileLocation;
 

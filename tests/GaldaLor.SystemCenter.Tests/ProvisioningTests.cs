@@ -76,7 +76,8 @@ namespace GaldaLor.SystemCenter.Tests
             Assert.Equal("viaRPC." + Iqn, (string)lun.Element("initiator-groups").Element("initiator-group-info").Element("initiator-group-name"));
             Assert.Equal(Iqn, (string)Controller().Element("igroups").Descendants("initiator-name").Single());
 
-            Run("try { Remove-Storage -StoragePath 127.0.0.40:/vol/vol1/lun9 -Force } catch { $_ }\n");
+            // The code unmaps and destroys the LUN on a worker thread after it reports the host-side failure.
+            Run("try { Remove-Storage -StoragePath 127.0.0.40:/vol/vol1/lun9 -Force } catch { $_ }\nStart-Sleep -Seconds 5\n");
             Assert.Empty(Controller().Element("luns").Elements());
         }
     }
