@@ -344,7 +344,7 @@ namespace FilerSim
             if (info == null) sis.Add(info = new XElement("sis-info", new XElement("state", "disabled")));
             if (state == null && (string)info.Element("state") != "enabled")
                 throw new SimFault("EINVALIDINPUT", "Deduplication is not enabled on " + (string)volume.Element("name"));
-            if (state != null) c.Set(info, "state", state);
+            if (state != null) { c.Set(info, "state", state); c.Set(sis, "state", state); }
             c.Set(info, "status", status);
         }
 
