@@ -1,5 +1,5 @@
-// Stands in for the Operations Manager SDK: namespaces that the product's code only imports.
-// Each needs to exist; none of their types are called.
+// Stands in for the Operations Manager SDK and management server: namespaces that the product's
+// code only imports. Each needs to exist; none of their types are called.
 namespace Microsoft.EnterpriseManagement.Subscriptions { internal static class NamespaceMarker { } }
 namespace Microsoft.EnterpriseManagement.Internal { internal static class NamespaceMarker { } }
 namespace Microsoft.EnterpriseManagement.Internal.SystemCenter { internal static class NamespaceMarker { } }

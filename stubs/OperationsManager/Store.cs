@@ -1,4 +1,4 @@
-// Stands in for the Operations Manager management server and its database: the whole
+// Stands in for the Operations Manager SDK and management server (with its database): the whole
 // management group lives in one XML store file named by the environment variable OPSMGR_STORE.
 // Every connect loads it; every commit, insert and delete writes it back, so programs started one
 // after another share one management group.
