@@ -63,8 +63,11 @@ namespace FilerSim.Tests
         public void FailedReplyBecomesTheErrnoException()
         {
             NaFiler filer = Filer();
-            Assert.Throws<ErrnoException.EVDISK_ERROR_NO_SUCH_VDISK>(() => ZAPIUtils.GetLUNList(filer, "/vol/vol1/none"));
-            Assert.Equal(ErrnoException.GetErrno("EVOLUMEDOESNOTEXIST"), Assert.Throws<ErrnoException>(() => ZAPIUtils.GetVolumeList(filer, "none")).Errno);
+            Assert.Throws<ErrnoException.EVDISK_ERROR_NO_SUCH_VDISK>(() => ZAPIUtils.GetMappedIgroupList(filer, "/vol/vol1/none"));
+            Assert.Equal(ErrnoException.GetErrno("EVOLUMEDOESNOTEXIST"), Assert.Throws<ErrnoException>(() => ZAPIUtils.GetVolumeOptions(filer, "none")).Errno);
+            // Listing a volume or LUN the controller doesn't have gives none: the tasks check the count.
+            Assert.Empty(ZAPIUtils.GetVolumeList(filer, "none"));
+            Assert.Empty(ZAPIUtils.GetLUNList(filer, "/vol/vol1/none"));
         }
 
         [Fact]

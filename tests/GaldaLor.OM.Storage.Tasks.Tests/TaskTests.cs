@@ -58,7 +58,7 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
         public void RefusalsEndFalse()
         {
             Assert.Equal("102", Events(() => task.Execute("127.0.4.2", 2, "vol1m", 3, false), false));
-            Assert.Equal("", Events(() => task.Execute("127.0.4.1", 2, "nosuch", 5, false), false));
+            Assert.Equal("103", Events(() => task.Execute("127.0.4.1", 2, "nosuch", 5, false), false));
             Assert.Equal("", Events(() => task.Execute("127.0.4.3", 2, "vol0", 5, false), false));
         }
 

@@ -263,7 +263,15 @@ namespace GaldaLor.OM.Library.ZAPI
         {
             VolumeListInfo request = new VolumeListInfo();
             request.Volume = volume;
-            return Invoke(request, filer).Volumes;
+            try
+            {
+                return Invoke(request, filer).Volumes;
+            }
+            catch (ErrnoException ex) when (ex.Errno == ErrnoException.GetErrno("EVOLUMEDOESNOTEXIST"))
+            {
+                // A volume the controller doesn't have lists as none; the callers check the count.
+                return new VolumeInfo[0];
+            }
         }
 
         public static string GetRootVolumeName(NaFiler filer)
@@ -403,7 +411,15 @@ namespace GaldaLor.OM.Library.ZAPI
         {
             Lun.LunListInfo request = new Lun.LunListInfo();
             request.Path = path;
-            return Invoke(request, filer).Luns;
+            try
+            {
+                return Invoke(request, filer).Luns;
+            }
+            catch (ErrnoException.EVDISK_ERROR_NO_SUCH_VDISK)
+            {
+                // A LUN the controller doesn't have lists as none; the callers check the count.
+                return new Lun.LunInfo[0];
+            }
         }
 
         public static Lun73.LunInfo[] GetLUNList73(NaFiler filer)
@@ -415,7 +431,14 @@ namespace GaldaLor.OM.Library.ZAPI
         {
             Lun73.LunListInfo request = new Lun73.LunListInfo();
             request.Path = path;
-            return Invoke(request, filer).Luns;
+            try
+            {
+                return Invoke(request, filer).Luns;
+            }
+            catch (ErrnoException.EVDISK_ERROR_NO_SUCH_VDISK)
+            {
+                return new Lun73.LunInfo[0];
+            }
         }
 
         public static string GetLUNSerialNumber(NaFiler filer, Lun.LunInfo lun)
