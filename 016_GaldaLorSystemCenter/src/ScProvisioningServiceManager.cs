@@ -166,7 +166,7 @@ namespace GaldaLor.SystemCenter
             RunDiskPart(server, script.ToString());
 
             if (string.IsNullOrEmpty(mountPoint))
-                mountPoint = GetDiskDriveLetter(diskIndex) + "\\";
+                mountPoint = ScDiscoveryService.GetDriveLetter(UtilityHelper.GetScope(server, @"root\cimv2"), @"\\.\PHYSICALDRIVE" + diskIndex) + "\\";
             lun.MountPoint = mountPoint;
             StringBuilder volumeName = new StringBuilder(64);
             if (!GetVolumeNameForVolumeMountPoint(mountPoint, volumeName, (uint)volumeName.Capacity))
@@ -195,24 +195,6 @@ namespace GaldaLor.SystemCenter
                 }
             }
             return -1;
-        }
-
-        private static string GetDiskDriveLetter(int diskIndex)
-        {
-            string query = "ASSOCIATORS OF {Win32_DiskDrive.DeviceID='\\\\.\\PHYSICALDRIVE" + diskIndex + "'} WHERE AssocClass = Win32_DiskDriveToDiskPartition";
-            using (ManagementObjectSearcher partitions = new ManagementObjectSearcher(query))
-            {
-                foreach (ManagementObject partition in partitions.Get())
-                {
-                    using (ManagementObjectSearcher disks = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='"
-                        + partition["DeviceID"] + "'} WHERE AssocClass = Win32_LogicalDiskToPartition"))
-                    {
-                        foreach (ManagementObject logicalDisk in disks.Get())
-                            return (string)logicalDisk["DeviceID"];
-                    }
-                }
-            }
-            return string.Empty;
         }
 
         /// <summary>

@@ -96,8 +96,7 @@ namespace GaldaLor.SystemCenter
         /// </summary>
         private static List<ScDisk> GetHostDisks(string host)
         {
-            ManagementScope scope = new ManagementScope(@"\\" + (UtilityHelper.IsServerLocal(host) ? "." : host) + @"\root\cimv2");
-            scope.Connect();
+            ManagementScope scope = UtilityHelper.GetScope(host, @"root\cimv2");
             Dictionary<string, string> volumeGuids = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             using (ManagementObjectSearcher volumes = new ManagementObjectSearcher(scope, new ObjectQuery("SELECT DeviceID, DriveLetter FROM Win32_Volume")))
             {
@@ -134,7 +133,7 @@ namespace GaldaLor.SystemCenter
             return disks;
         }
 
-        private static string GetDriveLetter(ManagementScope scope, string diskDeviceId)
+        internal static string GetDriveLetter(ManagementScope scope, string diskDeviceId)
         {
             string partitionsQuery = "ASSOCIATORS OF {Win32_DiskDrive.DeviceID='" + diskDeviceId.Replace("\\", "\\\\") + "'} WHERE AssocClass = Win32_DiskDriveToDiskPartition";
             using (ManagementObjectSearcher partitions = new ManagementObjectSearcher(scope, new ObjectQuery(partitionsQuery)))

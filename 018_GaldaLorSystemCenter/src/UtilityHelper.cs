@@ -55,7 +55,7 @@ namespace GaldaLor.SystemCenter
             }
         }
 
-        private static ManagementScope GetScope(string server, string nameSpace)
+        internal static ManagementScope GetScope(string server, string nameSpace)
         {
             string host = IsServerLocal(server) ? "." : server;
             ManagementScope scope = new ManagementScope(@"\\" + host + @"\" + nameSpace);

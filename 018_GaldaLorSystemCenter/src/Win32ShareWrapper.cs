@@ -18,9 +18,7 @@ namespace GaldaLor.SystemCenter
         /// </summary>
         public string GetSharePath(string shareName)
         {
-            ManagementScope scope = new ManagementScope(@"\\" + (UtilityHelper.IsServerLocal(m_strHost) ? "." : m_strHost) + @"\root\cimv2");
-            scope.Connect();
-            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope,
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(UtilityHelper.GetScope(m_strHost, @"root\cimv2"),
                 new ObjectQuery("SELECT Path FROM Win32_Share WHERE Name = '" + shareName.Replace("'", "\\'") + "'")))
             {
                 foreach (ManagementObject share in searcher.Get())
