@@ -84,7 +84,7 @@ namespace GaldaLor.SystemCenter
             ScDisconnectStorageResponse response = new ScDisconnectStorageResponse();
             if (request == null || request.LunPath == null)
                 ScExceptionHandler.ProcessScError("Invalid Input: The disconnect storage request is invalid.");
-            response.Lun = Disconnect(request.Server, request.LunPath, request.MountPoint);
+            response.Lun = Disconnect(ScOntapiHelper.ConnectToFiler(request.LunPath.FilerName), request.Server, request.LunPath, request.MountPoint);
             return response;
         }
 
@@ -96,19 +96,18 @@ namespace GaldaLor.SystemCenter
             ScDeleteStorageResponse response = new ScDeleteStorageResponse();
             if (request == null || request.LunPath == null)
                 ScExceptionHandler.ProcessScError("Invalid Input: The delete storage request is invalid.");
-            response.Lun = Disconnect(request.Server, request.LunPath, request.MountPoint);
             NaFiler filer = ScOntapiHelper.ConnectToFiler(request.LunPath.FilerName);
+            response.Lun = Disconnect(filer, request.Server, request.LunPath, request.MountPoint);
             LogManager.NotifyEvent("Destroying LUN " + request.LunPath.LunPath + "...");
             if (!ScOntapiHelper.DestroyLun(filer, request.Server, request.LunPath, request.Force))
                 ScExceptionHandler.ProcessScError("Failed to destroy the LUN " + request.LunPath.LunPath + " on storage system " + request.LunPath.FilerName + ".");
             return response;
         }
 
-        private ScLun Disconnect(string server, ScLunPath lunPath, string mountPoint)
+        private ScLun Disconnect(NaFiler filer, string server, ScLunPath lunPath, string mountPoint)
         {
             ScLun lun = new ScLun(lunPath);
             lun.MountPoint = mountPoint;
-            NaFiler filer = ScOntapiHelper.ConnectToFiler(lunPath.FilerName);
             try
             {
                 LogManager.NotifyEvent("Removing the disk from host " + server + "...");
