@@ -15,20 +15,19 @@ namespace GaldaLor.SystemCenter
         protected object m_vmLock;
         protected ScCreateCloneResponse m_response;
         protected HostInfo m_vmHostInfo;
-        protected List<ScVHD> m_lstSourceVHDs;
         protected List<ScVHD> m_lstClonedVHDs;
         protected ScTemplate m_template;
-        protected ScHost m_scvmmHost;
         protected ScHost m_vmHost;
         protected string m_strVMName;
         protected Guid m_jobGuid;
         protected bool m_bStartVM;
-        protected bool m_bBindVHD;
         protected ManualResetEvent m_doneEvent;
 
         public ScException scException = null;
         public ScStatus status = ScStatus.Pending;
 
+        // lstSourceVHDs, scvmmHost and bBindVHD are taken as the engine passes them: the VM's disks
+        // are the ones the engine moved into the job group.
         public CreateVMTask(VirtualMachineManagementService scvmm, object vmLock, ScCreateCloneResponse response,
             HostInfo vmHostInfo, List<ScVHD> lstSourceVHDs, List<ScVHD> lstClonedVHDs, ScTemplate template,
             ScHost scvmmHost, ScHost vmHost, string vmName, Guid jobGuid, bool bStartVM, bool bBindVHD,
@@ -38,15 +37,12 @@ namespace GaldaLor.SystemCenter
             m_vmLock = vmLock;
             m_response = response;
             m_vmHostInfo = vmHostInfo;
-            m_lstSourceVHDs = lstSourceVHDs;
             m_lstClonedVHDs = lstClonedVHDs;
             m_template = template;
-            m_scvmmHost = scvmmHost;
             m_vmHost = vmHost;
             m_strVMName = vmName;
             m_jobGuid = jobGuid;
             m_bStartVM = bStartVM;
-            m_bBindVHD = bBindVHD;
             m_doneEvent = doneEvent;
         }
 
