@@ -8,8 +8,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
 
-namespace SubLUNCloneHelper { }
-
 namespace GaldaLor.SystemCenter.SubLUNCloneHelper
 {
     public class SCResult : GaldaLor.SystemCenter.SCResult

@@ -8,6 +8,7 @@ namespace SCProvisioningCore { }
 namespace SCProvisioningContracts { }
 namespace SCDiscoveryCore { }
 namespace SCDiscoveryContracts { }
+namespace SubLUNCloneHelper { }
 namespace Ontap { }
 namespace GaldaLor.SystemCenter.ServiceProxy { }
 namespace GaldaLor.SystemCenter.ServiceLayer { }
@@ -16,7 +17,6 @@ namespace GaldaLor.SystemCenter.Security { }
 namespace GaldaLor.SystemCenter.Diagnostics { }
 namespace GaldaLor.Host.Management.DataContractTypes { }
 namespace GaldaLor.Ontapi.File { }
-namespace GaldaLor.Ontapi.Filer.C { }
 namespace GaldaLor.Ontapi.Filer.C.LunUtils { }
 namespace GaldaLor.Ontapi.Filer.C.Executor { }
 namespace Microsoft.VirtualManager.TM.Remoting { }
