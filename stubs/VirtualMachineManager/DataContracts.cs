@@ -56,19 +56,5 @@ namespace Microsoft.Hosting.VirtualMachineManagement.DataContracts
     {
         [DataMember]
         public string Name { get; set; }
-
-        [DataMember]
-        public string HostName { get; set; }
-
-        /// <summary>"Running" or "Stopped".</summary>
-        [DataMember]
-        public string Status { get; set; }
-
-        /// <summary>Memory in MB.</summary>
-        [DataMember]
-        public int Memory { get; set; }
-
-        [DataMember]
-        public List<VirtualDiskDrive> VirtualDiskDrives { get; set; }
     }
 }

@@ -248,12 +248,6 @@ namespace Microsoft.Hosting.VirtualMachineManagement.ServiceImplementation
         {
             VirtualMachineInfo vm = new VirtualMachineInfo();
             vm.Name = el.GetAttribute("Name");
-            vm.HostName = el.GetAttribute("Host");
-            vm.Status = el.GetAttribute("Status");
-            vm.Memory = ParseInt(el.GetAttribute("Memory"));
-            vm.VirtualDiskDrives = new List<VirtualDiskDrive>();
-            foreach (XmlElement disk in el.SelectNodes("VirtualHardDisk"))
-                vm.VirtualDiskDrives.Add(ReadDrive(disk));
             return vm;
         }
 
