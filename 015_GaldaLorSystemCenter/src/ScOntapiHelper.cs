@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using GaldaLor.Ontapi;
 using GaldaLor.Ontapi.Filer;
-using ZAPIUtils = GaldaLor.OM.Library.ZAPI.ZAPIUtils;
+using GaldaLor.SCI.Common.Library;
 using GaldaLor.Utilities;
 using GaldaLor.Ontapi.Filer.Fcp;
 using GaldaLor.Ontapi.Filer.Iscsi;
