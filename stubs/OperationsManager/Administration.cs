@@ -81,11 +81,9 @@ namespace Microsoft.EnterpriseManagement.Administration
     {
         public ManagementServerCriteria(string criteria)
         {
-            Criteria = criteria;
             Expression = CriteriaExpression.Parse(criteria);
         }
 
-        internal string Criteria { get; private set; }
         internal CriteriaExpression Expression { get; private set; }
     }
 
@@ -104,11 +102,6 @@ namespace Microsoft.EnterpriseManagement.Administration
         public string Name
         {
             get { return Record.Name; }
-        }
-
-        internal Guid Id
-        {
-            get { return ManagementPackDefinition.NameGuid("server:" + Record.Name.ToUpperInvariant()); }
         }
 
         public ReadOnlyCollection<RemotelyManagedDevice> GetRemotelyManagedDevices()
@@ -156,7 +149,6 @@ namespace Microsoft.EnterpriseManagement.Administration
                 foreach (DeviceDiscoveryConfiguration configuration in configurations)
                 {
                     string community = configuration.DecodedCommunity();
-                    int count = 0;
                     foreach (SnmpDeviceRecord device in store.SnmpDevices)
                     {
                         IPAddress address;
@@ -176,9 +168,8 @@ namespace Microsoft.EnterpriseManagement.Administration
                         o.SetMonitoringPropertyValue(mc.GetMonitoringProperty("Version"), configuration.SnmpVersion.ToString());
                         o.SetMonitoringPropertyValue(mc.GetMonitoringProperty("DisplayName"), device.Name);
                         found.Add(o);
-                        count++;
                     }
-                    results.Add(new MonitoringTaskResult(0, null, "Discovered " + count + " device(s) in " + configuration.Range + "."));
+                    results.Add(new MonitoringTaskResult(0, null));
                 }
             }
             return new DiscoveryTaskResult(results, found);

@@ -8,22 +8,17 @@ namespace Microsoft.EnterpriseManagement.Common
     {
         public EnterpriseManagementException() { }
         public EnterpriseManagementException(string message) : base(message) { }
-        public EnterpriseManagementException(string message, Exception innerException) : base(message, innerException) { }
     }
 
     /// <summary>Thrown when the management server can't be reached.</summary>
     public class ServerDisconnectedException : EnterpriseManagementException
     {
-        public ServerDisconnectedException() { }
         public ServerDisconnectedException(string message) : base(message) { }
-        public ServerDisconnectedException(string message, Exception innerException) : base(message, innerException) { }
     }
 
     /// <summary>Thrown when the SDK service of the management server is stopped.</summary>
     public class ServiceNotRunningException : EnterpriseManagementException
     {
-        public ServiceNotRunningException() { }
-        public ServiceNotRunningException(string message) : base(message) { }
     }
 
     /// <summary>Thrown when a user/password connect is refused.</summary>
@@ -34,16 +29,12 @@ namespace Microsoft.EnterpriseManagement.Common
 
     public class ObjectNotFoundException : EnterpriseManagementException
     {
-        public ObjectNotFoundException() { }
         public ObjectNotFoundException(string message) : base(message) { }
-        public ObjectNotFoundException(string message, Exception innerException) : base(message, innerException) { }
     }
 
     public class UniquenessConstraintException : EnterpriseManagementException
     {
-        public UniquenessConstraintException() { }
         public UniquenessConstraintException(string message) : base(message) { }
-        public UniquenessConstraintException(string message, Exception innerException) : base(message, innerException) { }
     }
 
     /// <summary>Thrown for a criteria string the SDK can't parse.</summary>
@@ -63,8 +54,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
 {
     public class MonitoringException : Microsoft.EnterpriseManagement.Common.EnterpriseManagementException
     {
-        public MonitoringException() { }
         public MonitoringException(string message) : base(message) { }
-        public MonitoringException(string message, Exception innerException) : base(message, innerException) { }
     }
 }

@@ -14,17 +14,14 @@ namespace Microsoft.EnterpriseManagement.Configuration
 {
     public abstract class ManagementPackElement
     {
-        internal ManagementPackElement(string name, Guid id, ManagementPack managementPack)
+        internal ManagementPackElement(string name, Guid id)
         {
             Name = name;
             Id = id;
-            ManagementPack = managementPack;
         }
 
         public string Name { get; private set; }
         public Guid Id { get; private set; }
-        internal string DisplayName { get; set; }
-        internal ManagementPack ManagementPack { get; private set; }
 
         public override bool Equals(object obj)
         {
@@ -68,11 +65,12 @@ namespace Microsoft.EnterpriseManagement.Configuration
     {
         internal readonly List<MonitoringClassProperty> OwnProperties = new List<MonitoringClassProperty>();
 
-        internal MonitoringClass(string name, Guid id, ManagementPack managementPack)
-            : base(name, id, managementPack)
+        internal MonitoringClass(string name, Guid id)
+            : base(name, id)
         {
         }
 
+        internal string DisplayName { get; set; }
         /// <summary>The class this one derives from (null for System.Entity).</summary>
         internal MonitoringClass Base { get; set; }
         internal bool Hosted { get; set; }
@@ -120,7 +118,7 @@ namespace Microsoft.EnterpriseManagement.Configuration
     public class MonitoringClassProperty : ManagementPackElement
     {
         internal MonitoringClassProperty(string name, Guid id, MonitoringClass parent, string type, bool key)
-            : base(name, id, parent.ManagementPack)
+            : base(name, id)
         {
             ParentElement = parent;
             Type = type;
@@ -182,8 +180,8 @@ namespace Microsoft.EnterpriseManagement.Configuration
 
     public class MonitoringRelationshipClass : ManagementPackElement
     {
-        internal MonitoringRelationshipClass(string name, Guid id, ManagementPack managementPack)
-            : base(name, id, managementPack)
+        internal MonitoringRelationshipClass(string name, Guid id)
+            : base(name, id)
         {
         }
 
@@ -196,11 +194,9 @@ namespace Microsoft.EnterpriseManagement.Configuration
     {
         public ManagementPackCriteria(string criteria)
         {
-            Criteria = criteria;
             Expression = Microsoft.EnterpriseManagement.CriteriaExpression.Parse(criteria);
         }
 
-        internal string Criteria { get; private set; }
         internal Microsoft.EnterpriseManagement.CriteriaExpression Expression { get; private set; }
     }
 
@@ -261,7 +257,7 @@ namespace Microsoft.EnterpriseManagement.Configuration
                 foreach (XElement classElement in mpElement.Elements("ClassType"))
                 {
                     string name = (string)classElement.Attribute("ID");
-                    MonitoringClass mc = new MonitoringClass(name, IdOf(classElement, "class:" + name), mp);
+                    MonitoringClass mc = new MonitoringClass(name, IdOf(classElement, "class:" + name));
                     mc.DisplayName = (string)classElement.Attribute("DisplayName") ?? name;
                     mc.Hosted = (bool?)classElement.Attribute("Hosted") ?? false;
                     mc.Singleton = (bool?)classElement.Attribute("Singleton") ?? false;
@@ -279,7 +275,6 @@ namespace Microsoft.EnterpriseManagement.Configuration
                             mc,
                             ((string)propertyElement.Attribute("Type") ?? "string").ToLowerInvariant(),
                             (bool?)propertyElement.Attribute("Key") ?? false);
-                        p.DisplayName = propertyName;
                         mc.OwnProperties.Add(p);
                         def.Properties.Add(p.Id, p);
                     }
@@ -289,8 +284,7 @@ namespace Microsoft.EnterpriseManagement.Configuration
                 foreach (XElement relElement in mpElement.Elements("RelationshipType"))
                 {
                     string name = (string)relElement.Attribute("ID");
-                    MonitoringRelationshipClass rc = new MonitoringRelationshipClass(name, IdOf(relElement, "relationship:" + name), mp);
-                    rc.DisplayName = (string)relElement.Attribute("DisplayName") ?? name;
+                    MonitoringRelationshipClass rc = new MonitoringRelationshipClass(name, IdOf(relElement, "relationship:" + name));
                     ends.Add(Tuple.Create(rc, (string)relElement.Attribute("Source"), (string)relElement.Attribute("Target")));
                     def.Relationships.Add(name, rc);
                 }

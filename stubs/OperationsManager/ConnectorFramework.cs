@@ -29,9 +29,6 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             this.group = group;
             Id = record.Id;
             Name = record.Name;
-            DisplayName = record.DisplayName;
-            Description = record.Description;
-            DiscoveryDataIsManaged = record.DiscoveryDataIsManaged;
             Initialized = record.Initialized;
         }
 
@@ -42,17 +39,9 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
 
         internal Guid Id { get; private set; }
         internal string Name { get; private set; }
-        internal string DisplayName { get; private set; }
-        internal string Description { get; private set; }
-        internal bool DiscoveryDataIsManaged { get; private set; }
         public bool Initialized { get; private set; }
 
         public void Initialize()
-        {
-            SetInitialized(true);
-        }
-
-        private void SetInitialized(bool initialized)
         {
             Store store = group.Store;
             lock (store)
@@ -64,10 +53,10 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
                     {
                         throw new ObjectNotFoundException("Connector " + Id + " does not exist.");
                     }
-                    record.Initialized = initialized;
+                    record.Initialized = true;
                 });
             }
-            Initialized = initialized;
+            Initialized = true;
         }
     }
 
@@ -248,8 +237,6 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
     public class IncrementalMonitoringDiscoveryData : MonitoringDiscoveryData
     {
         private readonly List<Guid> removedObjects = new List<Guid>();
-        private readonly List<CustomMonitoringObject> removedCustomObjects = new List<CustomMonitoringObject>();
-        private readonly List<Guid> removedRelationships = new List<Guid>();
 
         public void Add(CustomMonitoringObject monitoringObject)
         {
@@ -257,25 +244,9 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             AddedObjects.Add(monitoringObject);
         }
 
-        public void Add(CustomMonitoringRelationshipObject relationshipObject)
-        {
-            AddedRelationships.Add(relationshipObject);
-        }
-
         public void Remove(MonitoringObject monitoringObject)
         {
             removedObjects.Add(monitoringObject.Id);
-        }
-
-        public void Remove(CustomMonitoringObject monitoringObject)
-        {
-            CheckKeys(monitoringObject);
-            removedCustomObjects.Add(monitoringObject);
-        }
-
-        public void Remove(MonitoringRelationshipObject relationshipObject)
-        {
-            removedRelationships.Add(relationshipObject.Id);
         }
 
         public void Commit(MonitoringConnector connector)
@@ -287,11 +258,7 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
                 {
                     CheckConnector(connector);
                     WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, new HashSet<Guid>(), new HashSet<Guid>());
-                    foreach (Guid id in removedRelationships)
-                    {
-                        store.WithdrawRelationship(id, connector.Id);
-                    }
-                    foreach (Guid id in removedObjects.Concat(removedCustomObjects.Select(o => store.IdentityOf(o.MonitoringClass, o.Values))))
+                    foreach (Guid id in removedObjects)
                     {
                         store.Withdraw(id, connector.Id);
                     }

@@ -66,10 +66,7 @@ namespace Microsoft.EnterpriseManagement
                 }
             }
             store = opened;
-            ConnectedServer = server;
         }
-
-        internal ServerRecord ConnectedServer { get; private set; }
 
         internal Store Store
         {
@@ -211,9 +208,7 @@ namespace Microsoft.EnterpriseManagement
                 Store.Refresh();
                 return Store.Relationships.Values
                     .Where(r => (asSource ? r.Source : r.Target) == objectId && Store.Objects.ContainsKey(r.Source) && Store.Objects.ContainsKey(r.Target))
-                    .Select(r => new MonitoringRelationshipObject(r,
-                        new MonitoringObject(this, Store.Objects[r.Source]),
-                        new MonitoringObject(this, Store.Objects[r.Target])))
+                    .Select(r => new MonitoringRelationshipObject(new MonitoringObject(this, Store.Objects[r.Target])))
                     .ToList().AsReadOnly();
             }
         }

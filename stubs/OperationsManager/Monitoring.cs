@@ -32,12 +32,10 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             Values = new Dictionary<Guid, object>(record.Values);
             Id = record.Id;
             HealthState = record.Health;
-            LastModified = record.LastModified;
         }
 
         public Guid Id { get; private set; }
         public HealthState HealthState { get; private set; }
-        internal DateTime LastModified { get; private set; }
 
         /// <summary>The key values of the object, as the server names it.</summary>
         public string Name
@@ -221,17 +219,11 @@ namespace Microsoft.EnterpriseManagement.Monitoring
 
     public class MonitoringRelationshipObject
     {
-        internal MonitoringRelationshipObject(RelationshipRecord record, MonitoringObject source, MonitoringObject target)
+        internal MonitoringRelationshipObject(MonitoringObject target)
         {
-            Id = record.Id;
-            MonitoringRelationshipClass = record.Class;
-            SourceMonitoringObject = source;
             TargetMonitoringObject = target;
         }
 
-        internal Guid Id { get; private set; }
-        internal MonitoringRelationshipClass MonitoringRelationshipClass { get; private set; }
-        internal MonitoringObject SourceMonitoringObject { get; private set; }
         public MonitoringObject TargetMonitoringObject { get; private set; }
     }
 
@@ -252,8 +244,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
         public MonitoringRelationshipClass MonitoringRelationshipClass { get; private set; }
 
         public void SetSource(CustomMonitoringObject source) { SourceEnd = source; }
-        public void SetSource(MonitoringObject source) { SourceEnd = source; }
-        public void SetTarget(CustomMonitoringObject target) { TargetEnd = target; }
         public void SetTarget(MonitoringObject target) { TargetEnd = target; }
     }
 
@@ -281,11 +271,9 @@ namespace Microsoft.EnterpriseManagement.Monitoring
     {
         public MonitoringPerformanceDataCriteria(string criteria)
         {
-            Criteria = criteria;
             Expression = CriteriaExpression.Parse(criteria);
         }
 
-        internal string Criteria { get; private set; }
         internal CriteriaExpression Expression { get; private set; }
     }
 
@@ -330,15 +318,13 @@ namespace Microsoft.EnterpriseManagement.Monitoring
     /// <summary>The outcome of a task run by a management server (e.g. device discovery).</summary>
     public class MonitoringTaskResult
     {
-        internal MonitoringTaskResult(int errorCode, string errorMessage, string output)
+        internal MonitoringTaskResult(int errorCode, string errorMessage)
         {
             ErrorCode = errorCode;
             ErrorMessage = errorMessage;
-            Output = output;
         }
 
         public int ErrorCode { get; private set; }
         public string ErrorMessage { get; private set; }
-        internal string Output { get; private set; }
     }
 }
