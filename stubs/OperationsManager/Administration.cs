@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net;
 using System.Text;
-using Microsoft.EnterpriseManagement.Common;
 using Microsoft.EnterpriseManagement.Configuration;
 using Microsoft.EnterpriseManagement.Monitoring;
 
@@ -185,22 +184,11 @@ namespace Microsoft.EnterpriseManagement.Administration
                 {
                     foreach (CustomMonitoringObject device in devices)
                     {
-                        Connectorless(device);
+                        ConnectorFramework.MonitoringDiscoveryData.CheckKeys(device);
                         ObjectRecord o = store.Upsert(device.MonitoringClass, device.Values, null);
                         o.ManagedBy = Record.Name;
                     }
                 });
-            }
-        }
-
-        private static void Connectorless(CustomMonitoringObject device)
-        {
-            foreach (MonitoringClassProperty key in device.MonitoringClass.GetMonitoringProperties().Where(p => p.Key))
-            {
-                if (device.GetMonitoringPropertyValue(key) == null)
-                {
-                    throw new DiscoveryDataMissingKeyException("Device misses the key property " + key.Name + ".");
-                }
             }
         }
     }

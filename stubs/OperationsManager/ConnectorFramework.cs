@@ -132,14 +132,9 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             }
         }
 
-        internal static Store CheckConnector(MonitoringConnector connector)
+        /// <summary>Runs inside Store.Change, on the contents it has just read.</summary>
+        internal static void CheckConnector(Store store, MonitoringConnector connector)
         {
-            if (connector == null)
-            {
-                throw new ArgumentNullException("connector");
-            }
-            Store store = connector.ManagementGroup.Store;
-            store.Refresh();
             if (!store.Connectors.ContainsKey(connector.Id))
             {
                 throw new ObjectNotFoundException("Connector " + connector.Id + " does not exist.");
@@ -148,10 +143,9 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             {
                 throw new InvalidOperationException("Connector " + connector.Name + " is not initialized.");
             }
-            return store;
         }
 
-        /// <summary>Writes the added objects and relationships; returns the ids written.</summary>
+        /// <summary>Writes the added objects and relationships; adds the ids written to the two sets.</summary>
         internal static void WriteAdded(Store store, Guid source, IEnumerable<CustomMonitoringObject> objects,
             IEnumerable<CustomMonitoringRelationshipObject> relationships, HashSet<Guid> objectIds, HashSet<Guid> relationshipIds)
         {
@@ -216,7 +210,7 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             {
                 store.Change(delegate
                 {
-                    CheckConnector(connector);
+                    CheckConnector(store, connector);
                     HashSet<Guid> objectIds = new HashSet<Guid>();
                     HashSet<Guid> relationshipIds = new HashSet<Guid>();
                     WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, objectIds, relationshipIds);
@@ -256,7 +250,7 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             {
                 store.Change(delegate
                 {
-                    CheckConnector(connector);
+                    CheckConnector(store, connector);
                     WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, new HashSet<Guid>(), new HashSet<Guid>());
                     foreach (Guid id in removedObjects)
                     {
