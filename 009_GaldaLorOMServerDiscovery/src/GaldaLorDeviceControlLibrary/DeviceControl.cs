@@ -2,6 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 using System.Text;
 
+using GaldaLor.OM.Server.Discovery;
+
 namespace GaldaLorDeviceControlLibrary
 {
 	/// <summary>
@@ -11,9 +13,6 @@ namespace GaldaLorDeviceControlLibrary
 	public class DeviceControl
 	{
 		private const uint IOCTL_VOLUME_GET_VOLUME_DISK_EXTENTS = 0x560000;
-		private const uint FILE_SHARE_READ = 0x00000001;
-		private const uint FILE_SHARE_WRITE = 0x00000002;
-		private const uint OPEN_EXISTING = 3;
 		// VOLUME_DISK_EXTENTS: DWORD NumberOfDiskExtents, padding, then DISK_EXTENT
 		// { DWORD DiskNumber; LARGE_INTEGER StartingOffset; LARGE_INTEGER ExtentLength; } each 24 bytes.
 		private const int EXTENTS_HEADER = 8;
@@ -27,18 +26,6 @@ namespace GaldaLorDeviceControlLibrary
 
 		[DllImport("kernel32.dll", SetLastError = true)]
 		private static extern bool FindVolumeClose(IntPtr hFindVolume);
-
-		[DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-		private static extern IntPtr CreateFile(string lpFileName, uint dwDesiredAccess, uint dwShareMode,
-			IntPtr lpSecurityAttributes, uint dwCreationDisposition, uint dwFlagsAndAttributes, IntPtr hTemplateFile);
-
-		[DllImport("kernel32.dll", SetLastError = true)]
-		private static extern bool DeviceIoControl(IntPtr hDevice, uint dwIoControlCode,
-			IntPtr lpInBuffer, uint nInBufferSize, IntPtr lpOutBuffer, uint nOutBufferSize,
-			out uint lpBytesReturned, IntPtr lpOverlapped);
-
-		[DllImport("kernel32.dll", SetLastError = true)]
-		private static extern bool CloseHandle(IntPtr hObject);
 
 		/// <summary>
 		/// Returns the volume name (\\?\Volume{guid}, without the trailing backslash) of the first
@@ -74,7 +61,7 @@ namespace GaldaLorDeviceControlLibrary
 		private static bool VolumeIsOnDisk(string volume, uint diskIndex)
 		{
 			// no access rights needed to query the extents
-			IntPtr handle = CreateFile(volume, 0, FILE_SHARE_READ | FILE_SHARE_WRITE, IntPtr.Zero, OPEN_EXISTING, 0, IntPtr.Zero);
+			IntPtr handle = Imported.CreateFile(volume, 0, Imported.FILE_SHARE_READ | Imported.FILE_SHARE_WRITE, IntPtr.Zero, Imported.OPEN_EXISTING, 0, IntPtr.Zero);
 			if (handle == new IntPtr(-1))
 			{
 				return false;
@@ -84,7 +71,7 @@ namespace GaldaLorDeviceControlLibrary
 			try
 			{
 				uint returned;
-				if (!DeviceIoControl(handle, IOCTL_VOLUME_GET_VOLUME_DISK_EXTENTS, IntPtr.Zero, 0, buffer, (uint)size, out returned, IntPtr.Zero))
+				if (!Imported.DeviceIoControl(handle, IOCTL_VOLUME_GET_VOLUME_DISK_EXTENTS, IntPtr.Zero, 0, buffer, (uint)size, out returned, IntPtr.Zero))
 				{
 					return false;
 				}
@@ -101,7 +88,7 @@ namespace GaldaLorDeviceControlLibrary
 			finally
 			{
 				Marshal.FreeHGlobal(buffer);
-				CloseHandle(handle);
+				Imported.CloseHandle(handle);
 			}
 		}
 	}
