@@ -12,7 +12,8 @@ namespace GaldaLor.OM.Library
     {
         public static CustomTypes.SnapMirrorState mapSnapMirrorState(string stateString)
         {
-            // Matching is exact and case-sensitive; null or any other text falls back to unknown.
+            // State names match exactly and case-sensitively, transfer status names in any case;
+            // null or any other text falls back to unknown.
             if ("broken-off".Equals(stateString))
             {
                 return CustomTypes.SnapMirrorState.brokenOff;
@@ -37,13 +38,9 @@ namespace GaldaLor.OM.Library
             {
                 return CustomTypes.SnapMirrorState.unknown;
             }
-            else if (StatusByName(stateString) != null)
-            {
-                return StatusByName(stateString).Value;
-            }
             else
             {
-                return CustomTypes.SnapMirrorState.unknown;
+                return StatusByName(stateString) ?? CustomTypes.SnapMirrorState.unknown;
             }
         }
 
