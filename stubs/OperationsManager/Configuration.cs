@@ -302,10 +302,11 @@ namespace Microsoft.EnterpriseManagement.Configuration
             return def;
         }
 
-        private MonitoringClass FindClass(string name, string path)
+        /// <summary>The class of that name; an unknown name is bad data in the file at path.</summary>
+        internal MonitoringClass FindClass(string name, string path)
         {
             MonitoringClass mc;
-            if (!Classes.TryGetValue(name, out mc))
+            if (name == null || !Classes.TryGetValue(name, out mc))
             {
                 throw new InvalidDataException(path + ": unknown class " + name);
             }

@@ -214,10 +214,10 @@ namespace Microsoft.EnterpriseManagement
             Objects = new Dictionary<Guid, ObjectRecord>();
             foreach (XElement e in root.Elements("object"))
             {
-                ObjectRecord o = new ObjectRecord { Class = ClassNamed((string)e.Attribute("class")) };
+                ObjectRecord o = new ObjectRecord { Class = Mp.FindClass((string)e.Attribute("class"), FilePath) };
                 foreach (XElement p in e.Elements("property"))
                 {
-                    MonitoringClass owner = p.Attribute("class") != null ? ClassNamed((string)p.Attribute("class")) : o.Class;
+                    MonitoringClass owner = p.Attribute("class") != null ? Mp.FindClass((string)p.Attribute("class"), FilePath) : o.Class;
                     MonitoringClassProperty property = owner.GetMonitoringProperty((string)p.Attribute("name"));
                     o.Values[property.Id] = property.Parse(p.Value);
                 }
@@ -354,16 +354,6 @@ namespace Microsoft.EnterpriseManagement
         private static HashSet<Guid> ParseGuids(string text)
         {
             return new HashSet<Guid>((text ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(s => new Guid(s)));
-        }
-
-        public MonitoringClass ClassNamed(string name)
-        {
-            MonitoringClass mc;
-            if (name == null || !Mp.Classes.TryGetValue(name, out mc))
-            {
-                throw new InvalidDataException(FilePath + ": unknown class " + name);
-            }
-            return mc;
         }
 
         public Guid IdentityOf(MonitoringClass monitoringClass, IDictionary<Guid, object> values)
