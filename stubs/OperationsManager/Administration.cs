@@ -25,11 +25,7 @@ namespace Microsoft.EnterpriseManagement.Administration
         public ReadOnlyCollection<ManagementServer> GetAllManagementServers()
         {
             Store store = group.Store;
-            lock (store)
-            {
-                store.Refresh();
-                return store.Servers.Select(s => new ManagementServer(group, s)).ToList().AsReadOnly();
-            }
+            return store.Read(() => store.Servers.Select(s => new ManagementServer(group, s)).ToList().AsReadOnly());
         }
 
         /// <summary>Criteria over Name, NetworkName and DisplayName of the servers.</summary>
@@ -50,29 +46,22 @@ namespace Microsoft.EnterpriseManagement.Administration
         internal ReadOnlyCollection<RemotelyManagedDevice> Devices(Func<ObjectRecord, bool> filter)
         {
             Store store = group.Store;
-            lock (store)
-            {
-                store.Refresh();
-                return store.Objects.Values.Where(o => o.ManagedBy != null && filter(o))
-                    .OrderBy(o => o.LastModified)
-                    .Select(o => new RemotelyManagedDevice(group, o)).ToList().AsReadOnly();
-            }
+            return store.Read(() => store.Objects.Values.Where(o => o.ManagedBy != null && filter(o))
+                .OrderBy(o => o.LastModified)
+                .Select(o => new RemotelyManagedDevice(group, o)).ToList().AsReadOnly());
         }
 
         /// <summary>Stops managing the devices and removes them from the management group.</summary>
         public void DeleteRemotelyManagedDevices(IList<RemotelyManagedDevice> devices)
         {
             Store store = group.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                foreach (RemotelyManagedDevice device in devices)
                 {
-                    foreach (RemotelyManagedDevice device in devices)
-                    {
-                        store.Withdraw(device.Id, null);
-                    }
-                });
-            }
+                    store.Withdraw(device.Id, null);
+                }
+            });
         }
     }
 
@@ -142,9 +131,8 @@ namespace Microsoft.EnterpriseManagement.Administration
             Store store = Group.Store;
             List<CustomMonitoringObject> found = new List<CustomMonitoringObject>();
             List<MonitoringTaskResult> results = new List<MonitoringTaskResult>();
-            lock (store)
+            return store.Read(delegate
             {
-                store.Refresh();
                 foreach (DeviceDiscoveryConfiguration configuration in configurations)
                 {
                     string community = configuration.DecodedCommunity();
@@ -170,26 +158,23 @@ namespace Microsoft.EnterpriseManagement.Administration
                     }
                     results.Add(new MonitoringTaskResult(0, null));
                 }
-            }
-            return new DiscoveryTaskResult(results, found);
+                return new DiscoveryTaskResult(results, found);
+            });
         }
 
         /// <summary>Makes this server manage the devices and puts them into the management group.</summary>
         public void InsertRemotelyManagedDevices(IList<CustomMonitoringObject> devices)
         {
             Store store = Group.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                foreach (CustomMonitoringObject device in devices)
                 {
-                    foreach (CustomMonitoringObject device in devices)
-                    {
-                        ConnectorFramework.MonitoringDiscoveryData.CheckKeys(device);
-                        ObjectRecord o = store.Upsert(device.MonitoringClass, device.Values, null);
-                        o.ManagedBy = Record.Name;
-                    }
-                });
-            }
+                    ConnectorFramework.MonitoringDiscoveryData.CheckKeys(device);
+                    ObjectRecord o = store.Upsert(device.MonitoringClass, device.Values, null);
+                    o.ManagedBy = Record.Name;
+                }
+            });
         }
     }
 

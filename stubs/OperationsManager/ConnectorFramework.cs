@@ -44,18 +44,15 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
         public void Initialize()
         {
             Store store = group.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                ConnectorRecord record;
+                if (!store.Connectors.TryGetValue(Id, out record))
                 {
-                    ConnectorRecord record;
-                    if (!store.Connectors.TryGetValue(Id, out record))
-                    {
-                        throw new ObjectNotFoundException("Connector " + Id + " does not exist.");
-                    }
-                    record.Initialized = true;
-                });
-            }
+                    throw new ObjectNotFoundException("Connector " + Id + " does not exist.");
+                }
+                record.Initialized = true;
+            });
             Initialized = true;
         }
     }
@@ -73,16 +70,15 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
         public MonitoringConnector GetMonitoringConnector(Guid connectorId)
         {
             Store store = group.Store;
-            lock (store)
+            return store.Read(delegate
             {
-                store.Refresh();
                 ConnectorRecord record;
                 if (!store.Connectors.TryGetValue(connectorId, out record))
                 {
                     throw new ObjectNotFoundException("Connector " + connectorId + " does not exist.");
                 }
                 return new MonitoringConnector(group, record);
-            }
+            });
         }
 
         /// <summary>Registers a new connector under the given id.</summary>
@@ -97,17 +93,14 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
                 DiscoveryDataIsManaged = info.DiscoveryDataIsManaged,
             };
             Store store = group.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                if (store.Connectors.ContainsKey(connectorId))
                 {
-                    if (store.Connectors.ContainsKey(connectorId))
-                    {
-                        throw new UniquenessConstraintException("Connector " + connectorId + " already exists.");
-                    }
-                    store.Connectors[connectorId] = record;
-                });
-            }
+                    throw new UniquenessConstraintException("Connector " + connectorId + " already exists.");
+                }
+                store.Connectors[connectorId] = record;
+            });
             return new MonitoringConnector(group, record);
         }
 
@@ -206,24 +199,21 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
         public void Commit(MonitoringConnector connector)
         {
             Store store = connector.ManagementGroup.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                CheckConnector(store, connector);
+                HashSet<Guid> objectIds = new HashSet<Guid>();
+                HashSet<Guid> relationshipIds = new HashSet<Guid>();
+                WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, objectIds, relationshipIds);
+                foreach (Guid id in store.Relationships.Values.Where(r => r.Sources.Contains(connector.Id) && !relationshipIds.Contains(r.Id)).Select(r => r.Id).ToList())
                 {
-                    CheckConnector(store, connector);
-                    HashSet<Guid> objectIds = new HashSet<Guid>();
-                    HashSet<Guid> relationshipIds = new HashSet<Guid>();
-                    WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, objectIds, relationshipIds);
-                    foreach (Guid id in store.Relationships.Values.Where(r => r.Sources.Contains(connector.Id) && !relationshipIds.Contains(r.Id)).Select(r => r.Id).ToList())
-                    {
-                        store.WithdrawRelationship(id, connector.Id);
-                    }
-                    foreach (Guid id in store.Objects.Values.Where(o => o.Sources.Contains(connector.Id) && !objectIds.Contains(o.Id)).Select(o => o.Id).ToList())
-                    {
-                        store.Withdraw(id, connector.Id);
-                    }
-                });
-            }
+                    store.WithdrawRelationship(id, connector.Id);
+                }
+                foreach (Guid id in store.Objects.Values.Where(o => o.Sources.Contains(connector.Id) && !objectIds.Contains(o.Id)).Select(o => o.Id).ToList())
+                {
+                    store.Withdraw(id, connector.Id);
+                }
+            });
         }
     }
 
@@ -246,18 +236,15 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
         public void Commit(MonitoringConnector connector)
         {
             Store store = connector.ManagementGroup.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                CheckConnector(store, connector);
+                WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, new HashSet<Guid>(), new HashSet<Guid>());
+                foreach (Guid id in removedObjects)
                 {
-                    CheckConnector(store, connector);
-                    WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, new HashSet<Guid>(), new HashSet<Guid>());
-                    foreach (Guid id in removedObjects)
-                    {
-                        store.Withdraw(id, connector.Id);
-                    }
-                });
-            }
+                    store.Withdraw(id, connector.Id);
+                }
+            });
         }
     }
 }

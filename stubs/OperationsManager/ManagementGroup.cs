@@ -165,15 +165,11 @@ namespace Microsoft.EnterpriseManagement
 
         private List<MonitoringObject> ObjectsOf(MonitoringClass monitoringClass)
         {
-            lock (Store)
-            {
-                Store.Refresh();
-                return Store.Objects.Values
-                    .Where(o => o.Class.IsA(monitoringClass))
-                    .OrderBy(o => o.LastModified)
-                    .Select(o => new MonitoringObject(this, o))
-                    .ToList();
-            }
+            return Store.Read(() => Store.Objects.Values
+                .Where(o => o.Class.IsA(monitoringClass))
+                .OrderBy(o => o.LastModified)
+                .Select(o => new MonitoringObject(this, o))
+                .ToList());
         }
 
         /// <summary>The objects of the class and of the classes derived from it.</summary>
@@ -189,28 +185,23 @@ namespace Microsoft.EnterpriseManagement
 
         public MonitoringObject GetMonitoringObject(Guid id)
         {
-            lock (Store)
+            return Store.Read(delegate
             {
-                Store.Refresh();
                 ObjectRecord o;
                 if (!Store.Objects.TryGetValue(id, out o))
                 {
                     throw new ObjectNotFoundException("No monitoring object with id " + id);
                 }
                 return new MonitoringObject(this, o);
-            }
+            });
         }
 
         internal ReadOnlyCollection<MonitoringRelationshipObject> RelationshipsOf(Guid objectId, bool asSource)
         {
-            lock (Store)
-            {
-                Store.Refresh();
-                return Store.Relationships.Values
-                    .Where(r => (asSource ? r.Source : r.Target) == objectId && Store.Objects.ContainsKey(r.Source) && Store.Objects.ContainsKey(r.Target))
-                    .Select(r => new MonitoringRelationshipObject(new MonitoringObject(this, Store.Objects[r.Target])))
-                    .ToList().AsReadOnly();
-            }
+            return Store.Read(() => Store.Relationships.Values
+                .Where(r => (asSource ? r.Source : r.Target) == objectId && Store.Objects.ContainsKey(r.Source) && Store.Objects.ContainsKey(r.Target))
+                .Select(r => new MonitoringRelationshipObject(new MonitoringObject(this, Store.Objects[r.Target])))
+                .ToList().AsReadOnly());
         }
 
         #endregion
@@ -219,36 +210,32 @@ namespace Microsoft.EnterpriseManagement
 
         internal void InsertPerformanceData(Guid objectId, IList<CustomMonitoringPerformanceData> data)
         {
-            lock (Store)
+            Store.Change(delegate
             {
-                Store.Change(delegate
+                if (!Store.Objects.ContainsKey(objectId))
                 {
-                    if (!Store.Objects.ContainsKey(objectId))
+                    throw new ObjectNotFoundException("No monitoring object with id " + objectId);
+                }
+                foreach (CustomMonitoringPerformanceData d in data)
+                {
+                    Store.Perf.Add(new PerfRecord
                     {
-                        throw new ObjectNotFoundException("No monitoring object with id " + objectId);
-                    }
-                    foreach (CustomMonitoringPerformanceData d in data)
-                    {
-                        Store.Perf.Add(new PerfRecord
-                        {
-                            ObjectId = objectId,
-                            ObjectName = d.ObjectName,
-                            CounterName = d.CounterName,
-                            InstanceName = d.InstanceName ?? "",
-                            Time = d.TimeSampled.ToUniversalTime(),
-                            Value = d.Value,
-                        });
-                    }
-                });
-            }
+                        ObjectId = objectId,
+                        ObjectName = d.ObjectName,
+                        CounterName = d.CounterName,
+                        InstanceName = d.InstanceName ?? "",
+                        Time = d.TimeSampled.ToUniversalTime(),
+                        Value = d.Value,
+                    });
+                }
+            });
         }
 
         /// <summary>One series per object, object name, counter and instance that matches the criteria.</summary>
         public ReadOnlyCollection<MonitoringPerformanceData> GetMonitoringPerformanceData(MonitoringPerformanceDataCriteria criteria)
         {
-            lock (Store)
+            return Store.Read(delegate
             {
-                Store.Refresh();
                 return Store.Perf
                     .GroupBy(p => new { p.ObjectId, p.ObjectName, p.CounterName, p.InstanceName })
                     .Where(g => criteria.Expression.Evaluate(delegate (string name, out object value)
@@ -264,22 +251,18 @@ namespace Microsoft.EnterpriseManagement
                     }))
                     .Select(g => new MonitoringPerformanceData(this, g.Key.ObjectId, g.Key.ObjectName, g.Key.CounterName, g.Key.InstanceName))
                     .ToList().AsReadOnly();
-            }
+            });
         }
 
         internal ReadOnlyCollection<MonitoringPerformanceDataValue> PerformanceValues(MonitoringPerformanceData series, DateTime from, DateTime to)
         {
-            lock (Store)
-            {
-                Store.Refresh();
-                return Store.Perf
-                    .Where(p => p.ObjectId == series.MonitoringObjectId && p.ObjectName == series.ObjectName
-                        && p.CounterName == series.CounterName && p.InstanceName == series.InstanceName
-                        && p.Time >= from && p.Time <= to)
-                    .OrderBy(p => p.Time)
-                    .Select(p => new MonitoringPerformanceDataValue(p.Time, p.Value))
-                    .ToList().AsReadOnly();
-            }
+            return Store.Read(() => Store.Perf
+                .Where(p => p.ObjectId == series.MonitoringObjectId && p.ObjectName == series.ObjectName
+                    && p.CounterName == series.CounterName && p.InstanceName == series.InstanceName
+                    && p.Time >= from && p.Time <= to)
+                .OrderBy(p => p.Time)
+                .Select(p => new MonitoringPerformanceDataValue(p.Time, p.Value))
+                .ToList().AsReadOnly());
         }
 
         #endregion

@@ -131,7 +131,7 @@ namespace Microsoft.EnterpriseManagement
         }
 
         /// <summary>Reloads the file when another program changed it since it was read.</summary>
-        public void Refresh()
+        private void Refresh()
         {
             lock (FileLock)
             {
@@ -143,14 +143,27 @@ namespace Microsoft.EnterpriseManagement
             }
         }
 
+        /// <summary>Reads from the current file contents, holding off other threads that use this store.</summary>
+        public T Read<T>(Func<T> read)
+        {
+            lock (this)
+            {
+                Refresh();
+                return read();
+            }
+        }
+
         /// <summary>Applies a change to the current file contents and writes the file back.</summary>
         public void Change(Action change)
         {
-            lock (FileLock)
+            lock (this)
             {
-                Refresh();
-                change();
-                Save();
+                lock (FileLock)
+                {
+                    Refresh();
+                    change();
+                    Save();
+                }
             }
         }
 
