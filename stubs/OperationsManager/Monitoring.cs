@@ -174,44 +174,40 @@ namespace Microsoft.EnterpriseManagement.Monitoring
     /// <summary>Criteria over the objects of one class (and the classes derived from it).</summary>
     public class MonitoringObjectCriteria
     {
+        /// <summary>The properties that the criteria names, resolved once.</summary>
+        private readonly Dictionary<string, MonitoringClassProperty> properties = new Dictionary<string, MonitoringClassProperty>();
+
+        /// <summary>Each criteria property names a property of the class (or of a base class).</summary>
         public MonitoringObjectCriteria(string criteria, MonitoringClass monitoringClass)
         {
             if (monitoringClass == null)
             {
                 throw new ArgumentNullException("monitoringClass");
             }
-            Criteria = criteria;
             MonitoringClass = monitoringClass;
             Expression = CriteriaExpression.Parse(criteria);
             foreach (string name in Expression.PropertyNames())
             {
-                ResolveProperty(name);
+                try
+                {
+                    properties[name] = monitoringClass.GetMonitoringProperty(name);
+                }
+                catch (Microsoft.EnterpriseManagement.Common.ObjectNotFoundException)
+                {
+                    throw new Microsoft.EnterpriseManagement.Common.InvalidCriteriaException(
+                        "Class " + monitoringClass.Name + " has no property " + name + " (criteria '" + criteria + "')");
+                }
             }
         }
 
-        internal string Criteria { get; private set; }
         public MonitoringClass MonitoringClass { get; private set; }
         internal CriteriaExpression Expression { get; private set; }
-
-        /// <summary>A criteria property names a property of the class (or of a base class).</summary>
-        internal MonitoringClassProperty ResolveProperty(string name)
-        {
-            try
-            {
-                return MonitoringClass.GetMonitoringProperty(name);
-            }
-            catch (Microsoft.EnterpriseManagement.Common.ObjectNotFoundException)
-            {
-                throw new Microsoft.EnterpriseManagement.Common.InvalidCriteriaException(
-                    "Class " + MonitoringClass.Name + " has no property " + name + " (criteria '" + Criteria + "')");
-            }
-        }
 
         internal bool Matches(MonitoringObject mo)
         {
             return Expression.Evaluate(delegate (string name, out object value)
             {
-                value = mo.GetMonitoringPropertyValue(ResolveProperty(name));
+                value = mo.GetMonitoringPropertyValue(properties[name]);
                 return true;
             });
         }
