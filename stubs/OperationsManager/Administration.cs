@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net;
 using System.Text;
-using Microsoft.EnterpriseManagement.Common;
 using Microsoft.EnterpriseManagement.Configuration;
 using Microsoft.EnterpriseManagement.Monitoring;
 
@@ -26,11 +25,7 @@ namespace Microsoft.EnterpriseManagement.Administration
         public ReadOnlyCollection<ManagementServer> GetAllManagementServers()
         {
             Store store = group.Store;
-            lock (store)
-            {
-                store.Refresh();
-                return store.Servers.Select(s => new ManagementServer(group, s)).ToList().AsReadOnly();
-            }
+            return store.Read(() => store.Servers.Select(s => new ManagementServer(group, s)).ToList().AsReadOnly());
         }
 
         /// <summary>Criteria over Name, NetworkName and DisplayName of the servers.</summary>
@@ -51,29 +46,22 @@ namespace Microsoft.EnterpriseManagement.Administration
         internal ReadOnlyCollection<RemotelyManagedDevice> Devices(Func<ObjectRecord, bool> filter)
         {
             Store store = group.Store;
-            lock (store)
-            {
-                store.Refresh();
-                return store.Objects.Values.Where(o => o.ManagedBy != null && filter(o))
-                    .OrderBy(o => o.LastModified)
-                    .Select(o => new RemotelyManagedDevice(group, o)).ToList().AsReadOnly();
-            }
+            return store.Read(() => store.Objects.Values.Where(o => o.ManagedBy != null && filter(o))
+                .OrderBy(o => o.LastModified)
+                .Select(o => new RemotelyManagedDevice(group, o)).ToList().AsReadOnly());
         }
 
         /// <summary>Stops managing the devices and removes them from the management group.</summary>
         public void DeleteRemotelyManagedDevices(IList<RemotelyManagedDevice> devices)
         {
             Store store = group.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                foreach (RemotelyManagedDevice device in devices)
                 {
-                    foreach (RemotelyManagedDevice device in devices)
-                    {
-                        store.Withdraw(device.Id, null);
-                    }
-                });
-            }
+                    store.Withdraw(device.Id, null);
+                }
+            });
         }
     }
 
@@ -81,11 +69,9 @@ namespace Microsoft.EnterpriseManagement.Administration
     {
         public ManagementServerCriteria(string criteria)
         {
-            Criteria = criteria;
             Expression = CriteriaExpression.Parse(criteria);
         }
 
-        internal string Criteria { get; private set; }
         internal CriteriaExpression Expression { get; private set; }
     }
 
@@ -104,11 +90,6 @@ namespace Microsoft.EnterpriseManagement.Administration
         public string Name
         {
             get { return Record.Name; }
-        }
-
-        internal Guid Id
-        {
-            get { return ManagementPackDefinition.NameGuid("server:" + Record.Name.ToUpperInvariant()); }
         }
 
         public ReadOnlyCollection<RemotelyManagedDevice> GetRemotelyManagedDevices()
@@ -150,13 +131,11 @@ namespace Microsoft.EnterpriseManagement.Administration
             Store store = Group.Store;
             List<CustomMonitoringObject> found = new List<CustomMonitoringObject>();
             List<MonitoringTaskResult> results = new List<MonitoringTaskResult>();
-            lock (store)
+            return store.Read(delegate
             {
-                store.Refresh();
                 foreach (DeviceDiscoveryConfiguration configuration in configurations)
                 {
                     string community = configuration.DecodedCommunity();
-                    int count = 0;
                     foreach (SnmpDeviceRecord device in store.SnmpDevices)
                     {
                         IPAddress address;
@@ -176,41 +155,26 @@ namespace Microsoft.EnterpriseManagement.Administration
                         o.SetMonitoringPropertyValue(mc.GetMonitoringProperty("Version"), configuration.SnmpVersion.ToString());
                         o.SetMonitoringPropertyValue(mc.GetMonitoringProperty("DisplayName"), device.Name);
                         found.Add(o);
-                        count++;
                     }
-                    results.Add(new MonitoringTaskResult(0, null, "Discovered " + count + " device(s) in " + configuration.Range + "."));
+                    results.Add(new MonitoringTaskResult(0, null));
                 }
-            }
-            return new DiscoveryTaskResult(results, found);
+                return new DiscoveryTaskResult(results, found);
+            });
         }
 
         /// <summary>Makes this server manage the devices and puts them into the management group.</summary>
         public void InsertRemotelyManagedDevices(IList<CustomMonitoringObject> devices)
         {
             Store store = Group.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                foreach (CustomMonitoringObject device in devices)
                 {
-                    foreach (CustomMonitoringObject device in devices)
-                    {
-                        Connectorless(device);
-                        ObjectRecord o = store.Upsert(device.MonitoringClass, device.Values, null);
-                        o.ManagedBy = Record.Name;
-                    }
-                });
-            }
-        }
-
-        private static void Connectorless(CustomMonitoringObject device)
-        {
-            foreach (MonitoringClassProperty key in device.MonitoringClass.GetMonitoringProperties().Where(p => p.Key))
-            {
-                if (device.GetMonitoringPropertyValue(key) == null)
-                {
-                    throw new DiscoveryDataMissingKeyException("Device misses the key property " + key.Name + ".");
+                    ConnectorFramework.MonitoringDiscoveryData.CheckKeys(device);
+                    ObjectRecord o = store.Upsert(device.MonitoringClass, device.Values, null);
+                    o.ManagedBy = Record.Name;
                 }
-            }
+            });
         }
     }
 

@@ -29,9 +29,6 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             this.group = group;
             Id = record.Id;
             Name = record.Name;
-            DisplayName = record.DisplayName;
-            Description = record.Description;
-            DiscoveryDataIsManaged = record.DiscoveryDataIsManaged;
             Initialized = record.Initialized;
         }
 
@@ -42,32 +39,21 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
 
         internal Guid Id { get; private set; }
         internal string Name { get; private set; }
-        internal string DisplayName { get; private set; }
-        internal string Description { get; private set; }
-        internal bool DiscoveryDataIsManaged { get; private set; }
         public bool Initialized { get; private set; }
 
         public void Initialize()
         {
-            SetInitialized(true);
-        }
-
-        private void SetInitialized(bool initialized)
-        {
             Store store = group.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                ConnectorRecord record;
+                if (!store.Connectors.TryGetValue(Id, out record))
                 {
-                    ConnectorRecord record;
-                    if (!store.Connectors.TryGetValue(Id, out record))
-                    {
-                        throw new ObjectNotFoundException("Connector " + Id + " does not exist.");
-                    }
-                    record.Initialized = initialized;
-                });
-            }
-            Initialized = initialized;
+                    throw new ObjectNotFoundException("Connector " + Id + " does not exist.");
+                }
+                record.Initialized = true;
+            });
+            Initialized = true;
         }
     }
 
@@ -84,16 +70,15 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
         public MonitoringConnector GetMonitoringConnector(Guid connectorId)
         {
             Store store = group.Store;
-            lock (store)
+            return store.Read(delegate
             {
-                store.Refresh();
                 ConnectorRecord record;
                 if (!store.Connectors.TryGetValue(connectorId, out record))
                 {
                     throw new ObjectNotFoundException("Connector " + connectorId + " does not exist.");
                 }
                 return new MonitoringConnector(group, record);
-            }
+            });
         }
 
         /// <summary>Registers a new connector under the given id.</summary>
@@ -108,17 +93,14 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
                 DiscoveryDataIsManaged = info.DiscoveryDataIsManaged,
             };
             Store store = group.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                if (store.Connectors.ContainsKey(connectorId))
                 {
-                    if (store.Connectors.ContainsKey(connectorId))
-                    {
-                        throw new UniquenessConstraintException("Connector " + connectorId + " already exists.");
-                    }
-                    store.Connectors[connectorId] = record;
-                });
-            }
+                    throw new UniquenessConstraintException("Connector " + connectorId + " already exists.");
+                }
+                store.Connectors[connectorId] = record;
+            });
             return new MonitoringConnector(group, record);
         }
 
@@ -143,14 +125,9 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             }
         }
 
-        internal static Store CheckConnector(MonitoringConnector connector)
+        /// <summary>Runs inside Store.Change, on the contents it has just read.</summary>
+        internal static void CheckConnector(Store store, MonitoringConnector connector)
         {
-            if (connector == null)
-            {
-                throw new ArgumentNullException("connector");
-            }
-            Store store = connector.ManagementGroup.Store;
-            store.Refresh();
             if (!store.Connectors.ContainsKey(connector.Id))
             {
                 throw new ObjectNotFoundException("Connector " + connector.Id + " does not exist.");
@@ -159,10 +136,9 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             {
                 throw new InvalidOperationException("Connector " + connector.Name + " is not initialized.");
             }
-            return store;
         }
 
-        /// <summary>Writes the added objects and relationships; returns the ids written.</summary>
+        /// <summary>Writes the added objects and relationships; adds the ids written to the two sets.</summary>
         internal static void WriteAdded(Store store, Guid source, IEnumerable<CustomMonitoringObject> objects,
             IEnumerable<CustomMonitoringRelationshipObject> relationships, HashSet<Guid> objectIds, HashSet<Guid> relationshipIds)
         {
@@ -223,24 +199,21 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
         public void Commit(MonitoringConnector connector)
         {
             Store store = connector.ManagementGroup.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                CheckConnector(store, connector);
+                HashSet<Guid> objectIds = new HashSet<Guid>();
+                HashSet<Guid> relationshipIds = new HashSet<Guid>();
+                WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, objectIds, relationshipIds);
+                foreach (Guid id in store.Relationships.Values.Where(r => r.Sources.Contains(connector.Id) && !relationshipIds.Contains(r.Id)).Select(r => r.Id).ToList())
                 {
-                    CheckConnector(connector);
-                    HashSet<Guid> objectIds = new HashSet<Guid>();
-                    HashSet<Guid> relationshipIds = new HashSet<Guid>();
-                    WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, objectIds, relationshipIds);
-                    foreach (Guid id in store.Relationships.Values.Where(r => r.Sources.Contains(connector.Id) && !relationshipIds.Contains(r.Id)).Select(r => r.Id).ToList())
-                    {
-                        store.WithdrawRelationship(id, connector.Id);
-                    }
-                    foreach (Guid id in store.Objects.Values.Where(o => o.Sources.Contains(connector.Id) && !objectIds.Contains(o.Id)).Select(o => o.Id).ToList())
-                    {
-                        store.Withdraw(id, connector.Id);
-                    }
-                });
-            }
+                    store.WithdrawRelationship(id, connector.Id);
+                }
+                foreach (Guid id in store.Objects.Values.Where(o => o.Sources.Contains(connector.Id) && !objectIds.Contains(o.Id)).Select(o => o.Id).ToList())
+                {
+                    store.Withdraw(id, connector.Id);
+                }
+            });
         }
     }
 
@@ -248,8 +221,6 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
     public class IncrementalMonitoringDiscoveryData : MonitoringDiscoveryData
     {
         private readonly List<Guid> removedObjects = new List<Guid>();
-        private readonly List<CustomMonitoringObject> removedCustomObjects = new List<CustomMonitoringObject>();
-        private readonly List<Guid> removedRelationships = new List<Guid>();
 
         public void Add(CustomMonitoringObject monitoringObject)
         {
@@ -257,46 +228,23 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
             AddedObjects.Add(monitoringObject);
         }
 
-        public void Add(CustomMonitoringRelationshipObject relationshipObject)
-        {
-            AddedRelationships.Add(relationshipObject);
-        }
-
         public void Remove(MonitoringObject monitoringObject)
         {
             removedObjects.Add(monitoringObject.Id);
         }
 
-        public void Remove(CustomMonitoringObject monitoringObject)
-        {
-            CheckKeys(monitoringObject);
-            removedCustomObjects.Add(monitoringObject);
-        }
-
-        public void Remove(MonitoringRelationshipObject relationshipObject)
-        {
-            removedRelationships.Add(relationshipObject.Id);
-        }
-
         public void Commit(MonitoringConnector connector)
         {
             Store store = connector.ManagementGroup.Store;
-            lock (store)
+            store.Change(delegate
             {
-                store.Change(delegate
+                CheckConnector(store, connector);
+                WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, new HashSet<Guid>(), new HashSet<Guid>());
+                foreach (Guid id in removedObjects)
                 {
-                    CheckConnector(connector);
-                    WriteAdded(store, connector.Id, AddedObjects, AddedRelationships, new HashSet<Guid>(), new HashSet<Guid>());
-                    foreach (Guid id in removedRelationships)
-                    {
-                        store.WithdrawRelationship(id, connector.Id);
-                    }
-                    foreach (Guid id in removedObjects.Concat(removedCustomObjects.Select(o => store.IdentityOf(o.MonitoringClass, o.Values))))
-                    {
-                        store.Withdraw(id, connector.Id);
-                    }
-                });
-            }
+                    store.Withdraw(id, connector.Id);
+                }
+            });
         }
     }
 }

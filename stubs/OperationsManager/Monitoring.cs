@@ -32,12 +32,10 @@ namespace Microsoft.EnterpriseManagement.Monitoring
             Values = new Dictionary<Guid, object>(record.Values);
             Id = record.Id;
             HealthState = record.Health;
-            LastModified = record.LastModified;
         }
 
         public Guid Id { get; private set; }
         public HealthState HealthState { get; private set; }
-        internal DateTime LastModified { get; private set; }
 
         /// <summary>The key values of the object, as the server names it.</summary>
         public string Name
@@ -176,44 +174,40 @@ namespace Microsoft.EnterpriseManagement.Monitoring
     /// <summary>Criteria over the objects of one class (and the classes derived from it).</summary>
     public class MonitoringObjectCriteria
     {
+        /// <summary>The properties that the criteria names, resolved once.</summary>
+        private readonly Dictionary<string, MonitoringClassProperty> properties = new Dictionary<string, MonitoringClassProperty>();
+
+        /// <summary>Each criteria property names a property of the class (or of a base class).</summary>
         public MonitoringObjectCriteria(string criteria, MonitoringClass monitoringClass)
         {
             if (monitoringClass == null)
             {
                 throw new ArgumentNullException("monitoringClass");
             }
-            Criteria = criteria;
             MonitoringClass = monitoringClass;
             Expression = CriteriaExpression.Parse(criteria);
             foreach (string name in Expression.PropertyNames())
             {
-                ResolveProperty(name);
+                try
+                {
+                    properties[name] = monitoringClass.GetMonitoringProperty(name);
+                }
+                catch (Microsoft.EnterpriseManagement.Common.ObjectNotFoundException)
+                {
+                    throw new Microsoft.EnterpriseManagement.Common.InvalidCriteriaException(
+                        "Class " + monitoringClass.Name + " has no property " + name + " (criteria '" + criteria + "')");
+                }
             }
         }
 
-        internal string Criteria { get; private set; }
         public MonitoringClass MonitoringClass { get; private set; }
         internal CriteriaExpression Expression { get; private set; }
-
-        /// <summary>A criteria property names a property of the class (or of a base class).</summary>
-        internal MonitoringClassProperty ResolveProperty(string name)
-        {
-            try
-            {
-                return MonitoringClass.GetMonitoringProperty(name);
-            }
-            catch (Microsoft.EnterpriseManagement.Common.ObjectNotFoundException)
-            {
-                throw new Microsoft.EnterpriseManagement.Common.InvalidCriteriaException(
-                    "Class " + MonitoringClass.Name + " has no property " + name + " (criteria '" + Criteria + "')");
-            }
-        }
 
         internal bool Matches(MonitoringObject mo)
         {
             return Expression.Evaluate(delegate (string name, out object value)
             {
-                value = mo.GetMonitoringPropertyValue(ResolveProperty(name));
+                value = mo.GetMonitoringPropertyValue(properties[name]);
                 return true;
             });
         }
@@ -221,17 +215,11 @@ namespace Microsoft.EnterpriseManagement.Monitoring
 
     public class MonitoringRelationshipObject
     {
-        internal MonitoringRelationshipObject(RelationshipRecord record, MonitoringObject source, MonitoringObject target)
+        internal MonitoringRelationshipObject(MonitoringObject target)
         {
-            Id = record.Id;
-            MonitoringRelationshipClass = record.Class;
-            SourceMonitoringObject = source;
             TargetMonitoringObject = target;
         }
 
-        internal Guid Id { get; private set; }
-        internal MonitoringRelationshipClass MonitoringRelationshipClass { get; private set; }
-        internal MonitoringObject SourceMonitoringObject { get; private set; }
         public MonitoringObject TargetMonitoringObject { get; private set; }
     }
 
@@ -252,8 +240,6 @@ namespace Microsoft.EnterpriseManagement.Monitoring
         public MonitoringRelationshipClass MonitoringRelationshipClass { get; private set; }
 
         public void SetSource(CustomMonitoringObject source) { SourceEnd = source; }
-        public void SetSource(MonitoringObject source) { SourceEnd = source; }
-        public void SetTarget(CustomMonitoringObject target) { TargetEnd = target; }
         public void SetTarget(MonitoringObject target) { TargetEnd = target; }
     }
 
@@ -281,11 +267,9 @@ namespace Microsoft.EnterpriseManagement.Monitoring
     {
         public MonitoringPerformanceDataCriteria(string criteria)
         {
-            Criteria = criteria;
             Expression = CriteriaExpression.Parse(criteria);
         }
 
-        internal string Criteria { get; private set; }
         internal CriteriaExpression Expression { get; private set; }
     }
 
@@ -330,15 +314,13 @@ namespace Microsoft.EnterpriseManagement.Monitoring
     /// <summary>The outcome of a task run by a management server (e.g. device discovery).</summary>
     public class MonitoringTaskResult
     {
-        internal MonitoringTaskResult(int errorCode, string errorMessage, string output)
+        internal MonitoringTaskResult(int errorCode, string errorMessage)
         {
             ErrorCode = errorCode;
             ErrorMessage = errorMessage;
-            Output = output;
         }
 
         public int ErrorCode { get; private set; }
         public string ErrorMessage { get; private set; }
-        internal string Output { get; private set; }
     }
 }

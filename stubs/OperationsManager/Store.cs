@@ -131,7 +131,7 @@ namespace Microsoft.EnterpriseManagement
         }
 
         /// <summary>Reloads the file when another program changed it since it was read.</summary>
-        public void Refresh()
+        private void Refresh()
         {
             lock (FileLock)
             {
@@ -143,14 +143,27 @@ namespace Microsoft.EnterpriseManagement
             }
         }
 
+        /// <summary>Reads from the current file contents, holding off other threads that use this store.</summary>
+        public T Read<T>(Func<T> read)
+        {
+            lock (this)
+            {
+                Refresh();
+                return read();
+            }
+        }
+
         /// <summary>Applies a change to the current file contents and writes the file back.</summary>
         public void Change(Action change)
         {
-            lock (FileLock)
+            lock (this)
             {
-                Refresh();
-                change();
-                Save();
+                lock (FileLock)
+                {
+                    Refresh();
+                    change();
+                    Save();
+                }
             }
         }
 
@@ -214,10 +227,10 @@ namespace Microsoft.EnterpriseManagement
             Objects = new Dictionary<Guid, ObjectRecord>();
             foreach (XElement e in root.Elements("object"))
             {
-                ObjectRecord o = new ObjectRecord { Class = ClassNamed((string)e.Attribute("class")) };
+                ObjectRecord o = new ObjectRecord { Class = Mp.FindClass((string)e.Attribute("class"), FilePath) };
                 foreach (XElement p in e.Elements("property"))
                 {
-                    MonitoringClass owner = p.Attribute("class") != null ? ClassNamed((string)p.Attribute("class")) : o.Class;
+                    MonitoringClass owner = p.Attribute("class") != null ? Mp.FindClass((string)p.Attribute("class"), FilePath) : o.Class;
                     MonitoringClassProperty property = owner.GetMonitoringProperty((string)p.Attribute("name"));
                     o.Values[property.Id] = property.Parse(p.Value);
                 }
@@ -354,16 +367,6 @@ namespace Microsoft.EnterpriseManagement
         private static HashSet<Guid> ParseGuids(string text)
         {
             return new HashSet<Guid>((text ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(s => new Guid(s)));
-        }
-
-        public MonitoringClass ClassNamed(string name)
-        {
-            MonitoringClass mc;
-            if (name == null || !Mp.Classes.TryGetValue(name, out mc))
-            {
-                throw new InvalidDataException(FilePath + ": unknown class " + name);
-            }
-            return mc;
         }
 
         public Guid IdentityOf(MonitoringClass monitoringClass, IDictionary<Guid, object> values)
