@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 
 namespace GaldaLor.Ontapi.Filer
 {
@@ -52,12 +51,6 @@ namespace GaldaLor.Ontapi.Filer
         public string Symbol
         {
             get { return GetSymbol(errno); }
-        }
-
-        /// <summary>The whole table, symbol to number.</summary>
-        public static IDictionary<string, int> Table
-        {
-            get { return new ReadOnlyDictionary<string, int>(numbers); }
         }
 
         /// <summary>The number of a symbol; ArgumentException when it is not in the table.</summary>
