@@ -619,7 +619,7 @@ namespace GaldaLor.OM.Library.ZAPI
             {
                 throw new NaException("No reply from " + filer.Name + " to " + request.GetType().Name);
             }
-            if (ApiResult.StatusFailed.Equals(result.APIStatus, StringComparison.OrdinalIgnoreCase))
+            if (result.Failed)
             {
                 log.Warn(String.Format("{0} on {1} failed: {2} ({3})", request.GetType().Name, filer.Name, result.FailureReason, result.Errno));
                 throw new ErrnoException(result.Errno, result.FailureReason);

@@ -1,3 +1,4 @@
+using System;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Ontapi
@@ -10,9 +11,6 @@ namespace GaldaLor.Ontapi
     [XmlRoot("results")]
     public class ApiResult : NaSerializable
     {
-        public const string StatusPassed = "passed";
-        public const string StatusFailed = "failed";
-
         [XmlAttribute("status")]
         public string APIStatus { get; set; }
 
@@ -21,5 +19,12 @@ namespace GaldaLor.Ontapi
 
         [XmlAttribute("errno")]
         public int Errno { get; set; }
+
+        /// <summary>True when the status is "failed" (in any case).</summary>
+        [XmlIgnore]
+        public bool Failed
+        {
+            get { return "failed".Equals(APIStatus, StringComparison.OrdinalIgnoreCase); }
+        }
     }
 }

@@ -23,16 +23,11 @@ namespace GaldaLor.Ontapi
             }
             Validator.Check(this);
             T result = (T)server.Invoke(this, typeof(T));
-            if (result != null && !StatusFailed(result))
+            if (result != null && !result.Failed)
             {
                 Validator.Check(result);
             }
             return result;
-        }
-
-        private static bool StatusFailed(ApiResult result)
-        {
-            return ApiResult.StatusFailed.Equals(result.APIStatus, StringComparison.OrdinalIgnoreCase);
         }
     }
 }

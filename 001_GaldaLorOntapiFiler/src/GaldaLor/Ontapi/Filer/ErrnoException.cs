@@ -77,7 +77,7 @@ namespace GaldaLor.Ontapi.Filer
         /// </summary>
         public static void Raise(ApiResult result)
         {
-            if (result == null || !ApiResult.StatusFailed.Equals(result.APIStatus, StringComparison.OrdinalIgnoreCase))
+            if (result == null || !result.Failed)
             {
                 return;
             }
