@@ -69,8 +69,7 @@ namespace GaldaLor.OM.Library.ZAPI
         /// <summary>Connects with stored credentials; the user is sent as "DOMAIN\user" when a domain is set.</summary>
         public static NaFiler GetFilerConnection(string filerAddress, FilerCreds creds)
         {
-            string userid = String.IsNullOrEmpty(creds.Domain) ? creds.Userid : creds.Domain + "\\" + creds.Userid;
-            return GetFilerConnection(filerAddress, userid, creds.Password, creds.RequireHttps);
+            return Connect(new NaFiler(filerAddress, new NetworkCredential(creds.Userid, creds.Password, creds.Domain), creds.RequireHttps));
         }
 
         private static NaFiler Connect(NaFiler filer)
