@@ -48,8 +48,6 @@ namespace FilerSim
 
     public partial class Simulator : IDisposable
     {
-        public const string ApiPath = "/na_admin/api";
-
         private readonly string statePath;
         private readonly int? port;
         private readonly object gate = new object();
@@ -95,7 +93,7 @@ namespace FilerSim
                     if (up && listener == null)
                     {
                         int p = port ?? (int?)controller.Attribute("port") ?? (int?)state.Root.Attribute("port") ?? 80;
-                        string prefix = "http://" + address + ":" + p + ApiPath + "/";
+                        string prefix = "http://" + address + ":" + p + GaldaLor.Ontapi.Filer.NaFiler.ApiPath + "/";
                         listener = new HttpListener();
                         listener.Prefixes.Add(prefix);
                         listener.Start();
