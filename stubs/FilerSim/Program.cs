@@ -208,7 +208,7 @@ namespace FilerSim
             try { request = XElement.Parse(body); }
             catch (Exception ex)
             {
-                return Failed(results, "EINVALIDINPUTERROR", "Malformed request: " + ex.Message);
+                return Failed(results, "EINVALIDINPUT", "Malformed request: " + ex.Message);
             }
             string api = request.Name.LocalName;
             Api handler;
