@@ -1,28 +1,12 @@
 using System;
-using System.ComponentModel;
 
 namespace GaldaLor.Ontapi
 {
     /// <summary>
-    /// Carries the reply of an asynchronous invoke to NaApiInvokeCompletedEventHandler.
+    /// The event data of NaApiInvokeCompletedEventHandler. Nothing raises that event, so it carries
+    /// no members.
     /// </summary>
-    public class NaApiInvokeCompletedEventArgs<T> : AsyncCompletedEventArgs
+    public class NaApiInvokeCompletedEventArgs<T> : EventArgs
     {
-        private readonly T result;
-
-        public NaApiInvokeCompletedEventArgs(T result, Exception error, bool cancelled, object userState)
-            : base(error, cancelled, userState)
-        {
-            this.result = result;
-        }
-
-        public T Result
-        {
-            get
-            {
-                RaiseExceptionIfNecessary();
-                return result;
-            }
-        }
     }
 }
