@@ -1,18 +1,24 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace GaldaLor.OM.Server.Utility
 {
     /// <summary>
     /// Asks for the account to log in to one storage controller with. An empty user name means the
-    /// caller uses the credentials stored for the controller instead (HasUsableLoginInfo). The
-    /// caller shows the same dialog again after a failed login; the fields keep what was entered.
+    /// caller uses the credentials stored for the controller instead (HasUsableLoginInfo).
     /// </summary>
-    public partial class ControllerLoginDialog : Form
+    public class ControllerLoginDialog : LoginDialog
     {
+        private readonly Label controllerNameLabel = new Label();
+
         public ControllerLoginDialog()
         {
-            InitializeComponent();
+            this.controllerNameLabel.AutoEllipsis = true;
+            this.controllerNameLabel.Location = new Point(100, 52);
+            this.controllerNameLabel.Size = new Size(210, 17);
+            SetUp("Controller Login", "Enter an account of the controller, or leave the user name empty to use the credentials stored for it.",
+                "Controller:", this.controllerNameLabel);
         }
 
         /// <summary>
@@ -22,29 +28,6 @@ namespace GaldaLor.OM.Server.Utility
         {
             get { return this.controllerNameLabel.Text; }
             set { this.controllerNameLabel.Text = value; }
-        }
-
-        public string Userid
-        {
-            get { return this.useridTextBox.Text.Trim(); }
-        }
-
-        public string Password
-        {
-            get { return this.passwordTextBox.Text; }
-        }
-
-        public string Domain
-        {
-            get { return this.domainTextBox.Text.Trim(); }
-        }
-
-        /// <summary>
-        /// True unless the dialog was closed with OK.
-        /// </summary>
-        public bool Cancelled
-        {
-            get { return this.DialogResult != DialogResult.OK; }
         }
 
         /// <summary>

@@ -1,47 +1,28 @@
-using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace GaldaLor.OM.Server.Utility
 {
     /// <summary>
     /// Asks for the management server and the account to connect to it with, shown when a
-    /// connection without credentials fails. The caller reads the values after ShowDialog and may
-    /// show the same dialog again after a failed attempt; the fields keep what was entered.
+    /// connection without credentials fails. The caller reads the values after ShowDialog.
     /// </summary>
-    public partial class ServerLoginDialog : Form
+    public class ServerLoginDialog : LoginDialog
     {
+        private readonly TextBox serverTextBox = new TextBox();
+
         public ServerLoginDialog()
         {
-            InitializeComponent();
+            this.serverTextBox.Location = new Point(100, 49);
+            this.serverTextBox.Size = new Size(210, 20);
+            SetUp("Connect to Management Server", "Enter the management server and an account that can connect to it.",
+                "Server:", this.serverTextBox);
         }
 
         public string Server
         {
             get { return this.serverTextBox.Text.Trim(); }
             set { this.serverTextBox.Text = value; }
-        }
-
-        public string Userid
-        {
-            get { return this.useridTextBox.Text.Trim(); }
-        }
-
-        public string Password
-        {
-            get { return this.passwordTextBox.Text; }
-        }
-
-        public string Domain
-        {
-            get { return this.domainTextBox.Text.Trim(); }
-        }
-
-        /// <summary>
-        /// True unless the dialog was closed with OK.
-        /// </summary>
-        public bool Cancelled
-        {
-            get { return this.DialogResult != DialogResult.OK; }
         }
     }
 }

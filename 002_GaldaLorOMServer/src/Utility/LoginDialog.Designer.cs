@@ -1,6 +1,6 @@
 namespace GaldaLor.OM.Server.Utility
 {
-    partial class ControllerLoginDialog
+    partial class LoginDialog
     {
         /// <summary>
         /// Required designer variable.
@@ -29,8 +29,7 @@ namespace GaldaLor.OM.Server.Utility
         private void InitializeComponent()
         {
             this.explainLabel = new System.Windows.Forms.Label();
-            this.controllerLabel = new System.Windows.Forms.Label();
-            this.controllerNameLabel = new System.Windows.Forms.Label();
+            this.fieldLabel = new System.Windows.Forms.Label();
             this.useridLabel = new System.Windows.Forms.Label();
             this.useridTextBox = new System.Windows.Forms.TextBox();
             this.passwordLabel = new System.Windows.Forms.Label();
@@ -47,23 +46,13 @@ namespace GaldaLor.OM.Server.Utility
             this.explainLabel.Name = "explainLabel";
             this.explainLabel.Size = new System.Drawing.Size(298, 30);
             this.explainLabel.TabIndex = 0;
-            this.explainLabel.Text = "Enter an account of the controller, or leave the user name empty to use the credentials stored for it.";
             // 
-            // controllerLabel
+            // fieldLabel
             // 
-            this.controllerLabel.AutoSize = true;
-            this.controllerLabel.Location = new System.Drawing.Point(12, 52);
-            this.controllerLabel.Name = "controllerLabel";
-            this.controllerLabel.TabIndex = 1;
-            this.controllerLabel.Text = "Controller:";
-            // 
-            // controllerNameLabel
-            // 
-            this.controllerNameLabel.AutoEllipsis = true;
-            this.controllerNameLabel.Location = new System.Drawing.Point(100, 52);
-            this.controllerNameLabel.Name = "controllerNameLabel";
-            this.controllerNameLabel.Size = new System.Drawing.Size(210, 17);
-            this.controllerNameLabel.TabIndex = 2;
+            this.fieldLabel.AutoSize = true;
+            this.fieldLabel.Location = new System.Drawing.Point(12, 52);
+            this.fieldLabel.Name = "fieldLabel";
+            this.fieldLabel.TabIndex = 1;
             // 
             // useridLabel
             // 
@@ -131,7 +120,7 @@ namespace GaldaLor.OM.Server.Utility
             this.cancelButton.Text = "Cancel";
             this.cancelButton.UseVisualStyleBackColor = true;
             // 
-            // ControllerLoginDialog
+            // LoginDialog
             // 
             this.AcceptButton = this.okButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -139,8 +128,7 @@ namespace GaldaLor.OM.Server.Utility
             this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(322, 211);
             this.Controls.Add(this.explainLabel);
-            this.Controls.Add(this.controllerLabel);
-            this.Controls.Add(this.controllerNameLabel);
+            this.Controls.Add(this.fieldLabel);
             this.Controls.Add(this.useridLabel);
             this.Controls.Add(this.useridTextBox);
             this.Controls.Add(this.passwordLabel);
@@ -152,10 +140,9 @@ namespace GaldaLor.OM.Server.Utility
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "ControllerLoginDialog";
+            this.Name = "LoginDialog";
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "Controller Login";
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -163,8 +150,7 @@ namespace GaldaLor.OM.Server.Utility
         #endregion
 
         private System.Windows.Forms.Label explainLabel;
-        private System.Windows.Forms.Label controllerLabel;
-        private System.Windows.Forms.Label controllerNameLabel;
+        private System.Windows.Forms.Label fieldLabel;
         private System.Windows.Forms.Label useridLabel;
         private System.Windows.Forms.TextBox useridTextBox;
         private System.Windows.Forms.Label passwordLabel;
