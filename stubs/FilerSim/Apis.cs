@@ -98,6 +98,14 @@ namespace FilerSim
             if (source != null) results.Add(source.Elements().Select(e => new XElement(e)));
         }
 
+        /// <summary>The child element, made when absent.</summary>
+        private static XElement Child(XElement parent, string name)
+        {
+            XElement child = parent.Element(name);
+            if (child == null) parent.Add(child = new XElement(name));
+            return child;
+        }
+
         private static string Bool(bool value) { return value ? "true" : "false"; }
 
         private static bool IsTrue(string value) { return string.Equals(value, "true", StringComparison.OrdinalIgnoreCase); }
@@ -146,8 +154,7 @@ namespace FilerSim
             },
             ["ems-autosupport-log"] = (c, r) =>
             {
-                XElement log = c.Ctrl.Element("ems-log");
-                if (log == null) c.Ctrl.Add(log = new XElement("ems-log"));
+                XElement log = Child(c.Ctrl, "ems-log");
                 var entry = new XElement(c.Req);
                 entry.Name = "ems-message";
                 entry.Attributes().Remove();
@@ -209,8 +216,7 @@ namespace FilerSim
             ["volume-set-option"] = (c, r) =>
             {
                 XElement volume = c.Volume(c.Need("volume"));
-                XElement options = volume.Element("options");
-                if (options == null) volume.Add(options = new XElement("options"));
+                XElement options = Child(volume, "options");
                 string name = c.Need("option-name");
                 XElement option = options.Elements().FirstOrDefault(o => (string)o.Element("name") == name);
                 if (option == null) options.Add(option = new XElement("volume-option-info", new XElement("name", name)));
@@ -226,8 +232,7 @@ namespace FilerSim
             ["volume-autosize-set"] = (c, r) =>
             {
                 XElement volume = c.OnlineVolume(c.Need("volume"));
-                XElement autosize = volume.Element("autosize");
-                if (autosize == null) volume.Add(autosize = new XElement("autosize"));
+                XElement autosize = Child(volume, "autosize");
                 foreach (string name in new[] { "is-enabled", "maximum-size", "increment-size" })
                     if (c.Arg(name) != null) c.Set(autosize, name, c.Arg(name));
             },
@@ -338,8 +343,7 @@ namespace FilerSim
             XElement volume = c.OnlineVolume(c.Need("path"));
             bool licensed = c.Records("licenses").Any(l => (string)l.Element("service") == "a_sis" && IsTrue((string)l.Element("is-licensed")));
             if (!licensed) throw new SimFault("ELICENSE_NOT_FOUND", "a_sis is not licensed");
-            XElement sis = volume.Element("sis");
-            if (sis == null) volume.Add(sis = new XElement("sis"));
+            XElement sis = Child(volume, "sis");
             XElement info = sis.Element("sis-info");
             if (info == null) sis.Add(info = new XElement("sis-info", new XElement("state", "disabled")));
             if (state == null && (string)info.Element("state") != "enabled")

@@ -71,7 +71,7 @@ namespace FilerSim
                     lun.SetElementValue("mapped", "false");
                     if (IsTrue((string)lun.Element("is-space-reservation-enabled")))
                         Reserve(c, c.Volume(destination), (long)lun.Element("size"));
-                    List(c, "luns").Add(lun);
+                    Child(c.Ctrl, "luns").Add(lun);
                     ranges = new List<long[]> { new[] { 0L, 0L, (long)lun.Element("size") / 512 } };
                 }
                 long id = StartClone(c, source, destination, ranges, type);
@@ -114,7 +114,7 @@ namespace FilerSim
             }
             long id = c.Records("clone-ops").Select(o => (long)o.Descendants("clone-op-id").First()).DefaultIfEmpty(0).Max() + 1;
             long total = ranges.Sum(n => n[2]);
-            List(c, "clone-ops").Add(new XElement("ops-info",
+            Child(c.Ctrl, "clone-ops").Add(new XElement("ops-info",
                 new XElement("block-ranges", ranges.Select(n => new XElement("block-range", new XElement("source-block-number", n[0]),
                     new XElement("destination-block-number", n[1]), new XElement("block-count", n[2])))),
                 new XElement("blocks-copied", total), new XElement("clone-id", CloneId(c, id, source)),

@@ -27,7 +27,7 @@ namespace FilerSim
                 long size = long.Parse(c.Need("size"));
                 bool reserved = c.Arg("space-reservation-enabled") == null || IsTrue(c.Arg("space-reservation-enabled"));
                 if (reserved) Reserve(c, volume, size);
-                List(c, "luns").Add(new XElement("lun-info",
+                Child(c.Ctrl, "luns").Add(new XElement("lun-info",
                     new XElement("path", path), new XElement("uuid", Guid.NewGuid()),
                     new XElement("serial-number", "GL" + Guid.NewGuid().ToString("N").Substring(0, 10)),
                     new XElement("multiprotocol-type", c.Arg("ostype") ?? "image"), new XElement("size", size),
@@ -51,8 +51,7 @@ namespace FilerSim
                 XElement lun = c.Lun(c.Need("path"));
                 XElement igroup = Igroup(c, c.Need("initiator-group"));
                 string name = (string)igroup.Element("initiator-group-name");
-                XElement maps = lun.Element("initiator-groups") ?? new XElement("initiator-groups");
-                if (maps.Parent == null) lun.Add(maps);
+                XElement maps = Child(lun, "initiator-groups");
                 if (maps.Elements().Any(m => (string)m.Element("initiator-group-name") == name))
                     throw new SimFault("EVDISK_ERROR_INITGROUP_HAS_VDISK", "LUN is already mapped to " + name);
                 long[] used = c.Records("luns").SelectMany(l => l.Element("initiator-groups")?.Elements() ?? Enumerable.Empty<XElement>())
@@ -84,7 +83,7 @@ namespace FilerSim
                 string name = c.Need("initiator-group-name");
                 if (c.Records("igroups").Any(g => (string)g.Element("initiator-group-name") == name))
                     throw new SimFault("EVDISK_ERROR_INITGROUP_EXISTS", "Initiator group " + name + " already exists");
-                List(c, "igroups").Add(new XElement("initiator-group-info", new XElement("initiator-group-name", name),
+                Child(c.Ctrl, "igroups").Add(new XElement("initiator-group-info", new XElement("initiator-group-name", name),
                     new XElement("initiator-group-type", c.Need("initiator-group-type")),
                     new XElement("initiator-group-os-type", c.Arg("os-type") ?? "default"), new XElement("initiators")));
                 c.Changed = true;
@@ -93,8 +92,7 @@ namespace FilerSim
             {
                 XElement igroup = Igroup(c, c.Need("initiator-group-name"));
                 string initiator = c.Need("initiator");
-                XElement initiators = igroup.Element("initiators") ?? new XElement("initiators");
-                if (initiators.Parent == null) igroup.Add(initiators);
+                XElement initiators = Child(igroup, "initiators");
                 if (initiators.Elements().Any(i => string.Equals((string)i.Element("initiator-name"), initiator, StringComparison.OrdinalIgnoreCase)))
                     throw new SimFault("EVDISK_ERROR_INITGROUP_HAS_NODE", "Initiator group already holds " + initiator);
                 initiators.Add(new XElement("initiator-info", new XElement("initiator-name", initiator)));
@@ -108,14 +106,6 @@ namespace FilerSim
         private static XElement Igroup(Call c, string name)
         {
             return c.Named("igroups", "initiator-group-name", name, "EVDISK_ERROR_NO_SUCH_INITGROUP", "Initiator group");
-        }
-
-        /// <summary>The controller's list element, made when absent.</summary>
-        private static XElement List(Call c, string name)
-        {
-            XElement list = c.Ctrl.Element(name);
-            if (list == null) c.Ctrl.Add(list = new XElement(name));
-            return list;
         }
 
         /// <summary>Takes (or, negative, gives back) space of the volume.</summary>
