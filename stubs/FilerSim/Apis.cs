@@ -37,8 +37,7 @@ namespace FilerSim
         /// <summary>The records of a state list (empty when the list is absent).</summary>
         public IEnumerable<XElement> Records(string list)
         {
-            XElement e = Ctrl.Element(list);
-            return e == null ? Enumerable.Empty<XElement>() : e.Elements();
+            return Ctrl.Elements(list).Elements();
         }
 
         public XElement Named(string list, string key, string value, string errno, string what)
@@ -203,7 +202,7 @@ namespace FilerSim
                     foreach (XElement mirror in r.Descendants("mirror-status").Where(m => m.Value == "mirrored")) mirror.Value = "mirror degraded";
             },
             ["aggr-options-list-info"] = (c, r) =>
-                r.Add(Copy("options", c.Named("aggregates", "name", c.Need("aggregate"), "EAGGRDOESNOTEXIST", "Aggregate").Element("options")?.Elements() ?? Enumerable.Empty<XElement>())),
+                r.Add(Copy("options", c.Named("aggregates", "name", c.Need("aggregate"), "EAGGRDOESNOTEXIST", "Aggregate").Elements("options").Elements())),
 
             // --- volumes ---
             ["volume-list-info"] = (c, r) =>
@@ -212,7 +211,7 @@ namespace FilerSim
                 r.Add(Copy("volumes", name == null ? c.Records("volumes") : new[] { c.Volume(name) }));
             },
             ["volume-get-root-name"] = (c, r) => r.Add(new XElement("volume", (string)c.Ctrl.Element("root-volume"))),
-            ["volume-options-list-info"] = (c, r) => r.Add(Copy("options", c.Volume(c.Need("name")).Element("options")?.Elements() ?? Enumerable.Empty<XElement>())),
+            ["volume-options-list-info"] = (c, r) => r.Add(Copy("options", c.Volume(c.Need("name")).Elements("options").Elements())),
             ["volume-set-option"] = (c, r) =>
             {
                 XElement volume = c.Volume(c.Need("volume"));
@@ -270,7 +269,7 @@ namespace FilerSim
             ["lun-online"] = (c, r) => c.Set(c.Lun(c.Need("path")), "online", true),
             ["lun-set-space-reservation-info"] = (c, r) =>
                 c.Set(c.Lun(c.Need("path")), "is-space-reservation-enabled", IsTrue(c.Need("enable"))),
-            ["lun-map-list-info"] = (c, r) => r.Add(Copy("initiator-groups", c.Lun(c.Need("path")).Element("initiator-groups")?.Elements() ?? Enumerable.Empty<XElement>())),
+            ["lun-map-list-info"] = (c, r) => r.Add(Copy("initiator-groups", c.Lun(c.Need("path")).Elements("initiator-groups").Elements())),
             ["lun-get-attribute"] = (c, r) =>
             {
                 string name = c.Need("name");

@@ -54,7 +54,7 @@ namespace FilerSim
                 XElement maps = Child(lun, "initiator-groups");
                 if (maps.Elements().Any(m => (string)m.Element("initiator-group-name") == name))
                     throw new SimFault("EVDISK_ERROR_INITGROUP_HAS_VDISK", "LUN is already mapped to " + name);
-                long[] used = c.Records("luns").SelectMany(l => l.Element("initiator-groups")?.Elements() ?? Enumerable.Empty<XElement>())
+                long[] used = c.Records("luns").SelectMany(l => l.Elements("initiator-groups").Elements())
                     .Where(m => (string)m.Element("initiator-group-name") == name).Select(m => (long)m.Element("lun-id")).ToArray();
                 long id = c.Arg("lun-id") != null ? long.Parse(c.Arg("lun-id")) : 0;
                 while (c.Arg("lun-id") == null && used.Contains(id)) id++;
