@@ -140,8 +140,14 @@ namespace FilerSim
             ["license-list-info"] = (c, r) => r.Add(Copy("licenses", c.Records("licenses"))),
             ["system-cli"] = (c, r) =>
             {
-                XElement args = c.Req.Elements().FirstOrDefault(e => e.HasElements);
-                string command = args == null ? "" : string.Join(" ", args.Elements().Select(e => e.Value));
+                XElement args = c.Req.Element("args");
+                string[] words = args == null ? new string[0] : args.Elements().Select(e => e.Value).ToArray();
+                if (words.Length >= 2 && words[0] == "clone" && words[1] == "start")
+                {
+                    CloneStartCli(c, r, words);
+                    return;
+                }
+                string command = string.Join(" ", words);
                 XElement cli = c.Ctrl.Elements("cli").FirstOrDefault(e => (string)e.Attribute("command") == command);
                 if (cli == null && command == "cf status")
                 {

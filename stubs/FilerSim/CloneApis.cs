@@ -12,44 +12,38 @@ namespace FilerSim
 {
     public partial class Simulator
     {
+        /// <summary>"clone start ..." through system-cli (the words of its args).</summary>
+        private static void CloneStartCli(Call c, XElement r, string[] words)
+        {
+            string output;
+            int result = 1;
+            if (c.Arg("priv") != "advanced")
+                output = "clone: no such command at this privilege level\n";
+            else
+            {
+                try
+                {
+                    int i = Array.IndexOf(words, "-r");
+                    string source = words.Length > 2 ? words[2] : null;
+                    string destination = words.Length > 3 && !words[3].StartsWith("-") ? words[3] : source;
+                    var ranges = new List<long[]>();
+                    for (int k = i + 1; i > 0 && k < words.Length; k++)
+                        ranges.Add(words[k].Split(':').Select(long.Parse).ToArray());
+                    if (ranges.Count == 0 || ranges.Any(n => n.Length != 3))
+                        throw new SimFault("EINVALIDINPUT", "usage: clone start <src_lun> [<dest_lun>] -r <src_block>:<dest_block>:<count> ...");
+                    output = "Clone operation started successfully. ID: " + StartClone(c, source, destination, ranges, "sub_lun") + ".\n";
+                    result = 0;
+                }
+                catch (Exception ex) when (ex is SimFault || ex is FormatException)
+                {
+                    output = "clone start: " + ex.Message + "\n";
+                }
+            }
+            r.Add(new XElement("cli-output", output), new XElement("cli-result-value", result));
+        }
+
         private static void RegisterCloneApis()
         {
-            Api cli = Apis["system-cli"];
-            Apis["system-cli"] = (c, r) =>
-            {
-                XElement args = c.Req.Element("args");
-                string[] words = args == null ? new string[0] : args.Elements().Select(e => e.Value).ToArray();
-                if (words.Length < 2 || words[0] != "clone" || words[1] != "start")
-                {
-                    cli(c, r);
-                    return;
-                }
-                string output;
-                int result = 1;
-                if (c.Arg("priv") != "advanced")
-                    output = "clone: no such command at this privilege level\n";
-                else
-                {
-                    try
-                    {
-                        int i = Array.IndexOf(words, "-r");
-                        string source = words.Length > 2 ? words[2] : null;
-                        string destination = words.Length > 3 && !words[3].StartsWith("-") ? words[3] : source;
-                        var ranges = new List<long[]>();
-                        for (int k = i + 1; i > 0 && k < words.Length; k++)
-                            ranges.Add(words[k].Split(':').Select(long.Parse).ToArray());
-                        if (ranges.Count == 0 || ranges.Any(n => n.Length != 3))
-                            throw new SimFault("EINVALIDINPUT", "usage: clone start <src_lun> [<dest_lun>] -r <src_block>:<dest_block>:<count> ...");
-                        output = "Clone operation started successfully. ID: " + StartClone(c, source, destination, ranges, "sub_lun") + ".\n";
-                        result = 0;
-                    }
-                    catch (Exception ex) when (ex is SimFault || ex is FormatException)
-                    {
-                        output = "clone start: " + ex.Message + "\n";
-                    }
-                }
-                r.Add(new XElement("cli-output", output), new XElement("cli-result-value", result));
-            };
             Apis["clone-start"] = (c, r) =>
             {
                 string source = c.Need("source-path"), destination = c.Need("destination-path");
