@@ -67,7 +67,7 @@ namespace FilerSim
 
         public void Set(XElement record, string name, object value)
         {
-            record.SetElementValue(name, value is bool ? ((bool)value ? "true" : "false") : value);
+            record.SetElementValue(name, value);
             Changed = true;
         }
     }
@@ -104,8 +104,6 @@ namespace FilerSim
             if (child == null) parent.Add(child = new XElement(name));
             return child;
         }
-
-        private static string Bool(bool value) { return value ? "true" : "false"; }
 
         private static bool IsTrue(string value) { return string.Equals(value, "true", StringComparison.OrdinalIgnoreCase); }
 
@@ -326,7 +324,7 @@ namespace FilerSim
             ["snapmirror-get-status"] = (c, r) =>
             {
                 string location = c.Arg("location");
-                r.Add(new XElement("is-available", Bool(c.Ctrl.Element("snapmirror") != null)));
+                r.Add(new XElement("is-available", c.Ctrl.Element("snapmirror") != null));
                 r.Add(Copy("snapmirror-status", c.Records("snapmirror").Where(s => location == null ||
                     (string)s.Element("source-location") == location || (string)s.Element("destination-location") == location)));
             },

@@ -32,7 +32,7 @@ namespace FilerSim
                     new XElement("serial-number", "GL" + Guid.NewGuid().ToString("N").Substring(0, 10)),
                     new XElement("multiprotocol-type", c.Arg("ostype") ?? "image"), new XElement("size", size),
                     new XElement("read-only", "false"), new XElement("online", "true"), new XElement("mapped", "false"),
-                    new XElement("is-space-reservation-enabled", Bool(reserved))));
+                    new XElement("is-space-reservation-enabled", reserved)));
                 c.Changed = true;
                 r.Add(new XElement("actual-size", size));
             };
