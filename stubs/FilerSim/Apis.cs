@@ -37,8 +37,7 @@ namespace FilerSim
         /// <summary>The records of a state list (empty when the list is absent).</summary>
         public IEnumerable<XElement> Records(string list)
         {
-            XElement e = Ctrl.Element(list);
-            return e == null ? Enumerable.Empty<XElement>() : e.Elements();
+            return Ctrl.Elements(list).Elements();
         }
 
         public XElement Named(string list, string key, string value, string errno, string what)
@@ -68,7 +67,7 @@ namespace FilerSim
 
         public void Set(XElement record, string name, object value)
         {
-            record.SetElementValue(name, value is bool ? ((bool)value ? "true" : "false") : value);
+            record.SetElementValue(name, value);
             Changed = true;
         }
     }
@@ -98,7 +97,13 @@ namespace FilerSim
             if (source != null) results.Add(source.Elements().Select(e => new XElement(e)));
         }
 
-        private static string Bool(bool value) { return value ? "true" : "false"; }
+        /// <summary>The child element, made when absent.</summary>
+        private static XElement Child(XElement parent, string name)
+        {
+            XElement child = parent.Element(name);
+            if (child == null) parent.Add(child = new XElement(name));
+            return child;
+        }
 
         private static bool IsTrue(string value) { return string.Equals(value, "true", StringComparison.OrdinalIgnoreCase); }
 
@@ -133,8 +138,14 @@ namespace FilerSim
             ["license-list-info"] = (c, r) => r.Add(Copy("licenses", c.Records("licenses"))),
             ["system-cli"] = (c, r) =>
             {
-                XElement args = c.Req.Elements().FirstOrDefault(e => e.HasElements);
-                string command = args == null ? "" : string.Join(" ", args.Elements().Select(e => e.Value));
+                XElement args = c.Req.Element("args");
+                string[] words = args == null ? new string[0] : args.Elements().Select(e => e.Value).ToArray();
+                if (words.Length >= 2 && words[0] == "clone" && words[1] == "start")
+                {
+                    CloneStartCli(c, r, words);
+                    return;
+                }
+                string command = string.Join(" ", words);
                 XElement cli = c.Ctrl.Elements("cli").FirstOrDefault(e => (string)e.Attribute("command") == command);
                 if (cli == null && command == "cf status")
                 {
@@ -146,8 +157,7 @@ namespace FilerSim
             },
             ["ems-autosupport-log"] = (c, r) =>
             {
-                XElement log = c.Ctrl.Element("ems-log");
-                if (log == null) c.Ctrl.Add(log = new XElement("ems-log"));
+                XElement log = Child(c.Ctrl, "ems-log");
                 var entry = new XElement(c.Req);
                 entry.Name = "ems-message";
                 entry.Attributes().Remove();
@@ -196,7 +206,7 @@ namespace FilerSim
                     foreach (XElement mirror in r.Descendants("mirror-status").Where(m => m.Value == "mirrored")) mirror.Value = "mirror degraded";
             },
             ["aggr-options-list-info"] = (c, r) =>
-                r.Add(Copy("options", c.Named("aggregates", "name", c.Need("aggregate"), "EAGGRDOESNOTEXIST", "Aggregate").Element("options")?.Elements() ?? Enumerable.Empty<XElement>())),
+                r.Add(Copy("options", c.Named("aggregates", "name", c.Need("aggregate"), "EAGGRDOESNOTEXIST", "Aggregate").Elements("options").Elements())),
 
             // --- volumes ---
             ["volume-list-info"] = (c, r) =>
@@ -205,12 +215,11 @@ namespace FilerSim
                 r.Add(Copy("volumes", name == null ? c.Records("volumes") : new[] { c.Volume(name) }));
             },
             ["volume-get-root-name"] = (c, r) => r.Add(new XElement("volume", (string)c.Ctrl.Element("root-volume"))),
-            ["volume-options-list-info"] = (c, r) => r.Add(Copy("options", c.Volume(c.Need("name")).Element("options")?.Elements() ?? Enumerable.Empty<XElement>())),
+            ["volume-options-list-info"] = (c, r) => r.Add(Copy("options", c.Volume(c.Need("name")).Elements("options").Elements())),
             ["volume-set-option"] = (c, r) =>
             {
                 XElement volume = c.Volume(c.Need("volume"));
-                XElement options = volume.Element("options");
-                if (options == null) volume.Add(options = new XElement("options"));
+                XElement options = Child(volume, "options");
                 string name = c.Need("option-name");
                 XElement option = options.Elements().FirstOrDefault(o => (string)o.Element("name") == name);
                 if (option == null) options.Add(option = new XElement("volume-option-info", new XElement("name", name)));
@@ -226,8 +235,7 @@ namespace FilerSim
             ["volume-autosize-set"] = (c, r) =>
             {
                 XElement volume = c.OnlineVolume(c.Need("volume"));
-                XElement autosize = volume.Element("autosize");
-                if (autosize == null) volume.Add(autosize = new XElement("autosize"));
+                XElement autosize = Child(volume, "autosize");
                 foreach (string name in new[] { "is-enabled", "maximum-size", "increment-size" })
                     if (c.Arg(name) != null) c.Set(autosize, name, c.Arg(name));
             },
@@ -265,7 +273,7 @@ namespace FilerSim
             ["lun-online"] = (c, r) => c.Set(c.Lun(c.Need("path")), "online", true),
             ["lun-set-space-reservation-info"] = (c, r) =>
                 c.Set(c.Lun(c.Need("path")), "is-space-reservation-enabled", IsTrue(c.Need("enable"))),
-            ["lun-map-list-info"] = (c, r) => r.Add(Copy("initiator-groups", c.Lun(c.Need("path")).Element("initiator-groups")?.Elements() ?? Enumerable.Empty<XElement>())),
+            ["lun-map-list-info"] = (c, r) => r.Add(Copy("initiator-groups", c.Lun(c.Need("path")).Elements("initiator-groups").Elements())),
             ["lun-get-attribute"] = (c, r) =>
             {
                 string name = c.Need("name");
@@ -316,7 +324,7 @@ namespace FilerSim
             ["snapmirror-get-status"] = (c, r) =>
             {
                 string location = c.Arg("location");
-                r.Add(new XElement("is-available", Bool(c.Ctrl.Element("snapmirror") != null)));
+                r.Add(new XElement("is-available", c.Ctrl.Element("snapmirror") != null));
                 r.Add(Copy("snapmirror-status", c.Records("snapmirror").Where(s => location == null ||
                     (string)s.Element("source-location") == location || (string)s.Element("destination-location") == location)));
             },
@@ -338,8 +346,7 @@ namespace FilerSim
             XElement volume = c.OnlineVolume(c.Need("path"));
             bool licensed = c.Records("licenses").Any(l => (string)l.Element("service") == "a_sis" && IsTrue((string)l.Element("is-licensed")));
             if (!licensed) throw new SimFault("ELICENSE_NOT_FOUND", "a_sis is not licensed");
-            XElement sis = volume.Element("sis");
-            if (sis == null) volume.Add(sis = new XElement("sis"));
+            XElement sis = Child(volume, "sis");
             XElement info = sis.Element("sis-info");
             if (info == null) sis.Add(info = new XElement("sis-info", new XElement("state", "disabled")));
             if (state == null && (string)info.Element("state") != "enabled")

@@ -48,8 +48,6 @@ namespace FilerSim
 
     public partial class Simulator : IDisposable
     {
-        public const string ApiPath = "/na_admin/api";
-
         private readonly string statePath;
         private readonly int? port;
         private readonly object gate = new object();
@@ -95,7 +93,7 @@ namespace FilerSim
                     if (up && listener == null)
                     {
                         int p = port ?? (int?)controller.Attribute("port") ?? (int?)state.Root.Attribute("port") ?? 80;
-                        string prefix = "http://" + address + ":" + p + ApiPath + "/";
+                        string prefix = "http://" + address + ":" + p + GaldaLor.Ontapi.Filer.NaFiler.ApiPath + "/";
                         listener = new HttpListener();
                         listener.Prefixes.Add(prefix);
                         listener.Start();
@@ -210,7 +208,7 @@ namespace FilerSim
             try { request = XElement.Parse(body); }
             catch (Exception ex)
             {
-                return Failed(results, "EINVALIDINPUTERROR", "Malformed request: " + ex.Message);
+                return Failed(results, "EINVALIDINPUT", "Malformed request: " + ex.Message);
             }
             string api = request.Name.LocalName;
             Api handler;

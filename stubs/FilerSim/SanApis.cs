@@ -32,7 +32,7 @@ namespace FilerSim
                     new XElement("serial-number", NewSerial()),
                     new XElement("multiprotocol-type", c.Arg("ostype") ?? "image"), new XElement("size", size),
                     new XElement("read-only", "false"), new XElement("online", "true"), new XElement("mapped", "false"),
-                    new XElement("is-space-reservation-enabled", Bool(reserved))));
+                    new XElement("is-space-reservation-enabled", reserved)));
                 c.Changed = true;
                 r.Add(new XElement("actual-size", size));
             };
@@ -54,7 +54,7 @@ namespace FilerSim
                 XElement maps = Child(lun, "initiator-groups");
                 if (maps.Elements().Any(m => (string)m.Element("initiator-group-name") == name))
                     throw new SimFault("EVDISK_ERROR_INITGROUP_HAS_VDISK", "LUN is already mapped to " + name);
-                long[] used = c.Records("luns").SelectMany(l => l.Element("initiator-groups")?.Elements() ?? Enumerable.Empty<XElement>())
+                long[] used = c.Records("luns").SelectMany(l => l.Elements("initiator-groups").Elements())
                     .Where(m => (string)m.Element("initiator-group-name") == name).Select(m => (long)m.Element("lun-id")).ToArray();
                 long id = c.Arg("lun-id") != null ? long.Parse(c.Arg("lun-id")) : 0;
                 while (c.Arg("lun-id") == null && used.Contains(id)) id++;
@@ -106,14 +106,6 @@ namespace FilerSim
         private static XElement Igroup(Call c, string name)
         {
             return c.Named("igroups", "initiator-group-name", name, "EVDISK_ERROR_NO_SUCH_INITGROUP", "Initiator group");
-        }
-
-        /// <summary>The parent's child element of that name (a controller's list), made when absent.</summary>
-        private static XElement Child(XElement parent, string name)
-        {
-            XElement child = parent.Element(name);
-            if (child == null) parent.Add(child = new XElement(name));
-            return child;
         }
 
         /// <summary>Serial number of a new LUN.</summary>

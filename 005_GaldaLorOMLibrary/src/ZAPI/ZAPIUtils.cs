@@ -69,8 +69,7 @@ namespace GaldaLor.OM.Library.ZAPI
         /// <summary>Connects with stored credentials; the user is sent as "DOMAIN\user" when a domain is set.</summary>
         public static NaFiler GetFilerConnection(string filerAddress, FilerCreds creds)
         {
-            string userid = String.IsNullOrEmpty(creds.Domain) ? creds.Userid : creds.Domain + "\\" + creds.Userid;
-            return GetFilerConnection(filerAddress, userid, creds.Password, creds.RequireHttps);
+            return Connect(new NaFiler(filerAddress, new NetworkCredential(creds.Userid, creds.Password, creds.Domain), creds.RequireHttps));
         }
 
         private static NaFiler Connect(NaFiler filer)
@@ -619,7 +618,7 @@ namespace GaldaLor.OM.Library.ZAPI
             {
                 throw new NaException("No reply from " + filer.Name + " to " + request.GetType().Name);
             }
-            if (ApiResult.StatusFailed.Equals(result.APIStatus, StringComparison.OrdinalIgnoreCase))
+            if (result.Failed)
             {
                 log.Warn(String.Format("{0} on {1} failed: {2} ({3})", request.GetType().Name, filer.Name, result.FailureReason, result.Errno));
                 throw new ErrnoException(result.Errno, result.FailureReason);

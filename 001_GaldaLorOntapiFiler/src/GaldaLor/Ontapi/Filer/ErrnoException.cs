@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 
 namespace GaldaLor.Ontapi.Filer
 {
@@ -54,12 +53,6 @@ namespace GaldaLor.Ontapi.Filer
             get { return GetSymbol(errno); }
         }
 
-        /// <summary>The whole table, symbol to number.</summary>
-        public static IDictionary<string, int> Table
-        {
-            get { return new ReadOnlyDictionary<string, int>(numbers); }
-        }
-
         /// <summary>The number of a symbol; ArgumentException when it is not in the table.</summary>
         public static int GetErrno(string symbol)
         {
@@ -84,7 +77,7 @@ namespace GaldaLor.Ontapi.Filer
         /// </summary>
         public static void Raise(ApiResult result)
         {
-            if (result == null || !ApiResult.StatusFailed.Equals(result.APIStatus, StringComparison.OrdinalIgnoreCase))
+            if (result == null || !result.Failed)
             {
                 return;
             }
