@@ -3,7 +3,8 @@
 // Every connect loads it; every commit, insert and delete writes it back, so programs started one
 // after another share one management group.
 //
-// Store format (all elements optional except one managementServer; unknown elements are kept out):
+// Store format (all elements optional except one managementServer; other elements are dropped when
+// the store is written):
 //   <store name="GaldaLor" managementPacks="path/to/GaldaLor.ManagementPack.xml">
 //     <managementServer name="HOST1" networkName="host1.example.com" />   servers you can connect to
 //                                              (name "localhost" stands for this machine)
@@ -30,7 +31,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Xml.Linq;
 using Microsoft.EnterpriseManagement.Common;
 using Microsoft.EnterpriseManagement.Configuration;
