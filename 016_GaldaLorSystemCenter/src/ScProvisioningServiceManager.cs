@@ -84,7 +84,7 @@ namespace GaldaLor.SystemCenter
             ScDisconnectStorageResponse response = new ScDisconnectStorageResponse();
             if (request == null || request.LunPath == null)
                 ScExceptionHandler.ProcessScError("Invalid Input: The disconnect storage request is invalid.");
-            response.Lun = Disconnect(request.Server, request.LunPath, request.MountPoint);
+            response.Lun = Disconnect(ScOntapiHelper.ConnectToFiler(request.LunPath.FilerName), request.Server, request.LunPath, request.MountPoint);
             return response;
         }
 
@@ -96,19 +96,18 @@ namespace GaldaLor.SystemCenter
             ScDeleteStorageResponse response = new ScDeleteStorageResponse();
             if (request == null || request.LunPath == null)
                 ScExceptionHandler.ProcessScError("Invalid Input: The delete storage request is invalid.");
-            response.Lun = Disconnect(request.Server, request.LunPath, request.MountPoint);
             NaFiler filer = ScOntapiHelper.ConnectToFiler(request.LunPath.FilerName);
+            response.Lun = Disconnect(filer, request.Server, request.LunPath, request.MountPoint);
             LogManager.NotifyEvent("Destroying LUN " + request.LunPath.LunPath + "...");
             if (!ScOntapiHelper.DestroyLun(filer, request.Server, request.LunPath, request.Force))
                 ScExceptionHandler.ProcessScError("Failed to destroy the LUN " + request.LunPath.LunPath + " on storage system " + request.LunPath.FilerName + ".");
             return response;
         }
 
-        private ScLun Disconnect(string server, ScLunPath lunPath, string mountPoint)
+        private ScLun Disconnect(NaFiler filer, string server, ScLunPath lunPath, string mountPoint)
         {
             ScLun lun = new ScLun(lunPath);
             lun.MountPoint = mountPoint;
-            NaFiler filer = ScOntapiHelper.ConnectToFiler(lunPath.FilerName);
             try
             {
                 LogManager.NotifyEvent("Removing the disk from host " + server + "...");
@@ -166,7 +165,7 @@ namespace GaldaLor.SystemCenter
             RunDiskPart(server, script.ToString());
 
             if (string.IsNullOrEmpty(mountPoint))
-                mountPoint = GetDiskDriveLetter(diskIndex) + "\\";
+                mountPoint = ScDiscoveryService.GetDriveLetter(UtilityHelper.GetScope(server, @"root\cimv2"), @"\\.\PHYSICALDRIVE" + diskIndex) + "\\";
             lun.MountPoint = mountPoint;
             StringBuilder volumeName = new StringBuilder(64);
             if (!GetVolumeNameForVolumeMountPoint(mountPoint, volumeName, (uint)volumeName.Capacity))
@@ -195,24 +194,6 @@ namespace GaldaLor.SystemCenter
                 }
             }
             return -1;
-        }
-
-        private static string GetDiskDriveLetter(int diskIndex)
-        {
-            string query = "ASSOCIATORS OF {Win32_DiskDrive.DeviceID='\\\\.\\PHYSICALDRIVE" + diskIndex + "'} WHERE AssocClass = Win32_DiskDriveToDiskPartition";
-            using (ManagementObjectSearcher partitions = new ManagementObjectSearcher(query))
-            {
-                foreach (ManagementObject partition in partitions.Get())
-                {
-                    using (ManagementObjectSearcher disks = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='"
-                        + partition["DeviceID"] + "'} WHERE AssocClass = Win32_LogicalDiskToPartition"))
-                    {
-                        foreach (ManagementObject logicalDisk in disks.Get())
-                            return (string)logicalDisk["DeviceID"];
-                    }
-                }
-            }
-            return string.Empty;
         }
 
         /// <summary>
