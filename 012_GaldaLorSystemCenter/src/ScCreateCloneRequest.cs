@@ -10,6 +10,8 @@ namespace GaldaLor.SystemCenter
     /// Clone Request to be serviced by the cloning service.
     /// </summary>
     [DataContract]
+    [KnownType(typeof(ScTemplate))]
+    [KnownType(typeof(ScVHD))]
     public class ScCreateCloneRequest:ScRequest, ICloneable
     {
         protected uint m_NumberofClones;

@@ -12,6 +12,8 @@ namespace GaldaLor.SystemCenter
     /// All the _objects_ are reported as part of this response. 
     /// </remarks>
     [DataContract]
+    [KnownType(typeof(ScTemplate))]
+    [KnownType(typeof(ScVHD))]
     public class ScCreateCloneResponse : ScResponse
     {
         protected List<ScObject> m_ClonedObjects = new List<ScObject>();

@@ -93,6 +93,35 @@ namespace GaldaLor.SystemCenter.Tests
         }
 
         /// <summary>
+        /// A clone request carrying a template (a subclass of ScObject) crosses WCF; the template
+        /// read from the VMM stand-in has a dynamic VHD, so the service refuses it as ScFault after
+        /// its progress messages.
+        /// </summary>
+        [Fact]
+        public void CreateClone_DynamicTemplateRefusedAsScFault()
+        {
+            string vmmPath = Path.Combine(Path.GetTempPath(), "sc-wcf-vmm-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vmm-state.sample.xml"), vmmPath);
+            Environment.SetEnvironmentVariable("VMM_STATE", vmmPath);
+            try
+            {
+                IScCloningService client = Client<IScCloningService>(8731, "CloningService");
+                ScCreateCloneRequest request = new ScCreateCloneRequest { DestinationHost = new ScHost("hv01"), SCVMMHost = new ScHost("vmm01"), NumberofClones = 1 };
+                request.AppObjects.Add(new ScTemplate("W2K8-Dynamic"));
+                FaultException<ScFault> fault = Assert.Throws<FaultException<ScFault>>(() => client.CreateClone(request));
+                Assert.Contains("not of fixed size \n\\\\hv01\\VMStore\\Templates\\w2k8-dynamic.vhd", fault.Detail.Message);
+                for (int i = 0; i < 50 && callback.Messages.Count < 9; i++)
+                    Thread.Sleep(100);
+                lock (callback.Messages)
+                    Assert.Contains("Validating VHD type...", callback.Messages);
+            }
+            finally
+            {
+                File.Delete(vmmPath);
+            }
+        }
+
+        /// <summary>
         /// GetStatus answers with the request's id; a request without a LUN is refused as ScFault,
         /// and the session goes on.
         /// </summary>
