@@ -95,6 +95,18 @@ namespace GaldaLor.OM.Server.Discovery.Tests
         }
 
         [Fact]
+        public void ControllerRefusingItsStoredCredentialsStaysBareAndTheOthersAreDiscovered()
+        {
+            WithState(state => state.Root.Elements("controller").ElementAt(1).SetAttributeValue("password", "changed"), () =>
+                Assert.True(new SCOMDiscoveryClass().DoDiscovery(SCOMDiscoveryClass.COMPLETE_DISCOVERY, Server)));
+
+            ManagementGroup mg = SCOMUtilsClass.ConnectToManagementGroup(Server);
+            Assert.Equal(new[] { "", "700000101" }, Objects(mg, "DataONTAP.Controller").Select(o => Value(mg, o, "DataONTAP.Controller", "serialNumber")).OrderBy(s => s));
+            Assert.Equal(4, Objects(mg, "DataONTAP.Controller.Storage.Volume").Count);
+            Assert.Equal(3, Objects(mg, "DataONTAP.Controller.Hardware.Enclosure.Disk").Count);
+        }
+
+        [Fact]
         public void AddedControllerEventDiscoversItsTreeIncrementally()
         {
             // what Add Controller leaves: the controller object keyed by the address, then event 1030

@@ -237,16 +237,7 @@ namespace GaldaLor.OM.Library.SCOM
             }
 
 
-            NaFiler filer = null;
-            try
-            {
-                filer = ZAPIUtils.GetFilerConnection(filerAddress, creds);
-            }
-            catch (Exception e)
-            {
-                // Wrong credentials or an unreachable controller: null, and the caller skips it.
-                logger.Error("ConnectToFiler - " + e.Message, e);
-            }
+            NaFiler filer = ZAPIUtils.GetFilerConnection(filerAddress, creds);
             if (filer == null)
             {
                 logger.ErrorFormat("ConnectToFiler - failed to connect to filer: {0}", filerAddress);
@@ -359,16 +350,7 @@ namespace GaldaLor.OM.Library.SCOM
                     return null;
                 }
 
-                NaFiler filer = null;
-                try
-                {
-                    filer = ZAPIUtils.GetFilerConnection(filerAddress, creds);
-                }
-                catch (Exception e)
-                {
-                    // Wrong credentials or an unreachable controller: null, and the caller skips it.
-                    logger.Error("ConnectToFiler - " + e.Message, e);
-                }
+                NaFiler filer = ZAPIUtils.GetFilerConnection(filerAddress, creds);
                 if (filer == null)
                 {
                     logger.ErrorFormat("ConnectToFiler - failed to connect to filer: {0}", filerAddress);

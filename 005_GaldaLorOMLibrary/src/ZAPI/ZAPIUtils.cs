@@ -66,10 +66,22 @@ namespace GaldaLor.OM.Library.ZAPI
             return Connect(new NaFiler(filerAddress, new NetworkCredential(userid, password), requireHttps));
         }
 
-        /// <summary>Connects with stored credentials; the user is sent as "DOMAIN\user" when a domain is set.</summary>
+        /// <summary>
+        /// Connects with stored credentials; the user is sent as "DOMAIN\user" when a domain is set.
+        /// Wrong credentials or a controller that can't be reached give null (the reason is logged),
+        /// which every caller checks for.
+        /// </summary>
         public static NaFiler GetFilerConnection(string filerAddress, FilerCreds creds)
         {
-            return Connect(new NaFiler(filerAddress, new NetworkCredential(creds.Userid, creds.Password, creds.Domain), creds.RequireHttps));
+            try
+            {
+                return Connect(new NaFiler(filerAddress, new NetworkCredential(creds.Userid, creds.Password, creds.Domain), creds.RequireHttps));
+            }
+            catch (NaException e)
+            {
+                log.Error("GetFilerConnection: " + filerAddress + ": " + e.Message, e);
+                return null;
+            }
         }
 
         private static NaFiler Connect(NaFiler filer)
