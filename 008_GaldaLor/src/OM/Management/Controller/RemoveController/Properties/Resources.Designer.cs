@@ -75,7 +75,7 @@ namespace GaldaLor.OM.Management.Controller.RemoveController.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Are you sure that you want to remove the this Controller with IP Address {0}?.
+        ///   Looks up a localized string similar to Are you sure that you want to remove the Controller with IP Address {0}?.
         /// </summary>
         internal static string DeleteConfirmation {
             get {
