@@ -9,6 +9,9 @@ namespace GaldaLor.Ontapi.Filer.Cifs
 	[XmlRoot("cifs-nbalias-names-set")]
 	public class CifsNbaliasNamesSet : NaApi<CifsNbaliasNamesSetResult>
 	{
+		///<remarks/>
+		[XmlArray("nbalias-names"), XmlArrayItem("nbalias-name-info")]
+		public NbaliasNameInfo[] NbaliasNames { get; set; }
 	}
 
 	///<remarks/>
