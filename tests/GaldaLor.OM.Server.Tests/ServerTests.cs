@@ -54,7 +54,7 @@ namespace GaldaLor.OM.Server.Tests
             Assert.Equal(3, Values(mg, "DataONTAP.Controller.Group", "Group Average Latency (ms)", "DataONTAP.Controller.Group").Last().Value, 6);
             // aggr0 of filer1 is 60% used, aggr0 of filer2 90%, both 1 TB; filer3 (wrong password) adds nothing.
             Assert.Equal(75, Values(mg, "DataONTAP.Controller.Group", "Group Storage Utilization (%)", "DataONTAP.Controller.Group").Last().Value, 6);
-            Assert.Equal(0.6, Values(mg, "DataONTAP.Controller", "Controller Storage Utilization (%)", "127.0.0.61").Last().Value, 6);
+            Assert.Equal(60, Values(mg, "DataONTAP.Controller", "Controller Storage Utilization (%)", "127.0.0.61").Last().Value, 6);
             Assert.Empty(Values(mg, "DataONTAP.Controller", "Controller Storage Utilization (%)", "127.0.0.63"));
             Assert.Equal(90, Values(mg, "DataONTAP.Controller.Storage.Aggregate", "Controller Storage Utilization (%)", "a0000002-0000-0000-0000-000000000001").Last());
 
@@ -71,12 +71,12 @@ namespace GaldaLor.OM.Server.Tests
         public void StorageRateIsTheChangeOfTheControllerUtilizationOverTheDay()
         {
             ManagementGroup mg = Utils.ConnectToManagementGroup(Server);
-            Insert(mg, "127.0.0.62", "Controller Storage Utilization (%)", 0.5, DateTime.UtcNow.AddHours(-1));
+            Insert(mg, "127.0.0.62", "Controller Storage Utilization (%)", 50, DateTime.UtcNow.AddHours(-1));
             Assert.True(new GroupPerformance().CommitGroupPerformance(Server));
 
             new GroupPerformance().CommitControllerStorageRateCounter(Server);
 
-            Assert.Equal(0.4, Values(Utils.ConnectToManagementGroup(Server), "DataONTAP.Controller", "Storage Rate Of Change On Controller (%)", "127.0.0.62").Last().Value, 6);
+            Assert.Equal(40, Values(Utils.ConnectToManagementGroup(Server), "DataONTAP.Controller", "Storage Rate Of Change On Controller (%)", "127.0.0.62").Last().Value, 6);
         }
 
         [Fact]

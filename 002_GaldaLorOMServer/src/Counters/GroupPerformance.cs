@@ -412,7 +412,7 @@ namespace GaldaLor.OM.Server.Counters
             {
                 // The result is 0 for a controller with no sized aggregates, which avoids a
                 // decimal division by zero.
-                controllerStoragePercentage = (totalUsedSpace / totalSize);
+                controllerStoragePercentage = (totalUsedSpace / totalSize) * 100;
             }
             else
             {
