@@ -83,7 +83,8 @@ namespace GaldaLor.OM.Server.Tests
         public void SnapMirrorStatusDiscoversTheRelationshipsAndWarnsOfTheLag()
         {
             bool result = false;
-            List<EventLogEntry> events = fx.Events(() => result = new SnapMirror.SnapMirror().GetAllControllerSnapMirrorStatus(Server, 4320, 8640));
+            SnapMirror.SnapMirror snapMirror = new SnapMirror.SnapMirror();
+            List<EventLogEntry> events = fx.Events(() => result = snapMirror.GetAllControllerSnapMirrorStatus(Server, 4320, 8640));
 
             Assert.True(result);
             Assert.Equal(new[] { "filer2:/vol/vol1m/q1", "filer2:vol1m" },
@@ -93,6 +94,8 @@ namespace GaldaLor.OM.Server.Tests
             Assert.Equal(EventLogEntryType.Warning, warning.EntryType);
             Assert.Contains("6666 minutes exceeds the warning threshold of 4320", warning.Message);
             Assert.Contains(events, e => e.InstanceId == 4040 && e.Message.Contains("Volume vol1m successfully transferred."));
+            // run again, the same instance writes this run's events only
+            Assert.Equal(events.Count, fx.Events(() => snapMirror.GetAllControllerSnapMirrorStatus(Server, 4320, 8640)).Count);
         }
 
         [Fact]

@@ -175,6 +175,7 @@ namespace GaldaLor.OM.Server.SnapMirror {
             // Leftover unmatched sides from a previous run are dropped, so pairing only considers
             // relationships reported in this run.
             allSnapMirrorList.Clear();
+            eventLogList.Clear();
             var controllerCount = 0;
             MonitoringConnector connector = createSnapMirrorConnector();
             var dataSource = new SnapshotMonitoringDiscoveryData();
