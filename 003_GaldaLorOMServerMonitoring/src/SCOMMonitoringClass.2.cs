@@ -469,9 +469,9 @@ namespace GaldaLor.OM.Server.Monitoring
                             eventMessage.Append(string.Format(loc("volumeQuotasOverHardDiskLimitArg"), volumeInfo.Name, value));
                             eventMessage.Append(eventSeparator);
                             // WorstOf keeps the most severe level seen so far, so a later, milder
-                            // check cannot lower an earlier Error. The event id is overwritten by
-                            // each matching check, though, so a threshold hit after a hard-disk
-                            // hit leaves the id at WARNING while the severity stays Error.
+                            // check cannot lower an earlier Error. The event id likewise stays
+                            // CRITICAL once an Error has been seen, so a threshold hit after a
+                            // hard-disk hit does not lower the id to WARNING.
                             severity = WorstOf(severity, EventLogEntryType.Error);
                             volumeEventId = AppWatchVolumeEvent.VOLUME_QUOTA_LIMITS_CRITICAL;
                             isOneOrMoreQuotasOver = true;
@@ -495,7 +495,8 @@ namespace GaldaLor.OM.Server.Monitoring
                             eventMessage.Append(string.Format(loc("volumeQuotasOverThresholdLimitArg"), volumeInfo.Name, value));
                             eventMessage.Append(eventSeparator);
                             severity = WorstOf(severity, EventLogEntryType.Warning);
-                            volumeEventId = AppWatchVolumeEvent.VOLUME_QUOTA_LIMITS_WARNING;
+                            if (severity != EventLogEntryType.Error)
+                                volumeEventId = AppWatchVolumeEvent.VOLUME_QUOTA_LIMITS_WARNING;
                             isOneOrMoreQuotasOver = true;
                         }
 
@@ -603,7 +604,8 @@ namespace GaldaLor.OM.Server.Monitoring
                                     qtreeEventMessage.Append(string.Format(loc("qtreeQuotasOverThresholdLimitArg"), qtreePath, qtreeValue));
                                     qtreeEventMessage.Append(eventSeparator);
                                     qtreeEventSeverity = WorstOf(qtreeEventSeverity, EventLogEntryType.Warning);
-                                    qtreeEventId = AppWatchQtreeEvent.QTREE_QUOTA_LIMITS_WARNING;
+                                    if (qtreeEventSeverity != EventLogEntryType.Error)
+                                        qtreeEventId = AppWatchQtreeEvent.QTREE_QUOTA_LIMITS_WARNING;
                                     qtreeIsOneOrMoreQuotasOver = true;
                                 }
 
