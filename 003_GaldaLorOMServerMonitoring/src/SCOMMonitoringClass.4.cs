@@ -201,6 +201,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     // Address was already found to be inaccessible
                     if (filersByIP.Contains(controllerAddress))
                     {
+                        vmUnknownVolumes.Add(volumeScopedName);
                         continue;
                     }
 
@@ -469,6 +470,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     // Address was already found to be inaccessible
                     if (filersByIP.Contains(controllerAddress))
                     {
+                        vmUnknownVolumes.Add(volumeScopedName);
                         continue;
                     }
 
@@ -724,6 +726,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     // Address was already found to be inaccessible
                     if (filersByIP.Contains(controllerAddress))
                     {
+                        vmUnknownVolumes.Add(volumeScopedName);
                         continue;
                     }
 
