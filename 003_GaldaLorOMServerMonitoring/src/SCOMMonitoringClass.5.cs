@@ -82,8 +82,8 @@ namespace GaldaLor.OM.Server.Monitoring {
                     }
 
                     NaFiler naFiler = null;
-                    // A LUN on a filer that already failed is skipped without being added to any
-                    // set. When that filer's LUNs are the only storage, the VM is reported as OK.
+                    // A LUN on a filer that already failed is reported as unavailable without a
+                    // new connection attempt.
                     if (!notAvailableFilers.Contains(lunIP)) {
                         if (!acquiredFilers.TryGetValue(lunIP, out naFiler)) {
                             naFiler = SCOMUtilsClass.ConnectToFiler(lunIP, managementGroup);
@@ -127,6 +127,9 @@ namespace GaldaLor.OM.Server.Monitoring {
                                 }
                             }
                         }
+                    } else {
+                        log.Debug(string.Format(MonitoringLibraryResources.unavailableLUN, lunInstanceKey));
+                        notAvailableLuns.Add(lunInstanceKey);
                     }
                 }
 
@@ -288,10 +291,10 @@ namespace GaldaLor.OM.Server.Monitoring {
                             return MonitoringStatus.CRITICAL;
                         }
                     }
+                    return MonitoringStatus.OK;
                 }
             }
-            // Reached when there is no data, and also when the rate is positive but does not
-            // exceed either threshold. Such a volume is reported as UNKNOWN, not OK.
+            // Reached only when there is no data.
             return MonitoringStatus.UNKNOWN;
         }
 
@@ -358,9 +361,9 @@ namespace GaldaLor.OM.Server.Monitoring {
                 MonitoringObjectCriteria vmStorageCriteria = new MonitoringObjectCriteria("VmGuid = '" + EscapeCriteriaValue(vmGuid) + "'", vmStorageMC);
                 ReadOnlyCollection<MonitoringObject> storageList = managementGroup.GetMonitoringObjects(vmStorageCriteria);
                 foreach (MonitoringObject vmstorage in storageList) {
-                    String volumeIP = vmstorage.GetMonitoringPropertyValue(ipProp).ToString();
-                    String filer = vmstorage.GetMonitoringPropertyValue(filerProp).ToString();
-                    String volumeName = vmstorage.GetMonitoringPropertyValue(volumeNameProp).ToString();
+                    String volumeIP = Convert.ToString(vmstorage.GetMonitoringPropertyValue(ipProp));
+                    String filer = Convert.ToString(vmstorage.GetMonitoringPropertyValue(filerProp));
+                    String volumeName = Convert.ToString(vmstorage.GetMonitoringPropertyValue(volumeNameProp));
                     // This key includes the volume name, so LUNs in one volume share a single
                     // cached VolumeInfo across VMs.
                     string volumeInstanceName = volumeIP + "," + filer + "," + volumeName;
@@ -426,6 +429,9 @@ namespace GaldaLor.OM.Server.Monitoring {
                                 }
                             }
                         }
+                    } else {
+                        log.Debug(string.Format(MonitoringLibraryResources.unavailableVolume, volumeInstanceName));
+                        notAvailableVolumes.Add(volumeInstanceName);
                     }
                 }
 
