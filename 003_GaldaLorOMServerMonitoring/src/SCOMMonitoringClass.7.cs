@@ -75,10 +75,10 @@ namespace GaldaLor.OM.Server.Monitoring
                 ReadOnlyCollection<MonitoringObject> vmStorages = mg.GetMonitoringObjects(vmStorageCriteria);
                 foreach (MonitoringObject vmStorage in vmStorages)
                 {
-                    String filerIP = vmStorage.GetMonitoringPropertyValue(filerIPProperty).ToString();
-                    String filerName = vmStorage.GetMonitoringPropertyValue(filerNameProperty).ToString();
-                    String volumeName = vmStorage.GetMonitoringPropertyValue(volumeNameProperty).ToString();
-                    String lunPath = vmStorage.GetMonitoringPropertyValue(lunPathProperty).ToString();
+                    String filerIP = Convert.ToString(vmStorage.GetMonitoringPropertyValue(filerIPProperty));
+                    String filerName = Convert.ToString(vmStorage.GetMonitoringPropertyValue(filerNameProperty));
+                    String volumeName = Convert.ToString(vmStorage.GetMonitoringPropertyValue(volumeNameProperty));
+                    String lunPath = Convert.ToString(vmStorage.GetMonitoringPropertyValue(lunPathProperty));
                     String key = filerIP + "," + filerName + "," + lunPath;
 
                     // Rows without a controller name, address or volume are skipped and counted
@@ -91,9 +91,8 @@ namespace GaldaLor.OM.Server.Monitoring
                     }
 
                     NaFiler filer = null;
-                    // A LUN on a controller already found unavailable is skipped outright and does
-                    // not go into vmUnknowns. Only the first LUN seen on that controller, which
-                    // made the connection attempt, is reported as unknown.
+                    // A LUN on a controller already found unavailable is reported as unknown
+                    // without a new connection attempt.
                     if (!unavailableFilerIps.Contains(filerIP))
                     {
                         if (!filers.TryGetValue(filerIP, out filer))
@@ -153,6 +152,11 @@ namespace GaldaLor.OM.Server.Monitoring
                                 }
                             }
                         }
+                    }
+                    else
+                    {
+                        log.Debug(String.Format(MonitoringLibraryResources.unavailableLUN, key));
+                        vmUnknowns.Add(key);
                     }
                 }
                 StringBuilder eventMessage = new StringBuilder();
@@ -371,6 +375,11 @@ namespace GaldaLor.OM.Server.Monitoring
                                     break;
                             }
                         }
+                    }
+                    else
+                    {
+                        log.Debug(String.Format(MonitoringLibraryResources.unavailableLUN, key));
+                        vmIgroupUnknowns.Add(key);
                     }
                 }
                 StringBuilder eventMessage = new StringBuilder();
