@@ -633,10 +633,6 @@ namespace GaldaLor.OM.Server.Monitoring
                             }
                         }
                     }
-                    else
-                    {
-                        continue;
-                    }
 
                     if (filer == null)
                     {
@@ -654,7 +650,15 @@ namespace GaldaLor.OM.Server.Monitoring
                     {
                         GaldaLor.Ontapi.Filer.Lun.LunInfo[] tmplunInfoList = null;
                         //if the lun is not in the cached list, then fetch it from the filer
-                        tmplunInfoList = ZAPIUtils.GetLUNList(filer, controllerLunPath);
+                        try
+                        {
+                            tmplunInfoList = ZAPIUtils.GetLUNList(filer, controllerLunPath);
+                        }
+                        catch (Exception e)
+                        {
+                            log.Debug(e.Message, e);
+                            tmplunInfoList = new GaldaLor.Ontapi.Filer.Lun.LunInfo[0];
+                        }
                         if (tmplunInfoList.Length == 1)
                         {
                             lunList.Add(filerAddressHostnameLunPath, tmplunInfoList[0]);
@@ -671,8 +675,16 @@ namespace GaldaLor.OM.Server.Monitoring
 
                     MonitoringStatus status = MonitoringStatus.UNKNOWN;
                     // The disks are read over WMI on the Hyper-V host, not inside the VM.
-                    List<ManagementObject> logicalDiskObjectList = GetLogicalDisks(winDiskName, vm.MC_HostFqdn);
-                    status = CheckLunUsedSpace(logicalDiskObjectList, warningThreshold, criticalThreshold);
+                    try
+                    {
+                        List<ManagementObject> logicalDiskObjectList = GetLogicalDisks(winDiskName, vm.MC_HostFqdn);
+                        status = CheckLunUsedSpace(logicalDiskObjectList, warningThreshold, criticalThreshold);
+                    }
+                    catch (Exception e)
+                    {
+                        log.Debug(e.Message, e);
+                        status = MonitoringStatus.UNKNOWN;
+                    }
                     switch (status)
                     {
                         case MonitoringStatus.OK:
