@@ -18,6 +18,7 @@ namespace GaldaLor.Library.UserControls.Table
         {
             if (disposing)
             {
+                Microsoft.Win32.SystemEvents.UserPreferenceChanged -= new Microsoft.Win32.UserPreferenceChangedEventHandler(userPreferencesChanged);
                 if (components != null)
                     components.Dispose();
             }
