@@ -25,13 +25,12 @@ namespace GaldaLor.Library.UserControls.Table
             set { rowContextMenuStrip = value; }
         }
         /// <summary>
-        /// Hides the base DataSource; the base grid stays bound to the BindingSource made in the
-        /// constructor.
+        /// Hides the base DataSource; the base grid is bound to the BindingSource held here.
         /// </summary>
         public new BindingSource DataSource
         {
             get { return dataSource; }
-            set { dataSource = value; }
+            set { dataSource = value; base.DataSource = value; }
         }
 
         public T this[int index]
@@ -327,9 +326,10 @@ namespace GaldaLor.Library.UserControls.Table
                     }
                     else
                     {
-                        // Image cells are filled by CellImage subscribers; with no subscriber this
-                        // raises a NullReferenceException.
-                        cellImage(sender, e, curObject);
+                        // Image cells are filled by CellImage subscribers; with no subscriber they
+                        // are left as they are.
+                        if (cellImage != null)
+                            cellImage(sender, e, curObject);
                     }
                 }
             }
@@ -385,7 +385,7 @@ namespace GaldaLor.Library.UserControls.Table
 
         private void backgroundWorkerGetInfo_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            SSMTable<T> table = e.Result as SSMTable<T>;
+            SSMTable<T> table = e.Error == null ? e.Result as SSMTable<T> : this;
             table.ApiWorkCompleted();
         }
 
