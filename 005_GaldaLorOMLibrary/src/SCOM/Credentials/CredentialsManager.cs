@@ -137,7 +137,7 @@ namespace GaldaLor.OM.Server.Utility.Credentials
                     }
                     if (!String.IsNullOrEmpty(address))
                     {
-                        credentialsCache.Add(address, head);
+                        credentialsCache[address] = head;
                     }
                 }
             }
