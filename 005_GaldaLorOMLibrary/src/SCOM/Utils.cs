@@ -162,7 +162,7 @@ namespace GaldaLor.OM.Library.SCOM
                     logger.DebugFormat("SDK Service not running: {0}", sre.Message);
                 }
 
-                ServiceController sc = new ServiceController("localhost", serverName);
+                ServiceController sc = new ServiceController("OMSDK", serverName);
 
                 if (logger.IsDebugEnabled)
                 {
