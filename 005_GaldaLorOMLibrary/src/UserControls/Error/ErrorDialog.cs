@@ -37,8 +37,8 @@ namespace GaldaLor.OM.Library.UserControls.Error
         /// </summary>
         public ErrorDialog(List<ErrorDetails> errorDetailsList, int currentItem)
         {
-            // Always opens on the first entry.
-            Init(errorDetailsList, 0);
+            // Opens on the requested entry.
+            Init(errorDetailsList, currentItem);
         }
 
         /// <summary>
@@ -109,6 +109,8 @@ namespace GaldaLor.OM.Library.UserControls.Error
 			{
 				this.currentItem = currentItem;
 			}
+            btnPrev.Enabled = this.currentItem > 0;
+            btnNext.Enabled = this.currentItem < errorDetailsList.Count - 1;
        }
 
         /// <summary>
