@@ -35,7 +35,7 @@ namespace GaldaLor.OM.Library.UserControls.Error
             builder.Append("\r\n");
             builder.Append("=== ERROR ===");
             builder.Append("\r\n");
-            builder.Append(errorDetails.GetType().FullName);
+            builder.Append(errorDetails.GetException().GetType().FullName);
             builder.Append("\r\n");
             builder.Append("\r\n");
             builder.Append("=== MESSAGE ===");
