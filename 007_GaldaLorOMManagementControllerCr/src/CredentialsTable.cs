@@ -128,11 +128,20 @@ namespace GaldaLor.OM.Management.Controller.Credentials
                     case CredentialsTableColumn.NameColumnPosition:
                         return String.Compare(controller1.Name, controller2.Name);
                     case CredentialsTableColumn.IpColumnPosition:
-                        // IPAddress.Parse throws FormatException if an address is not a literal
-                        // IP.
-                        IPAddress address1 = IPAddress.Parse(controller1.Address);
-                        IPAddress address2 = IPAddress.Parse(controller2.Address);
-                        return CompareIpAddress(address1, address2);
+                        // Addresses that are not literal IPs sort after literal IPs, by text.
+                        IPAddress address1;
+                        IPAddress address2;
+                        bool parsed1 = IPAddress.TryParse(controller1.Address, out address1);
+                        bool parsed2 = IPAddress.TryParse(controller2.Address, out address2);
+                        if (parsed1 && parsed2)
+                        {
+                            return CompareIpAddress(address1, address2);
+                        }
+                        if (parsed1 != parsed2)
+                        {
+                            return parsed1 ? -1 : 1;
+                        }
+                        return String.Compare(controller1.Address, controller2.Address);
                     case CredentialsTableColumn.RequiredHttpsColumnPosition:
                         bool flag = controller1.RequireHttps;
                         // Compares "False" and "True", so ascending order puts controllers not
