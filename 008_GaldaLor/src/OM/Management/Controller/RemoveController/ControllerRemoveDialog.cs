@@ -146,6 +146,7 @@ namespace GaldaLor.OM.Management.Controller.RemoveController
                 ErrorDialog.ShowDialog(details);
 
                 Application.Exit();
+                return;
             }
 
             try
