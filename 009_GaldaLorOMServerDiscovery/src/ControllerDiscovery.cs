@@ -393,10 +393,10 @@ namespace GaldaLor.OM.Server.Discovery {
 							// throw.
 							GaldaLor.Ontapi.Filer.Lun73.LunInfo[] luns73 = luns as GaldaLor.Ontapi.Filer.Lun73.LunInfo[];
 							foreach (GaldaLor.Ontapi.Filer.Lun73.LunInfo lunInfo in luns73) {
-								// This is a prefix test on the path, so volumePath "/vol/vol1"
-								// also matches LUNs in "/vol/vol10". Every LUN in the full list is
-								// tested again for each volume.
-								if (lunInfo.Path.StartsWith(volumePath)) {
+								// This is a prefix test on the path including the trailing "/", so
+								// volumePath "/vol/vol1" does not match LUNs in "/vol/vol10". Every
+								// LUN in the full list is tested again for each volume.
+								if (lunInfo.Path.StartsWith(volumePath + "/")) {
 									// LUN is in the volume, check the user created qtrees for it
 
 									// default qtree is volumePath, since we didn't find a match in a user qtree
@@ -416,10 +416,10 @@ namespace GaldaLor.OM.Server.Discovery {
 											foundQtreeId = (long)qtreeinfo.Id;
 											// The first user qtree whose path is a prefix of the
 											// LUN path wins, and the order is the order of
-											// qtreeList. This is a plain string prefix test, so
-											// qtree "/vol/v/q" also matches a LUN under
-											// "/vol/v/q2".
-											if (lunInfo.Path.StartsWith(currentQtreePath) == true) {
+											// qtreeList. This is a prefix test including the
+											// trailing "/", so qtree "/vol/v/q" does not match a
+											// LUN under "/vol/v/q2".
+											if (lunInfo.Path.StartsWith(currentQtreePath + "/") == true) {
 												foundLun = true;
 												break;
 											}
@@ -495,7 +495,7 @@ namespace GaldaLor.OM.Server.Discovery {
 							// LUN.
 							GaldaLor.Ontapi.Filer.Lun.LunInfo[] luns7 = luns as GaldaLor.Ontapi.Filer.Lun.LunInfo[];
 							foreach (GaldaLor.Ontapi.Filer.Lun.LunInfo lunInfo in luns7) {
-								if (lunInfo.Path.StartsWith(volumePath)) {
+								if (lunInfo.Path.StartsWith(volumePath + "/")) {
 									// LUN is in the volume, check the user created qtrees for it
 
 									// default qtree is volumePath, since we didn't find a match in a user qtree
@@ -510,7 +510,7 @@ namespace GaldaLor.OM.Server.Discovery {
 										if (qtreeinfo.Id != null && qtreeinfo.Id != 0) {
 											currentQtreePath = VOLPATH + qtreeinfo.Volume + "/" + qtreeinfo.Qtree;
 											foundQtreeId = (long)qtreeinfo.Id;
-											if (lunInfo.Path.StartsWith(currentQtreePath) == true) {
+											if (lunInfo.Path.StartsWith(currentQtreePath + "/") == true) {
 												foundLun = true;
 												break;
 											}
