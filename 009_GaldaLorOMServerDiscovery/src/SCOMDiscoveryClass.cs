@@ -921,24 +921,24 @@ namespace GaldaLor.OM.Server.Discovery
                                 foreach (GaldaLor.Ontapi.Filer.Lun73.LunInfo lun in luns73)
                                 {
                                     // A LUN belongs to this volume when its path starts with the
-                                    // volume path.
-                                    if (lun.Path.StartsWith(storageVolumePath))
+                                    // volume path and a "/".
+                                    if (lun.Path.StartsWith(storageVolumePath + "/"))
                                     {
                                         bool parentQtreeFound = false;
                                         string qtreePath = "";
                                         long qtreeId = -1;
 
-                                        // The first qtree whose path is a prefix of the LUN path
+                                        // The first qtree whose path and a "/" start the LUN path
                                         // becomes the parent. The qtreePath and qtreeId values are
                                         // used only when such a qtree is found.
                                         foreach (QtreeInfo qtree in qtreeList)
                                         {
-                                            if (qtree.Id != 0)
+                                            if (qtree.Id != null && qtree.Id != 0)
                                             {
                                                 qtreePath = "/vol/" + qtree.Volume + "/" + qtree.Qtree;
                                                 qtreeId = qtree.Id.Value;
 
-                                                if (lun.Path.StartsWith(qtreePath))
+                                                if (lun.Path.StartsWith(qtreePath + "/"))
                                                 {
                                                     parentQtreeFound = true;
                                                     break;
@@ -999,7 +999,7 @@ namespace GaldaLor.OM.Server.Discovery
 
                                 foreach (GaldaLor.Ontapi.Filer.Lun.LunInfo lun in lunsOld)
                                 {
-                                    if (lun.Path.StartsWith(storageVolumePath))
+                                    if (lun.Path.StartsWith(storageVolumePath + "/"))
                                     {
                                         bool parentQtreeFound = false;
                                         string qtreePath = "";
@@ -1007,12 +1007,12 @@ namespace GaldaLor.OM.Server.Discovery
 
                                         foreach (QtreeInfo qtree in qtreeList)
                                         {
-                                            if (qtree.Id != 0)
+                                            if (qtree.Id != null && qtree.Id != 0)
                                             {
                                                 qtreePath = "/vol/" + qtree.Volume + "/" + qtree.Qtree;
                                                 qtreeId = qtree.Id.Value;
 
-                                                if (lun.Path.StartsWith(qtreePath))
+                                                if (lun.Path.StartsWith(qtreePath + "/"))
                                                 {
                                                     parentQtreeFound = true;
                                                     break;
