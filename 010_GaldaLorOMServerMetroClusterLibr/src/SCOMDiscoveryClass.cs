@@ -147,7 +147,16 @@ namespace GaldaLor.OM.Server.MetroCluster.Library {
             log.DebugFormat("DoDiscovery - DataONTAP.MetroCluster management pack version = {0}", package.Version.ToString());
 
             //- Gather discovery data - GaldaLor DataONTAP.MetroCluster devices
-            SnapshotMonitoringDiscoveryData discoveryData = GetDiscoveryData(managementGroup, managementServerName);
+            SnapshotMonitoringDiscoveryData discoveryData = null;
+            try
+            {
+                discoveryData = GetDiscoveryData(managementGroup, managementServerName);
+            }
+            catch (Exception ex)
+            {
+                log.Error("DoDiscovery - caught exception while gathering discovery data", ex);
+                return false;
+            }
             log.Debug("DoDiscovery - done gathering discovery data");
 
             MonitoringConnector connector = null;
