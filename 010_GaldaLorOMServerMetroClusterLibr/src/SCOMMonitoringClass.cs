@@ -1595,12 +1595,12 @@ namespace GaldaLor.OM.Server.MetroCluster.Library {
                         }
                     }
 
-                    if (cfStatus == null)
+                    if (cfStatus == null || cfStatus.Errno != 0)
                     {
                         log.Debug("Unavailable cfStatus: " + volumeAndFilerName);
                         unavailableVolumeSet.Add(volumeAndFilerName);
                     }
-                    else if (cfStatus.State.Equals("TAKEN OVER", StringComparison.InvariantCultureIgnoreCase))
+                    else if ("TAKEN OVER".Equals(cfStatus.State, StringComparison.InvariantCultureIgnoreCase))
                     {
                         tookenOverSet.Add(volumeAndFilerName);
                     }
