@@ -156,9 +156,16 @@ namespace GaldaLor.OM.Server.MetroCluster.TieBreakerService
                 {
                     // Config and credentials are loaded before monitors are set up, so a new
                     // monitor can find them when its first sleep ends.
-                    this.RefreshMCTBConfigData(mg);
-                    this.RefreshCredentials(mg);
-                    this.SetUpMonitors(mg);
+                    try
+                    {
+                        this.RefreshMCTBConfigData(mg);
+                        this.RefreshCredentials(mg);
+                        this.SetUpMonitors(mg);
+                    }
+                    catch (Exception e)
+                    {
+                        log.Error("Go - caught exception during checkpoint", e);
+                    }
                 }
 
                 // Check to see if we've been stopped again
