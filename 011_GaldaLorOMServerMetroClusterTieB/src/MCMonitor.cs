@@ -189,7 +189,16 @@ namespace GaldaLor.OM.Server.MetroCluster.TieBreakerService
                             // survivingFilerNumber names the side that stays up. The RLM address
                             // and credentials chosen belong to the other side, because that is the
                             // node to power off.
-                            if (GetFilerForCFOD(out survivingFiler, out survivingFilerNumber))
+                            bool cfodNeeded = false;
+                            try
+                            {
+                                cfodNeeded = GetFilerForCFOD(out survivingFiler, out survivingFilerNumber);
+                            }
+                            catch (Exception e)
+                            {
+                                log.Error(String.Format("Failed to check takeover conditions ({0})", uuid), e);
+                            }
+                            if (cfodNeeded)
                             {
                                 String rlmAddress, rlmUsername, rlmPassword, survName;
                                 switch (survivingFilerNumber)
@@ -610,6 +619,11 @@ namespace GaldaLor.OM.Server.MetroCluster.TieBreakerService
 
         private void LogEvent(String message, EventLogEntryType severity, int eventID)
         {
+            if (eventLog == null)
+            {
+                log.Warn(message);
+                return;
+            }
             eventLog.WriteEntry(message, severity, eventID, (short)22);
         }
         #endregion Private methods
