@@ -198,6 +198,9 @@ namespace GaldaLor.SystemCenter
                 result.SCVMMHost = SCVMMHost;
                 result.MountPoint = MountPoint;
                 result.Template = Template;
+                result.JobGuid = JobGuid;
+                result.bStartVM = bStartVM;
+                result.bJustClone = bJustClone;
                 return result;
             }
             catch (System.Exception)
