@@ -132,8 +132,7 @@ namespace GaldaLor.SystemCenter
                         LogManager.Log("Clone to different lun");
                         string destinationLUNPath = DoCloneToDifferentLun(keyValue);
                         // An empty path means the clone did not start, failed, or threw. In that
-                        // case nothing is recorded and status is left unchanged, so a failed
-                        // different-LUN clone still ends as success.
+                        // case nothing is recorded and status is marked failed.
                         if (!string.IsNullOrEmpty(destinationLUNPath))
                         {
                             LogManager.Log("clone to different lun succeeded for iteration " + (m_iCloneNumber + 1).ToString());
@@ -144,6 +143,11 @@ namespace GaldaLor.SystemCenter
                             LogManager.Log("CloneTaskResponse.dicVHDsbyDestinationLUN count b4 adding new lun = " + CloneTaskResponse.dicVHDsbyDestinationLUN.Count().ToString());
                             CloneTaskResponse.dicVHDsbyDestinationLUN.Add(newDestLun, keyValue.Value);
                             LogManager.Log("CloneTaskResponse.dicVHDsbyDestinationLUN count after adding new lun = " + CloneTaskResponse.dicVHDsbyDestinationLUN.Count().ToString());
+                        }
+                        else
+                        {
+                            LogManager.NotifyEvent("clone to different lun failed for iteration " + (m_iCloneNumber + 1).ToString());
+                            status = ScStatus.ScStatusFailed;
                         }
                     }
                 }
@@ -280,8 +284,8 @@ namespace GaldaLor.SystemCenter
                             {
 
                                 // The ID text between "ID:" and the first dot is expected to be
-                                // numeric. If it is not, this throws, and the method returns
-                                // whatever it has collected so far.
+                                // numeric. If it is not, this throws, and the catch below
+                                // raises the error as a fault.
                                 long ioCloneId = long.Parse(cloneId);
 
                                 // status enum out of scope: completed, halted, failed, destroying
@@ -290,9 +294,10 @@ namespace GaldaLor.SystemCenter
                                 SCCloneIdInfo cloneIdInfo = new SCCloneIdInfo();
 
                                 // Polling has no delay and no time limit, and a new storage
-                                // manager is created on every pass. The loop ends only on
-                                // "completed" or "failed", or when the controller reports no
-                                // operations.
+                                // manager is created on every pass. The loop ends on
+                                // "completed", "failed" or "halted", when the query does not
+                                // pass, when this clone is not listed, or when the controller
+                                // reports no operations.
                                 do
                                 {
                                     
@@ -311,6 +316,7 @@ namespace GaldaLor.SystemCenter
                                             break;
                                         }
                                         // find the status for the clone we are doing.
+                                        bool bFound = false;
                                         foreach (SCOpInfo opInfo in cloneListStatus.OpInfoList)
                                         {
                                             if (opInfo.cloneIdInfo.iCloneOpId == ioCloneId)
@@ -319,9 +325,20 @@ namespace GaldaLor.SystemCenter
                                                 cloneIdInfo.szVolumeUuid = opInfo.cloneIdInfo.szVolumeUuid;
                                                 cloneStatus = opInfo.szCloneState;
                                                 szCloneFailureReason = opInfo.szReason;
+                                                bFound = true;
                                                 break;
                                             }
                                         }
+                                        if (!bFound || cloneStatus.Equals("halted", StringComparison.OrdinalIgnoreCase))
+                                        {
+                                            cloneStatus = "failed";
+                                            break;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        cloneStatus = "failed";
+                                        break;
                                     }
                                 } while (!cloneStatus.Equals("completed", StringComparison.OrdinalIgnoreCase) &&
                                     !cloneStatus.Equals("failed", StringComparison.OrdinalIgnoreCase));
@@ -519,9 +536,9 @@ namespace GaldaLor.SystemCenter
                     // status enum out of scope: completed, halted, failed, destroying
                     // check status until no longer waiting or inprogress
                     ScCloneListStatusResponse cloneListStatus = new ScCloneListStatusResponse();
-                    // This becomes true only when some listed operation has copied blocks and is
-                    // below 99% done, even if that operation is not this clone. If polling never
-                    // sees that window, the source LUN is not swapped.
+                    // This becomes true only when this clone has copied blocks and is below 99%
+                    // done. If polling never sees that window, or the clone fails, the source LUN
+                    // is not swapped.
                     bool cloneHasBlocks = false;
                     string cloneStatus = "";
                     do
@@ -537,24 +554,36 @@ namespace GaldaLor.SystemCenter
                                 // as neither failed nor completed, so the path is still returned.
                                 break;
                             }
+                            bool bFound = false;
                             foreach (SCOpInfo opInfo in cloneListStatus.OpInfoList)
                             {
-                                if ((opInfo.iBlocksCopied > 0) && (opInfo.iPercentDone < 99))
-                                {
-                                    LogManager.Log("clone is doing a copy");
-                                    cloneHasBlocks = true;
-                                }
                                 if (opInfo.cloneIdInfo.iCloneOpId == cloneStartResponse.CloneIdInfo.iCloneOpId)
                                 {
+                                    if ((opInfo.iBlocksCopied > 0) && (opInfo.iPercentDone < 99))
+                                    {
+                                        LogManager.Log("clone is doing a copy");
+                                        cloneHasBlocks = true;
+                                    }
                                     cloneStatus = opInfo.szCloneState;
+                                    bFound = true;
                                     break;
                                 }
                             }
+                            if (!bFound)
+                            {
+                                cloneStatus = "failed";
+                                break;
+                            }
+                        }
+                        else
+                        {
+                            cloneStatus = "failed";
+                            break;
                         }
                     } while (!cloneStatus.Equals("completed", StringComparison.OrdinalIgnoreCase) &&
                         !cloneStatus.Equals("failed", StringComparison.OrdinalIgnoreCase));
 
-                    if (cloneHasBlocks)
+                    if (cloneHasBlocks && !cloneStatus.Equals("failed", StringComparison.OrdinalIgnoreCase))
                     {
                         List<ScVHD> lstVhds = new List<ScVHD>();
                         // The swap makes the next clone iteration read from the new copy instead
@@ -594,6 +623,11 @@ namespace GaldaLor.SystemCenter
                         }
                         destinationLunPath = string.Empty;
                     }
+                }
+                else
+                {
+                    LogManager.Log("clone-start failed");
+                    destinationLunPath = string.Empty;
                 }
             }
             catch (System.Exception exce)
