@@ -780,7 +780,7 @@ namespace GaldaLor.SystemCenter
                         // Passes the source VHD count as the group size, so each VM gets as many
                         // cloned disks as the template has.
                         listVHD = GetClonedVHDsforVMCreation(listClonedVHDs, (uint)innerIter, (uint)listSourceVHD.Count());
-                        if ((null == listVHD) || (listVHD.Count == 0))
+                        if ((null == listVHD) || (listVHD.Count == 0) || (listVHD.Count != listSourceVHD.Count))
                         {
                             LogManager.Log("CreateVMTask will be skipped for the VM because, the cloned VHDs returned a empty values");
                             continue;
@@ -839,7 +839,8 @@ namespace GaldaLor.SystemCenter
                     }
 
                     // Wait for the threads of this batch to complete
-                    WaitHandle.WaitAll(resetEvents.ToArray());
+                    if (resetEvents.Count > 0)
+                        WaitHandle.WaitAll(resetEvents.ToArray());
 
                     // Get ready for the next batch
                     vmIterator += 64;
