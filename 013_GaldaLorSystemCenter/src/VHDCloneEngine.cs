@@ -151,6 +151,7 @@ namespace GaldaLor.SystemCenter
                 {
                     ScLun scClonedLun = null;
                     string szLunCreated = null;
+                    bool bUniquePathFound = false;
 
                     // Picking the unique name and creating the lun must happen under one named,
                     // machine-wide mutex. Without it, another process or thread could read the
@@ -169,6 +170,7 @@ namespace GaldaLor.SystemCenter
                         // szGoldenImageLunPath above keeps the un-numbered form for the clone
                         // tasks.
                         szLunCreated = CreateUniqueLunPathName(szLunCreated, item.Key.FilerName, out iCloneIncrement);
+                        bUniquePathFound = !String.IsNullOrEmpty(szLunCreated);
 
                         szLunCreated = item.Key.FilerName + ":" + szLunCreated;
 
@@ -200,11 +202,11 @@ namespace GaldaLor.SystemCenter
                         if(request.DestinationHost.Name.Equals(hostFromLunSource                                                             ,
                             StringComparison.OrdinalIgnoreCase))
                         {
-                            scClonedLun = CreateLun(szLunCreated, lLunCreateSize, hostFromLunSource, request.MountPoint);
+                            scClonedLun = bUniquePathFound ? CreateLun(szLunCreated, lLunCreateSize, hostFromLunSource, request.MountPoint) : null;
                         }
                         else
                         {
-                            scClonedLun = CreateLun(szLunCreated, lLunCreateSize, hostFromLunSource, string.Empty);
+                            scClonedLun = bUniquePathFound ? CreateLun(szLunCreated, lLunCreateSize, hostFromLunSource, string.Empty) : null;
                         }
                     }
                     finally
@@ -231,8 +233,11 @@ namespace GaldaLor.SystemCenter
                     {
                         // The failed path is recorded before cleanup so the half-created lun is
                         // deleted along with earlier ones.
-                        ScLunPath destLunPath = new ScLunPath(szLunCreated);
-                        dictClonedLunPaths.Add(item.Key, destLunPath);
+                        if (bUniquePathFound)
+                        {
+                            ScLunPath destLunPath = new ScLunPath(szLunCreated);
+                            dictClonedLunPaths.Add(item.Key, destLunPath);
+                        }
 
                         LogManager.NotifyEvent("Failed to create new lun: " + szLunCreated);
                         LogManager.NotifyEvent("Starting cleanup of already created luns for this clone iteration");
@@ -322,11 +327,13 @@ namespace GaldaLor.SystemCenter
 
                         List<ScLunPath> lunsToBeDeleted = new List<ScLunPath>();
 
-                        // Only destination luns that already hold a successful clone are listed
-                        // here. The lun for the failed VHD is deleted inside DoSubLunClone.
-                        foreach (KeyValuePair<ScLunPath, List<ScVHD>> kvp in dictionaryClonedVHDs)
+                        // Every destination lun created for this clone iteration is listed here,
+                        // including those that have not received a clone yet. The lun for the
+                        // failed VHD is deleted inside DoSubLunClone.
+                        foreach (KeyValuePair<ScLunPath, ScLunPath> kvp in dictClonedLunPaths)
                         {
-                            lunsToBeDeleted.Add(kvp.Key);
+                            if (kvp.Value != destinationLunPath)
+                                lunsToBeDeleted.Add(kvp.Value);
                         }
                         DoCleanup(lunsToBeDeleted);
                         ScExceptionHandler.ProcessScError(
@@ -368,6 +375,7 @@ namespace GaldaLor.SystemCenter
                     if (scStatus == ScStatus.Success && cloneTask.CloneTaskResponse.dicVHDsbyDestinationLUN.Count<KeyValuePair<ScLunPath, List<ScVHD>>>() > 0)
                     {
                         bool clearResults = false;
+                        int iClonedBeforeTask = lstCloned.Count;
                         foreach (KeyValuePair<ScLunPath, List<ScVHD>> entry in cloneTask.CloneTaskResponse.dicVHDsbyDestinationLUN)
                         {
                             // With separate luns, each task's lun is connected to the destination
@@ -410,7 +418,7 @@ namespace GaldaLor.SystemCenter
                                     LogManager.Log("ConnectLun failed");
                                     // On a failed connect, every lun from this task is deleted and
                                     // no further tasks run. VHDs already added to lstCloned from
-                                    // this task's earlier luns stay in the response.
+                                    // this task's earlier luns are removed from the response.
                                     clearResults = true;
                                     break;
                                 }
@@ -426,11 +434,12 @@ namespace GaldaLor.SystemCenter
                                 }
                             }
                         }
-                        // Cloned VHDs that were already added stay in lstCloned, while their luns
-                        // are deleted.
+                        // Cloned VHDs this task already added are removed from lstCloned, and their
+                        // luns are deleted.
                         if (clearResults)
                         {
                             LogManager.NotifyEvent("Clone number " + (iCloneCount + 1).ToString() + " failed");
+                            lstCloned.RemoveRange(iClonedBeforeTask, lstCloned.Count - iClonedBeforeTask);
                             foreach (KeyValuePair<ScLunPath, List<ScVHD>> kvp in cloneTask.CloneTaskResponse.dicVHDsbyDestinationLUN)
                             {
                                 DeleteLun(kvp.Key);
@@ -1351,13 +1360,13 @@ namespace GaldaLor.SystemCenter
                                     // The suffix after the last underscore is parsed as the clone
                                     // number. For "/vol/v1/lun_clone_3" that gives 3, and the new
                                     // path becomes "..._clone_4". A longer path whose text after
-                                    // the last underscore is not numeric throws in int.Parse, the
-                                    // catch logs it, and the method returns an empty path.
+                                    // the last underscore is not numeric is skipped.
                                     int iIncremented = item.szPath.LastIndexOf('_');
                                     string szIncrement = item.szPath.Substring(iIncremented + 1, (item.szPath.Length - (iIncremented + 1)));
-                                    if (int.Parse(szIncrement) > iHighestCloneCount)
+                                    int iParsedIncrement;
+                                    if (int.TryParse(szIncrement, out iParsedIncrement) && iParsedIncrement > iHighestCloneCount)
                                     {
-                                        iHighestCloneCount = int.Parse(szIncrement);
+                                        iHighestCloneCount = iParsedIncrement;
                                     }
                                 }
                             }
