@@ -84,6 +84,10 @@ namespace GaldaLor.SystemCenter
                 // discovered, both stay empty, and the in-use checks below that depend on them do
                 // not run.
                 FindStoragePathOrMountPoint(ref deleteStorageOperation, ref volumeGUID, ref driveLetter);
+                if (scoperation.OperationStatus == ScOperationStatus.OperationFailed)
+                {
+                    return;
+                }
 
                 // Force skips every in-use check and goes straight to deletion.
                 if (!deleteStorageOperation.DeleteStorageRequest.Force)

@@ -76,8 +76,12 @@ namespace GaldaLor.SystemCenter.Tests
             Assert.Equal("viaRPC." + Iqn, (string)lun.Element("initiator-groups").Element("initiator-group-info").Element("initiator-group-name"));
             Assert.Equal(Iqn, (string)Controller().Element("igroups").Descendants("initiator-name").Single());
 
-            // The code unmaps and destroys the LUN on a worker thread after it reports the host-side failure.
+            // Given the path alone, Remove-Storage looks the disk up on the host (Windows): that fails, and the LUN stays.
             Run("try { Remove-Storage -StoragePath 127.0.0.40:/vol/vol1/lun9 -Force } catch { $_ }\nStart-Sleep -Seconds 5\n");
+            Assert.Single(Controller().Element("luns").Elements());
+
+            // Given the mount point too, nothing is looked up: the LUN is unmapped and destroyed on a worker thread.
+            Run("try { Remove-Storage -StoragePath 127.0.0.40:/vol/vol1/lun9 -Mountpoint t: -Force } catch { $_ }\nStart-Sleep -Seconds 5\n");
             Assert.Empty(Controller().Element("luns").Elements());
         }
     }
