@@ -79,17 +79,20 @@ namespace GaldaLor.SystemCenter
             LogUtility.GetUniqueInstance("storageprovision.log");
             this.WriteVerbose("Starting Connect-Storage");
             LogUtility.WriteLog("Starting Connect-Storage");
+        }
+
+        //Perform operation here
+
+        protected override void ProcessRecord()
+        {
+            this.WriteVerbose("Processing Connect-Storage...");
             try
             {
-                // Asked once in BeginProcessing, so confirmation covers the whole invocation
-                // rather than each piped record.
+                // Asked for each record, once its Server is bound; declining or -WhatIf skips
+                // the record.
                 if (!ShouldProcess(Server, "Connect-Storage"))
                 {
-                    this.ThrowTerminatingError(
-                                new ErrorRecord(
-                                new Exception("The cmdlet was cancelled by the user."),
-                                "User cancelled the operation",
-                                ErrorCategory.OperationStopped, this));
+                    return;
                 }
 
                 WriteVerbose(
@@ -106,13 +109,6 @@ namespace GaldaLor.SystemCenter
                             "Failed to starting Connect-Storage on server.",
                             ErrorCategory.OperationStopped, this));
             }
-        }
-
-        //Perform operation here
-
-        protected override void ProcessRecord()
-        {
-            this.WriteVerbose("Processing Connect-Storage...");
 
             string errorMessage = null;
             // Validation must run before the request is built, because it may rewrite _mountpoint
@@ -140,6 +136,11 @@ namespace GaldaLor.SystemCenter
                 createRequest.InitiatorList = _initiatorList;
 
                 ConnectStorageOperation opConnectStorage = new ConnectStorageOperation(createRequest);
+                if (_connectStorageDelegator != null && _connectStorageDelegator.ConnectStorageResponse != null)
+                {
+                    this.WriteObject(new ScPSLun(_connectStorageDelegator.ConnectStorageResponse.Lun));
+                }
+                pData = new ProgressData();
                 _connectStorageDelegator = new ConnectStorageDelegator(this, opConnectStorage);
                 // _processdata must exist before the delegator starts, because Start reports the
                 // started status through SetOperationStatus, which calls _processdata.SetEvent.
@@ -162,7 +163,7 @@ namespace GaldaLor.SystemCenter
         {
             // The response is non-null only after a successful connect, so a LUN object is written
             // only on success.
-            if (_connectStorageDelegator.ConnectStorageResponse != null)
+            if (_connectStorageDelegator != null && _connectStorageDelegator.ConnectStorageResponse != null)
             {
                 ScPSLun lun = new ScPSLun(_connectStorageDelegator.ConnectStorageResponse.Lun);
                 this.WriteObject(lun);
