@@ -122,9 +122,7 @@ namespace GaldaLor.SystemCenter
 
                 if (!ShouldProcess(system, "Add-StorageSystemCredential"))
                 {
-                    this.ThrowTerminatingError(
-                                new ErrorRecord(new Exception("The cmdlet was cancelled by the user."),
-                                "User cancelled the operation", ErrorCategory.OperationStopped, this));
+                    return;
                 }
 
                 this.WriteDebug("Proceeding with Add-StorageSystemCredential. ");
