@@ -328,11 +328,10 @@ namespace GaldaLor.SystemCenter
                 {
                     base.WriteObject("The input parameters validation successful.");
                 }
-                // Honours -WhatIf and -Confirm against the template name. A declined prompt ends
-                // the cmdlet with a terminating error rather than returning quietly.
+                // Honours -WhatIf and -Confirm against the template name. A declined prompt skips
+                // the record quietly.
                 if (!ShouldProcess(Template, "New-Clone"))
                 {
-                    ThrowTerminatingError(new ErrorRecord(new Exception("The cmdlet was cancelled by the user."), "User cancelled the operation", ErrorCategory.OperationStopped, this));
                     return;
                 }
                 base.WriteDebug("Proceeding with New-Clone. ");
@@ -362,7 +361,7 @@ namespace GaldaLor.SystemCenter
         {
             // Null when the operation produced no response; then only the closing messages are
             // written.
-            if ((newCloneDelegator.CreateCloneResponse) != null)
+            if (newCloneDelegator != null && (newCloneDelegator.CreateCloneResponse) != null)
             {
                 if (JustCloneVHD.IsPresent)
                 {
@@ -453,6 +452,7 @@ namespace GaldaLor.SystemCenter
 
                 #endregion
 
+                pData = new ProgressData();
                 NewCloneOperation newCloneOperation = new NewCloneOperation(clonerequest);
                 newCloneDelegator = new NewCloneDelegator(this, newCloneOperation);
                 // Created before the delegator starts, since callbacks from the running operation
