@@ -58,6 +58,10 @@ namespace GaldaLor.SystemCenter
                     return;
                 }
             }
+            catch (PipelineStoppedException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 // The message and stack trace are folded into the error text, so the original
@@ -99,8 +103,7 @@ namespace GaldaLor.SystemCenter
                     // Print out what will change before proceeding
                     if (!ShouldProcess(system, "Get-StorageSystemCredential"))
                     {
-                        ThrowTerminatingError(new ErrorRecord(new Exception("The cmdlet was cancelled by the user."), "User cancelled the operation", ErrorCategory.OperationStopped, this));
-                        return false;
+                        return true;
                     }
 
                     WriteDebug("Proceeding with Get-StorageSystemCredential. ");
@@ -162,6 +165,10 @@ namespace GaldaLor.SystemCenter
                     WriteVerbose("Please add StorageSystems to the repository and try again.");
                 }
                 
+            }
+            catch (PipelineStoppedException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
