@@ -91,13 +91,22 @@ namespace GaldaLor.SystemCenter
             LogUtility.GetUniqueInstance("storageprovision.log");
             WriteVerbose("Starting New-Storage");
             LogUtility.WriteLog("Starting New-Storage");
+        }
+
+        private ProgressData pData = new ProgressData();
+        protected override void ProcessRecord()
+        {
+            WriteVerbose("Processing New-Storage...");
+            if (newStorageDelegator != null && newStorageDelegator.CreateStorageResponse != null)
+            {
+                WriteObject(new ScPSLun(newStorageDelegator.CreateStorageResponse.Lun));
+            }
             try
             {
-                // ShouldProcess covers -WhatIf and -Confirm; declining ends the command before any
-                // validation or storage call is made.
+                // ShouldProcess covers -WhatIf and -Confirm for each record, once its Server is
+                // bound; declining skips the record before any validation or storage call is made.
                 if (!ShouldProcess(Server, "New-Storage"))
                 {
-                    ThrowTerminatingError(new ErrorRecord(new Exception("The cmdlet was cancelled by the user."), "User cancelled the operation", ErrorCategory.OperationStopped, this));
                     return;
                 }
                 WriteVerbose("The user confirmed the Input parameters, proceeding with New-Storage.");
@@ -108,12 +117,6 @@ namespace GaldaLor.SystemCenter
                 LogUtility.WriteLog("Exception in New-Storage Cmdlet: " + e.Message);
                 ThrowTerminatingError(new ErrorRecord(new Exception("Failed to starting New-Storage on server."), "Failed to starting New-Storage on server.", ErrorCategory.OperationStopped, this));
             }
-        }
-
-        private ProgressData pData = new ProgressData();
-        protected override void ProcessRecord()
-        {
-            WriteVerbose("Processing New-Storage...");
             string errorMessage;
             scLunSize = new ScLunSize();
             scLunSize.SizeStr = Size;
@@ -137,6 +140,7 @@ namespace GaldaLor.SystemCenter
                 createStorageRequest.bSpaceReserved = true;
 
                 NewStorageOperation newStorageOperation = new NewStorageOperation(createStorageRequest);
+                pData = new ProgressData();
                 newStorageDelegator = new NewStorageDelegator(this, newStorageOperation);
                 processdata = new ProcessProgressData(this, pData, newStorageOperation);
                 // The delegator reports OperationStarted synchronously in Start, so processdata
@@ -156,7 +160,7 @@ namespace GaldaLor.SystemCenter
         {
             // The response is only set when CreateStorage returns, so on failure nothing is
             // written to the pipeline.
-            if(newStorageDelegator.CreateStorageResponse != null)
+            if(newStorageDelegator != null && newStorageDelegator.CreateStorageResponse != null)
             {
                 ScPSLun psLun = new ScPSLun(newStorageDelegator.CreateStorageResponse.Lun);
                 WriteObject(psLun);
