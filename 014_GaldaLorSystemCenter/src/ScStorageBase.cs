@@ -192,27 +192,6 @@ namespace GaldaLor.SystemCenter
 
             base.WriteVerbose("Starting Remove-Storage");
             LogUtility.WriteLog("Starting Remove-Storage");
-
-            try
-            {
-                // Confirmation is asked in BeginProcessing, before inputs are validated, and names
-                // only the target server. Reading Server here already fills in the local host name
-                // when it was omitted.
-                if (!ShouldProcess(Server, "Remove-Storage"))
-                {
-
-                    ThrowTerminatingError(new ErrorRecord(new Exception("The cmdlet was cancelled by the user."), "User cancelled the operation", ErrorCategory.OperationStopped, this));
-                    return;
-                }
-
-                base.WriteVerbose("The user confirmed the Input parameters, proceeding with Remove-Storage.");
-            }
-            catch (Exception ex)
-            {
-                base.WriteDebug("Exception in Remove-Storage Cmdlet: " + ex.Message);
-                LogUtility.WriteLog("Exception in Remove-Storage Cmdlet: " + ex.Message);
-                ThrowTerminatingError(new ErrorRecord(new Exception("Failed to starting Remove-Storage on server."), "Failed to starting Remove-Storage on server.", ErrorCategory.OperationStopped, this));
-            }
         }
 
         /// <summary>
@@ -229,6 +208,25 @@ namespace GaldaLor.SystemCenter
                 base.WriteObject(errorMessage);
                 ThrowTerminatingError(new ErrorRecord(new Exception("Invalid parameter - " + errorMessage), "Invalid parameter.", ErrorCategory.InvalidArgument, this));
                 return;
+            }
+
+            try
+            {
+                // Confirmation is asked for each record, after inputs are bound and validated, and
+                // names only the target server; declining or -WhatIf skips the record. Reading
+                // Server here already fills in the local host name when it was omitted.
+                if (!ShouldProcess(Server, "Remove-Storage"))
+                {
+                    return;
+                }
+
+                base.WriteVerbose("The user confirmed the Input parameters, proceeding with Remove-Storage.");
+            }
+            catch (Exception ex)
+            {
+                base.WriteDebug("Exception in Remove-Storage Cmdlet: " + ex.Message);
+                LogUtility.WriteLog("Exception in Remove-Storage Cmdlet: " + ex.Message);
+                ThrowTerminatingError(new ErrorRecord(new Exception("Failed to starting Remove-Storage on server."), "Failed to starting Remove-Storage on server.", ErrorCategory.OperationStopped, this));
             }
 
             try
@@ -251,14 +249,14 @@ namespace GaldaLor.SystemCenter
                 else
                 {
                     string[] sArrays = Mountpoint.Split(new char[] { ':' });
-                    // The first branch takes a bare drive letter ("t"), a letter with colon and
-                    // backslash ("t:\"), or a value with no colon at all, such as a volume GUID
-                    // path. Every other value passes on with exactly one trailing backslash:
-                    // "C:\mnt\d1" becomes "C:\mnt\d1\", and "t:" becomes "t:\".
-                    if (sArrays.Length == 1 || (sArrays.Length == 2 && sArrays[1] == "\\"))
+                    // The first branch takes a bare drive letter ("t"), a letter with colon ("t:"),
+                    // a letter with colon and backslash ("t:\"), or a value with no colon at all,
+                    // such as a volume GUID path. Every other value passes on with exactly one
+                    // trailing backslash: "C:\mnt\d1" becomes "C:\mnt\d1\".
+                    if (sArrays.Length == 1 || (sArrays.Length == 2 && (sArrays[1] == "\\" || sArrays[1] == "")))
                     {
                         // A colon-free value longer than one character is kept as given; otherwise
-                        // "t" and "t:\" both become "t:\".
+                        // "t", "t:" and "t:\" all become "t:\".
                         if (sArrays.Length == 1 && sArrays[0].Length > 1)
                         {
                             scDeleteStorageRequest.MountPoint = sArrays[0];
@@ -362,6 +360,7 @@ namespace GaldaLor.SystemCenter
                 // the operation completes.
                 DeleteStorageOperation deleteStorageOperation = new DeleteStorageOperation(scDeleteStorageRequest);
                 DeleteStorageDelegator _deleteStorageDelegator = new DeleteStorageDelegator(this, deleteStorageOperation);
+                pData = new ProgressData();
                 processdata = new ProcessProgressData(this, pData, deleteStorageOperation);
                 _deleteStorageDelegator.Start();
                 processdata.Start();
