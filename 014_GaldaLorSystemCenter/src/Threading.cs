@@ -323,8 +323,12 @@ namespace GaldaLor.SystemCenter
 
                     string volumeGUID = string.Empty;
                     // This may already have reported failure and cleared the request fields;
-                    // execution still continues into the checks below.
+                    // in that case execution stops here.
                     FindStoragePathOrMountPoint(ref disconnectStorageOperation, ref volumeGUID);
+                    if (scoperation.OperationStatus == ScOperationStatus.OperationFailed)
+                    {
+                        return;
+                    }
 
                     if (!disconnectStorageOperation.DisconnectStorageRequest.Force)
                     {
