@@ -342,11 +342,11 @@ namespace GaldaLor.SystemCenter
                 if (initiatorGroups != null)
                 {
                     // just unmap the LUN from all its iGroups.
-                    bool gotError = false;
-                    // Every mapped igroup is unmapped, but the value returned reflects only the
-                    // result for the last one.
+                    bool gotError = initiatorGroups.Length > 0;
+                    // Every mapped igroup is unmapped, and the value returned is true only when
+                    // every unmap succeeded.
                     foreach (InitiatorGroupInfo initiatorGroup in initiatorGroups)
-                        gotError = UnmapLunFromIgroup(myFiler, initiatorGroup.InitiatorGroupName, scLunPath);
+                        gotError = UnmapLunFromIgroup(myFiler, initiatorGroup.InitiatorGroupName, scLunPath) && gotError;
                     return gotError;
                 }
                 else
@@ -1082,7 +1082,7 @@ namespace GaldaLor.SystemCenter
             if (!string.IsNullOrEmpty(Server))
             {
                 IscsiInitiatorListEntryInfo[] iscsiEntries = GetIscsiInitiatorListInfos(myFiler);
-                foreach (var one in iscsiEntries)
+                foreach (var one in iscsiEntries ?? new IscsiInitiatorListEntryInfo[0])
                 {
                     string initiator = one.InitiatorNodename;
                     // Only node names with exactly one ':' are considered. The part after it is
@@ -1184,9 +1184,9 @@ namespace GaldaLor.SystemCenter
                             else
                             {
                                 // If the connected FC initiator is in no igroup, its port name is
-                                // collected when its node name belongs to the host, and an igroup
-                                // is found or created from the ports gathered so far. That return
-                                // happens at the first such initiator.
+                                // collected when its node name belongs to the host. An igroup is
+                                // found or created from all collected ports once every connected
+                                // initiator has been examined.
                                 foreach (var wwpn in wwpns)
                                 {
                                     if (fcpConnectedInitiator.NodeName.ToLower().Equals(wwpn.ToLower()))
@@ -1194,12 +1194,12 @@ namespace GaldaLor.SystemCenter
                                         initiatorList.Add(fcpConnectedInitiator.PortName);
                                     }
                                 }
-                                if (initiatorList.Count > 0)
-                                {
-                                    return GetInitiatorGroupFromInitiators(myFiler, Server, initiatorList);
-                                }
                             }
                         }
+                    }
+                    if (initiatorList.Count > 0)
+                    {
+                        return GetInitiatorGroupFromInitiators(myFiler, Server, initiatorList);
                     }
                 }
                 else
