@@ -147,7 +147,7 @@ namespace GaldaLor.SystemCenter
                     retVal = false;
                 }
             }
-            else
+            else if (!File.Exists(fileLocation) || new FileInfo(fileLocation).Length == 0)
             {
                 //adding new system in empty XML file
                 systemsCollection.Add(newStorageSystem);
@@ -238,7 +238,7 @@ namespace GaldaLor.SystemCenter
                     retVal = false;
                 }
             }
-            else
+            else if (!File.Exists(fileLocation) || new FileInfo(fileLocation).Length == 0)
             {
                 //adding new system in empty XML file
                 systemsCollection.Add(newStorageSystem);
