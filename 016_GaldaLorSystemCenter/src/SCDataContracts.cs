@@ -180,7 +180,7 @@ namespace GaldaLor.SystemCenter
         {
             ScSnap snap = obj as ScSnap;
 
-            if (vol == null)
+            if (snap == null)
                 return -1;
 
             if ((Snap.ToLower() == snap.Snap.ToLower()) &&
@@ -231,11 +231,11 @@ namespace GaldaLor.SystemCenter
             }
              catch (Exception)
              {
-                 return false;
+                 return true;
              }
              catch
              {
-                 return false;
+                 return true;
              };
         }
 
