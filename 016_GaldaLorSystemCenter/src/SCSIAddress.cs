@@ -62,7 +62,7 @@ namespace GaldaLor.SystemCenter
         /// String conversion operator overload.
         /// </summary>
         /// <returns>String representation of SCSI address.</returns>
-        public new string ToString()
+        public override string ToString()
         {
             return string.Format("Port number = {0} Bus no = {1} Target Id = {2} LUN Id = {3}",
                                    m_ScsiPortNumber, m_ScsiBus, m_ScsiTargetId, m_ScsiLun);
