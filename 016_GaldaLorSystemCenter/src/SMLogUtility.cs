@@ -109,7 +109,7 @@ namespace GaldaLor.SystemCenter
 
         /// <summary>
         /// Replaces {i} placeholders in plain text, without string.Format rules. A null element in
-        /// pa throws NullReferenceException.
+        /// pa is replaced with an empty string.
         /// </summary>
         private static string RepalceParams(string str, params object[] pa)
         {
@@ -117,7 +117,7 @@ namespace GaldaLor.SystemCenter
             {
                 for (int i = 0; i < pa.Length; i++)
                 {
-                    str = str.Replace("{" + i + "}", pa[i].ToString());
+                    str = str.Replace("{" + i + "}", Convert.ToString(pa[i]));
                 }
             }
             return str;
