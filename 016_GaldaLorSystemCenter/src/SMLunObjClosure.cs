@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 namespace GaldaLor.SystemCenter
 {
@@ -84,19 +85,19 @@ namespace GaldaLor.SystemCenter
                 switch (unit)
                 {
                     case "TB":
-                        nSize = (long)(decimal.Parse(size) * (decimal)1024 * (decimal)1024 * (decimal)1024 * (decimal)1024);
+                        nSize = (long)(decimal.Parse(size, CultureInfo.InvariantCulture) * (decimal)1024 * (decimal)1024 * (decimal)1024 * (decimal)1024);
                         break;
                     case "GB":
-                        nSize = (long)(decimal.Parse(size) * (decimal)1024 * (decimal)1024 * (decimal)1024);
+                        nSize = (long)(decimal.Parse(size, CultureInfo.InvariantCulture) * (decimal)1024 * (decimal)1024 * (decimal)1024);
                         break;
                     case "MB":
-                        nSize = (long)(decimal.Parse(size) * (decimal)1024 * (decimal)1024);
+                        nSize = (long)(decimal.Parse(size, CultureInfo.InvariantCulture) * (decimal)1024 * (decimal)1024);
                         break;
                     case "KB":
-                        nSize = (long)(decimal.Parse(size) * (decimal)1024);
+                        nSize = (long)(decimal.Parse(size, CultureInfo.InvariantCulture) * (decimal)1024);
                         break;
                     default:
-                        nSize = (long)decimal.Parse(size);
+                        nSize = (long)decimal.Parse(size, CultureInfo.InvariantCulture);
                         break;
                 }
             }
