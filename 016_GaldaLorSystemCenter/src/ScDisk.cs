@@ -30,11 +30,10 @@ namespace GaldaLor.SystemCenter
         /// String conversion operator overload.
         /// </summary>
         /// <returns>String representation of ScPSLUN.</returns>
-        public new string ToString()
+        public override string ToString()
         {
-            // Declared with new, so it hides object.ToString. It runs only when called through an
-            // ScPSLun-typed reference; a call through object, or string formatting of the
-            // instance, uses the base ToString.
+            // Overrides object.ToString, so a call through object or string formatting of the
+            // instance gives this text too.
             string strOut;
             // Conversion to string
             strOut = string.Format ("VolumeGUID = {0}\nHost = {1}\nLunPath = {2}\nLunSize = {3}\nMountPoint = {4}",
@@ -177,10 +176,10 @@ namespace GaldaLor.SystemCenter
         /// String conversion operator overload.
         /// </summary>
         /// <returns>String representation of ScDisk.</returns>
-        public new string ToString()
+        public override string ToString()
         {
-            // Hides object.ToString in the same way as ScPSLun. SCSI must be set first, because
-            // SCSI.ToString() is called on it.
+            // Overrides object.ToString in the same way as ScPSLun. An unset SCSI address is shown
+            // as an empty string.
             string strOut;
             // Conversion to string
             strOut = string.Format("Mount point = {0}\nDeviceID = {1}\nVolume GUID ={2}" +
@@ -189,7 +188,7 @@ namespace GaldaLor.SystemCenter
                                     DeviceID,
                                     VolumeGUID,
                                     DiskSerialNumber,
-                                    SCSI.ToString());
+                                    SCSI != null ? SCSI.ToString() : string.Empty);
             return strOut;
         }
 
