@@ -166,7 +166,9 @@ namespace GaldaLor.SystemCenter
             // that is not an ScObject is added as null.
             foreach (ScObject obj in this.Children)
             {
-                newHost.Children.Add(obj.Clone() as ScObject);
+                ScObject childClone = obj.Clone() as ScObject;
+                childClone.ParentScObject = newHost;
+                newHost.Children.Add(childClone);
             }
 
             return newHost;
@@ -237,16 +239,18 @@ namespace GaldaLor.SystemCenter
                 Members = new List<string>()
             };
 
-            // Members must be non-null. Its strings go into a fresh list, unlike
+            // A null Members gives the copy an empty list. Its strings go into a fresh list, unlike
             // ConfigurationMessageList, which stays shared.
-            foreach (string member in this.Members)
+            foreach (string member in this.Members ?? new List<string>())
             {
                 newCluster.Members.Add(member);
             }
 
             foreach (ScObject obj in this.Children)
             {
-                newCluster.Children.Add(obj.Clone() as ScObject);
+                ScObject childClone = obj.Clone() as ScObject;
+                childClone.ParentScObject = newCluster;
+                newCluster.Children.Add(childClone);
             }
 
             return newCluster;
