@@ -407,6 +407,7 @@ namespace GaldaLor.SystemCenter
     /// <summary>
     /// Get Host info
     /// </summary>
+    [DataContract]
     public class ScGetHostInfoRequest : ScRequest
     {
         [DataMember]
