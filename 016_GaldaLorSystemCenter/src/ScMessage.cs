@@ -88,6 +88,7 @@ namespace GaldaLor.SystemCenter
     /// <summary>
     /// Carries status events. It adds nothing to ScResponse, so it serializes exactly like it.
     /// </summary>
+    [DataContract]
     public class ScStatusEventResponse : ScResponse
     {
         #region Constructors
