@@ -196,7 +196,9 @@ namespace GaldaLor.SystemCenter
                 {
                     foreach (ScObject childobj in m_ChildObjects)
                     {
-                        cloneObject.m_ChildObjects.Add(childobj.Clone() as ScObject);
+                        ScObject childClone = childobj.Clone() as ScObject;
+                        childClone.m_Parent = cloneObject;
+                        cloneObject.m_ChildObjects.Add(childClone);
                     }
                 }
                 returnObject = cloneObject;
@@ -241,15 +243,12 @@ namespace GaldaLor.SystemCenter
         }
 
         /// <summary>
-        /// Hashes the name case-sensitively and also includes the host, while Equals does neither.
-        /// Objects that are equal can get different hashes, so hashed collections will not treat
-        /// them as the same.
+        /// Hashes the name case-insensitively, as Equals compares it.
         /// </summary>
         public override int GetHashCode()
         {
-            int hashid = this.Name == null ? 0 : this.Name.GetHashCode();
-            int hashhost = this.Host == null ? 0 : this.Host.GetHashCode();
-            return hashid ^ hashhost;
+            int hashid = this.Name == null ? 0 : this.Name.ToLower().GetHashCode();
+            return hashid;
         }
 
         public string GetDescription()
