@@ -109,9 +109,9 @@ namespace GaldaLor.OM.Server.Monitoring
                 HashSet<string> vmVolumes = new HashSet<string>();
 
                 foreach (MonitoringObject volumeObj in volumeObjs){
-                    var volumeFiler = volumeObj.GetMonitoringPropertyValue(filerAddress).ToString();
-                    var volumeFsid = volumeObj.GetMonitoringPropertyValue(filerName).ToString();
-                    var volumeVolume = volumeObj.GetMonitoringPropertyValue(volumeName).ToString();
+                    var volumeFiler = Convert.ToString(volumeObj.GetMonitoringPropertyValue(filerAddress));
+                    var volumeFsid = Convert.ToString(volumeObj.GetMonitoringPropertyValue(filerName));
+                    var volumeVolume = Convert.ToString(volumeObj.GetMonitoringPropertyValue(volumeName));
 
                     var keyString = volumeFiler + "," + volumeFsid + "," + volumeVolume;
 
@@ -250,9 +250,9 @@ namespace GaldaLor.OM.Server.Monitoring
 
                 foreach (MonitoringObject volumeObj in volumeObjs)
                 {
-                    var volumeFiler = volumeObj.GetMonitoringPropertyValue(filerAddress).ToString();
-                    var volumeFsid = volumeObj.GetMonitoringPropertyValue(filerName).ToString();
-                    var volumeVolume = volumeObj.GetMonitoringPropertyValue(volumeName).ToString();
+                    var volumeFiler = Convert.ToString(volumeObj.GetMonitoringPropertyValue(filerAddress));
+                    var volumeFsid = Convert.ToString(volumeObj.GetMonitoringPropertyValue(filerName));
+                    var volumeVolume = Convert.ToString(volumeObj.GetMonitoringPropertyValue(volumeName));
 
                     var keyString = volumeFiler + "," + volumeFsid + "," + volumeVolume;
 
@@ -523,9 +523,9 @@ namespace GaldaLor.OM.Server.Monitoring
 
                 foreach (MonitoringObject volumeObj in volumeObjs)
                 {
-                    var volumeFiler = volumeObj.GetMonitoringPropertyValue(filerAddress).ToString();
-                    var volumeFsid = volumeObj.GetMonitoringPropertyValue(filerName).ToString();
-                    var volumeVolume = volumeObj.GetMonitoringPropertyValue(volumeName).ToString();
+                    var volumeFiler = Convert.ToString(volumeObj.GetMonitoringPropertyValue(filerAddress));
+                    var volumeFsid = Convert.ToString(volumeObj.GetMonitoringPropertyValue(filerName));
+                    var volumeVolume = Convert.ToString(volumeObj.GetMonitoringPropertyValue(volumeName));
 
                     var keyString = volumeFiler + "," + volumeFsid + "," + volumeVolume;
 
@@ -538,8 +538,8 @@ namespace GaldaLor.OM.Server.Monitoring
                     }
 
                     NaFiler filer = null;
-                    // Volumes on a controller that failed earlier skip this block entirely and are
-                    // not listed. Only the first lookup that fails marks the volume as unknown.
+                    // Volumes on a controller that failed earlier are marked unknown without a new
+                    // connection attempt.
                     if (!failedFilerIps.Contains(volumeFiler))
                     {
                         if (!filerMap.TryGetValue(volumeFiler, out filer))
@@ -590,6 +590,11 @@ namespace GaldaLor.OM.Server.Monitoring
                                 eligibleVms.Add(keyString);
                             }
                         }
+                    }
+                    else
+                    {
+                        log.Debug(string.Format(MonitoringLibraryResources.unavailableVolume, keyString));
+                        unknownOnlineVms.Add(keyString);
                     }
                 }
 
