@@ -87,14 +87,22 @@ namespace GaldaLor.SystemCenter
 			LogUtility.GetUniqueInstance("storageprovision.log");
             WriteVerbose("Starting Disconnect-Storage");
             LogUtility.WriteLog("Starting Disconnect-Storage");
-            // Confirmation is asked once here, before any record is processed. Declining ends the
-            // whole command.
+        }
+
+        /// <summary>
+        /// the processing starts here
+        /// </summary>
+        protected override void ProcessRecord()
+        {
+            // Validate input
+            WriteVerbose("Processing Disconnect-Storage...");
+            // Confirmation is asked for each record, once its Server is bound. Declining or
+            // -WhatIf skips the record.
             try
             {
                 // Print out what will change before proceeding
                 if (!ShouldProcess(Server, "Disconnect-Storage"))
                 {
-                    ThrowTerminatingError(new ErrorRecord(new Exception("The cmdlet was cancelled by the user."), "User cancelled the operation", ErrorCategory.OperationStopped, this));
                     return;
                 }
                 WriteVerbose("The user confirmed the Input parameters, proceeding with Disconnect-Storage.");
@@ -105,15 +113,6 @@ namespace GaldaLor.SystemCenter
                 LogUtility.WriteLog("Exception in Disconnect-Storage Cmdlet: " + e.Message);
                 ThrowTerminatingError(new ErrorRecord(new Exception("Failed to starting Disconnect-Storage on server."), "Failed to starting Disconnect-Storage on server.", ErrorCategory.OperationStopped, this));
             }
-        }
-
-        /// <summary>
-        /// the processing starts here
-        /// </summary>
-        protected override void ProcessRecord()
-        {
-            // Validate input
-            WriteVerbose("Processing Disconnect-Storage...");
             string errorMessage = null;
             // Fails when the storage path lacks exactly one colon, or when neither a path nor a
             // mount point is given.
@@ -141,13 +140,13 @@ namespace GaldaLor.SystemCenter
                 }
                 else
                 {
-                    // Splitting on ':' decides the form. "E" gives ["E"] and "E:\" gives
-                    // ["E","\"]; both are treated as drive letters. A colon-free
+                    // Splitting on ':' decides the form. "E" gives ["E"], "E:" gives ["E",""] and
+                    // "E:\" gives ["E","\"]; all are treated as drive letters. A colon-free
                     // "\\?\Volume{...}\" gives one long part. "C:\mnt\data" gives two parts and
                     // falls through to the backslash handling below.
                     string[] part = Mountpoint.Split(':');
 
-                    if (part.Length == 1 || (part.Length == 2 && "\\" == part[1]))
+                    if (part.Length == 1 || (part.Length == 2 && ("\\" == part[1] || part[1] == "")))
                     {
                         // A single part longer than one character is passed on unchanged as a
                         // volume path. A lone letter becomes "E:\".
@@ -256,6 +255,7 @@ namespace GaldaLor.SystemCenter
                 DisconnectStorageDelegator disconnectStorageDelegator = new DisconnectStorageDelegator(this, storageOperation);
 
                 // Create the secondary thread which processes the progress of the Disconnect-Storage activity
+                pData = new ProgressData();
                 processdata = new ProcessProgressData(this, pData, storageOperation);
 
                 // Start the Disconnect-Storage secondary thread

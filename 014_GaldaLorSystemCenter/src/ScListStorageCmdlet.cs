@@ -131,7 +131,6 @@ namespace GaldaLor.SystemCenter
                 // Print out what will change before proceeding
                 if (!ShouldProcess(Server, "Get-Storage"))
                 {
-                    ThrowTerminatingError(new ErrorRecord(new Exception("The cmdlet was cancelled by the user."), "User cancelled the operation", ErrorCategory.OperationStopped, this));
                     return;
                 }
                 WriteDebug("Proceeding with Get-Storage. ");

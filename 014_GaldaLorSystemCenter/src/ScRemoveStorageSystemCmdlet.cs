@@ -84,9 +84,7 @@ namespace GaldaLor.SystemCenter
                 // SupportsShouldProcess.
                 if (!ShouldProcess(system, "Remove-StorageSystemCredential"))
                 {
-                    this.ThrowTerminatingError(
-                                new ErrorRecord(new Exception("The cmdlet was cancelled by the user."),
-                                "User cancelled the operation", ErrorCategory.OperationStopped, this));
+                    return;
                 }
 
                 this.WriteDebug("Proceeding with Remove-StorageSystemCredential. ");

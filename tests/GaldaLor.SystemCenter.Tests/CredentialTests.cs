@@ -40,8 +40,8 @@ namespace GaldaLor.SystemCenter.Tests
         }
 
         /// <summary>
-        /// The cmdlets in PowerShell 7: add, list, the whitespace rule, remove, and removing an
-        /// unknown system.
+        /// The cmdlets in PowerShell 7: add, list, the whitespace rule, -WhatIf (nothing done, no
+        /// error), remove, and removing an unknown system.
         /// </summary>
         [Fact]
         public void Cmdlets_InPowerShell()
@@ -49,12 +49,14 @@ namespace GaldaLor.SystemCenter.Tests
             string output = Pwsh.Run(
                 "Add-StorageSystemCredential " + System + " root secret\n" +
                 "try { Add-StorageSystemCredential " + System + " 'ro ot' secret } catch { 'refused: ' + $_ }\n" +
+                "Remove-StorageSystemCredential " + System + " -WhatIf\n" +
                 "Get-StorageSystemCredential\n" +
                 "Remove-StorageSystemCredential " + System + "\n" +
                 "try { Remove-StorageSystemCredential " + System + " } catch { 'refused: ' + $_ }\n");
             Assert.Contains("Successfully added the <" + System + "> StorageSystem.", output);
             Assert.Contains("Please enter valid User name", output);
             Assert.Contains("User:\t\t\troot", output);
+            Assert.DoesNotContain("cancelled", output);
             Assert.DoesNotContain("secret", output.Replace("root secret", ""));
             Assert.Contains("Successfully removed the <" + System + "> StorageSystem.", output);
             Assert.Contains("StorageSystem <" + System + "> is not found in the repository", output);
