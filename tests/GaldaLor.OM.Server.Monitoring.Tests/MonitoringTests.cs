@@ -61,6 +61,32 @@ namespace GaldaLor.OM.Server.Monitoring.Tests
             Assert.Equal(60.0, (double)perf.Attribute("value"));
         }
 
+        // One quota over its hard limit and another only over its threshold, on the volume and on qtree q1 (whose
+        // quota is over its soft limit): each event keeps the critical id beside the Error level.
+        [Fact]
+        public void QuotaThresholdHitAfterAnOverrunKeepsTheCriticalId()
+        {
+            fx.WithState(s =>
+            {
+                XElement controller = s.Root.Elements("controller").First();
+                controller.Descendants("volume-info").First(v => (string)v.Element("name") == "vol1").SetElementValue("quota-init", 100);
+                controller.Element("quotas").Add(Quota("", "1000", "-", "1000"), Quota("", "-", "500", "600"), Quota("q1", "-", "500", "600"));
+            }, () =>
+            {
+                List<EventLogEntry> events = fx.Events(() => monitoring.InvokeMonitoringMethod(Server, "LogQuotaHealth"), false);
+                EventLogEntry volume = events.Single(e => e.InstanceId / 10 == 403 && e.Message.Contains("b0000001-0000-0000-0000-000000000002"));
+                EventLogEntry qtree = events.Single(e => e.InstanceId / 10 == 503 && e.Message.Contains("b0000001-0000-0000-0000-000000000002"));
+                Assert.Equal("4032 Error, 5032 Error", volume.InstanceId + " " + volume.EntryType + ", " + qtree.InstanceId + " " + qtree.EntryType);
+            });
+        }
+
+        private static XElement Quota(string qtree, string diskLimit, string threshold, string diskUsed)
+        {
+            return new XElement("quota-info", new XElement("quota-type", "user"), new XElement("volume", "vol1"), new XElement("qtree", qtree),
+                new XElement("disk-limit", diskLimit), new XElement("soft-disk-limit", "-"), new XElement("threshold", threshold),
+                new XElement("file-limit", "-"), new XElement("soft-file-limit", "-"), new XElement("disk-used", diskUsed), new XElement("files-used", "1"));
+        }
+
         // The trap number's last digit is the severity: 1-4 error, 5 warning, 6-8 information, else unknown.
         [Fact]
         public void TrapSeverityIsTheLastDigitOfTheTrapNumber()
@@ -90,6 +116,14 @@ namespace GaldaLor.OM.Server.Monitoring.Tests
             List<EventLogEntry> events = fx.Events(() => monitoring.LogVolumeOnlineStatusProTip(Server));
             Assert.Equal("330 331", Ids(events.OrderBy(e => e.InstanceId)));
             Assert.Contains("Storage: 127.0.3.1,filer1,vol2", events.Single(e => e.InstanceId == 331).Message);
+        }
+
+        // Both VMs' storage is on filer1: once it is found unreachable, the second VM's LUNs are unknown too, not online.
+        [Fact]
+        public void EveryVmOnAnUnreachableControllerIsUnknown()
+        {
+            fx.WithState(s => s.Root.Elements("controller").First().SetAttributeValue("up", "false"),
+                () => Assert.Equal("343 343", Ids(fx.Events(() => monitoring.LogLunOnlineStatusProTip(Server)))));
         }
     }
 }
