@@ -106,6 +106,27 @@ namespace GaldaLor.OM.Server.Discovery.Tests
             Assert.Equal(3, Objects(mg, "DataONTAP.Controller.Hardware.Enclosure.Disk").Count);
         }
 
+        // vol10's LUN path starts with vol1's path too, but the LUN is vol10's alone.
+        [Fact]
+        public void LunIsDiscoveredOnlyUnderTheVolumeItIsIn()
+        {
+            WithState(state =>
+            {
+                XElement controller = state.Root.Elements("controller").First();
+                XElement volume = new XElement(controller.Descendants("volume-info").Last());
+                volume.SetElementValue("name", "vol10");
+                volume.SetElementValue("uuid", "b0000001-0000-0000-0000-000000000010");
+                controller.Element("volumes").Add(volume);
+                XElement lun = new XElement(controller.Descendants("lun-info").Last());
+                lun.SetElementValue("path", "/vol/vol10/lun2");
+                lun.SetElementValue("uuid", "c0000001-0000-0000-0000-000000000010");
+                controller.Element("luns").Add(lun);
+            }, () => Assert.True(new SCOMDiscoveryClass().DoDiscovery(SCOMDiscoveryClass.COMPLETE_DISCOVERY, Server)));
+
+            ManagementGroup mg = SCOMUtilsClass.ConnectToManagementGroup(Server);
+            Assert.Single(Objects(mg, "DataONTAP.Controller.Storage.Volume.LUN"), o => Value(mg, o, "DataONTAP.Controller.Storage.Volume.LUN", "path") == "/vol/vol10/lun2");
+        }
+
         [Fact]
         public void AddedControllerEventDiscoversItsTreeIncrementally()
         {
