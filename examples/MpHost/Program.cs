@@ -10,13 +10,13 @@ namespace MpHost
         private static readonly Dictionary<string, Func<string[], object>> commands =
             new Dictionary<string, Func<string[], object>>(StringComparer.OrdinalIgnoreCase)
         {
-            // 002
+            // GaldaLor.OM.Server
             { "group-performance", a => new GaldaLor.OM.Server.Counters.GroupPerformance().CommitGroupPerformance(a[0]) },
             { "storage-rate", a => { new GaldaLor.OM.Server.Counters.GroupPerformance().CommitControllerStorageRateCounter(a[0]); return null; } },
             { "snapmirror-status", a => new GaldaLor.OM.Server.SnapMirror.SnapMirror().GetAllControllerSnapMirrorStatus(a[0], ulong.Parse(a[1]), ulong.Parse(a[2])) },
             { "snapmirror-lag", a => { new GaldaLor.OM.Server.SnapMirror.SnapMirror().pushSnapMirrorLagTimeForReportToDB(a[0]); return null; } },
 
-            // 003
+            // GaldaLor.OM.Server.Monitoring
             { "monitor", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().InvokeMonitoringMethod(a[0], a[1]) },
             { "monitor-thresholds", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().InvokeDoubleThresholdMonitoringMethod(a[0], a[1], int.Parse(a[2]), int.Parse(a[3])) },
             { "monitor-connections", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogControllerConnectionProtocolAll(a[0]) },
@@ -33,11 +33,11 @@ namespace MpHost
             { "protip-lun-reservation", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogLunSpaceReservationProTip(a[0]) },
             { "protip-snapshot-autodelete", a => new GaldaLor.OM.Server.Monitoring.SCOMMonitoringClass().LogVolumeSnapshotAutoDeleteProTip(a[0]) },
 
-            // 004
+            // GaldaLor.OM.Storage.Tasks
             { "task", a => new GaldaLor.OM.Storage.Tasks.SCOMTaskClass().Execute(a[0], int.Parse(a[1]), a[2], int.Parse(a[3]), bool.Parse(a[4])) },
             { "protip", a => new GaldaLor.OM.Storage.Tasks.SCOMTaskClass().ImplementProTip(a[0], a[1], a[2]) },
 
-            // 009
+            // GaldaLor.OM.Server.Discovery
             { "discover", a => new GaldaLor.OM.Server.Discovery.SCOMDiscoveryClass().DoDiscovery(GaldaLor.OM.Server.Discovery.SCOMDiscoveryClass.COMPLETE_DISCOVERY, a[0]) },
             { "pro-discover", a => new GaldaLor.OM.Server.Discovery.SCOMDiscoveryClass().DoSCVMMProDiscovery(a[0]) },
             { "disk-info", a => string.Join(Environment.NewLine, Array.ConvertAll(new GaldaLor.OM.Server.Discovery.DiskDiscoveryClass().GetDiskInfo(),
@@ -45,7 +45,7 @@ namespace MpHost
             { "trigger", a => new GaldaLor.OM.Server.Discovery.NetworkDeviceDiscovery().TriggerDiscovery(a[0], a[2], a[1]) },
             { "recent-devices", a => new GaldaLor.OM.Server.Discovery.NetworkDeviceDiscovery().CheckRecentNetworkDevices(a[0]) },
 
-            // 010
+            // GaldaLor.OM.Server.MetroCluster.Library
             { "mc-discover", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMDiscoveryClass().DoDiscovery(a[0]) },
             { "mc-monitor", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMMonitoringClass().InvokeMonitoringMethod(a[0], a[1]) },
             { "mc-protip", a => new GaldaLor.OM.Server.MetroCluster.Library.SCOMMonitoringClass().LogMetroClusterMemberTakenOverProTip(a[0]) },

@@ -1,6 +1,6 @@
 // Stand-in for the storage controllers: the controller APIs the project calls, answered from and
 // applied to the state of one <controller> (see Program.cs). Record elements in the state use the
-// wire names of 001's record types and are copied into the replies as they are.
+// wire names of GaldaLor.Ontapi's record types and are copied into the replies as they are.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

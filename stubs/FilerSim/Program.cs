@@ -1,5 +1,5 @@
 // Stand-in for the storage controllers (a device that can't be had here). It serves the controller
-// API that 001's NaFiler speaks (HTTP POST to /na_admin/api, the request object's XML as body, Basic
+// API that GaldaLor.Ontapi's NaFiler speaks (HTTP POST to /na_admin/api, the request object's XML as body, Basic
 // credentials, reply <results status="passed|failed" reason="..." errno="N">payload</results>) for
 // every <controller> of one XML state file, each on its own loopback address. Replies are built from
 // the state; write calls change the state and the file is saved back.

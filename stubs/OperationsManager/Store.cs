@@ -22,7 +22,7 @@
 //     <perf object="guid" objectName="DataONTAP.Controller" counter="..." instance="..." time="..." value="1.5" />
 //   </store>
 // managementPacks defaults to GaldaLor.ManagementPack.xml next to this assembly (the build copies
-// it there from folder 005), else next to the store file. An object without id gets the id that
+// it there from GaldaLor.OM.Library), else next to the store file. An object without id gets the id that
 // its class and key values give. health is Success, Warning, Error or Uninitialized (default).
 // managedBy marks a remotely managed device of that management server. The one instance of a
 // singleton class of the management packs (DataONTAP.Controller.Group) is always there.

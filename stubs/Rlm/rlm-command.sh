@@ -1,6 +1,6 @@
 #!/bin/sh
 # Stand-in for a controller's RLM (remote LAN module), a device: the forced command of the stand-in's
-# SSH server (see start.sh). It answers the power commands of RlmPowerController (010) from a state
+# SSH server (see start.sh). It answers the power commands of RlmPowerController (GaldaLor.OM.Server.MetroCluster.Library) from a state
 # file per RLM address (the address the client connected to), which holds "on" or "off":
 #   power status | power on | power off   ->  prints the power state after the command
 # Usage (set by start.sh): rlm-command.sh <state-dir>

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace FilerSim.Tests
 {
-    /// <summary>ZAPIUtils over the ONTAPI client (001) against the controller simulator on 127.0.0.9.</summary>
+    /// <summary>ZAPIUtils over the ONTAPI client (GaldaLor.Ontapi) against the controller simulator on 127.0.0.9.</summary>
     public class ControllerTests : IDisposable
     {
         private const string Address = "127.0.0.9";

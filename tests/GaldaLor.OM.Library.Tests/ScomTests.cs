@@ -16,7 +16,7 @@ using Xunit;
 namespace GaldaLor.OM.Library.Tests
 {
     /// <summary>
-    /// 005's SCOM pieces against the Operations Manager stand-in, each test on its own store file
+    /// GaldaLor.OM.Library's SCOM pieces against the Operations Manager stand-in, each test on its own store file
     /// (OPSMGR_STORE is process-wide, so the tests of this class run one after another).
     /// </summary>
     public class ScomTests : IDisposable

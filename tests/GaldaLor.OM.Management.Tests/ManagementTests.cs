@@ -48,7 +48,7 @@ namespace GaldaLor.OM.Management.Tests
         }
     }
 
-    /// <summary>Add Controller (006), the credentials manager (007) and Remove Controller (008) driven through their own handlers.</summary>
+    /// <summary>Add Controller, the credentials manager and Remove Controller driven through their own handlers.</summary>
     public class ManagementTests : IClassFixture<ManagementFixture>
     {
         private readonly ManagementFixture fx;

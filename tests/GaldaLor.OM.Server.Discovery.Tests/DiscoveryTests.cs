@@ -16,7 +16,7 @@ using Xunit;
 namespace GaldaLor.OM.Server.Discovery.Tests
 {
     /// <summary>
-    /// Discovery (009) against FilerSim's sample state, moved to 127.0.0.42/.43, plus a copy of
+    /// Discovery (GaldaLor.OM.Server.Discovery) against FilerSim's sample state, moved to 127.0.0.42/.43, plus a copy of
     /// the first controller on 127.0.0.44 (same serial number), and a store that has the three as
     /// network devices of management server MS1 with their credentials.
     /// </summary>

@@ -18,7 +18,7 @@ namespace GaldaLor.OM.Server.Tests
         public ServerFixture() : base("127.0.0.61", "127.0.0.62", "127.0.0.63") { }
     }
 
-    /// <summary>002's jobs as the management pack host calls them, against FilerSim and the store.</summary>
+    /// <summary>GaldaLor.OM.Server's jobs as the management pack host calls them, against FilerSim and the store.</summary>
     public class ServerTests : IClassFixture<ServerFixture>
     {
         private const string Server = ControllerFixture.Server;

@@ -79,7 +79,7 @@ namespace GaldaLor.OM.Storage.Tasks.Tests
             Assert.Equal("", Events(() => task.ImplementProTip("tip1", "x", storage), false));
         }
 
-        // The replication tip as 003 writes it: only the Warning/Critical relationship is recovered, on its destination.
+        // The replication tip as the monitoring library writes it: only the Warning/Critical relationship is recovered, on its destination.
         [Fact]
         public void SnapMirrorTipRecoversUnhealthyRelationships()
         {

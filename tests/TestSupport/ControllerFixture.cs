@@ -1,8 +1,8 @@
 // Test support for the server libraries' tests (link this file into a test project, with
-// ../../stubs/FilerSim/sample-state.xml copied to the output and references to FilerSim and 005):
+// ../../stubs/FilerSim/sample-state.xml copied to the output and references to FilerSim and GaldaLor.OM.Library):
 // FilerSim serving its sample state on the test project's own loopback addresses, an Operations
 // Manager stand-in store holding those controllers (with their aggregates and volumes, as discovery
-// leaves them) and their credentials saved through 005's CredentialsManager, and the AppWatch event
+// leaves them) and their credentials saved through GaldaLor.OM.Library's CredentialsManager, and the AppWatch event
 // log written to files.
 using System;
 using System.Collections.Generic;
