@@ -1,4 +1,4 @@
-// Part of the service program (missing from the first commit). Mono's duplex client hands a reply
+// Part of the service program. Mono's duplex client hands a reply
 // to the waiting call only when its action is one of the operation's reply actions; a fault sent
 // with the fault contract's action is thrown on the client's receive loop instead, and the call
 // hangs until its timeout. So the services' faults go out under the operation's reply action; the

@@ -1,4 +1,4 @@
-// The product's service program (SnapMgrServiceHost), missing from the first commit: a Windows
+// The product's service program (SnapMgrServiceHost): a Windows
 // service (run here with mono-service) that starts the cloning, provisioning and discovery
 // services as ScServiceProviders; their endpoints are in the program's config file.
 using System;

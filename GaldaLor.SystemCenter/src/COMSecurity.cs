@@ -1,4 +1,4 @@
-// The product's SCNativeSystemAdaptor library, missing from the first commit: COM security of
+// The product's SCNativeSystemAdaptor library: COM security of
 // the process (CoInitializeSecurity) before WMI and VDS calls. There is no COM off Windows.
 using System;
 using System.Runtime.InteropServices;

@@ -1,5 +1,5 @@
-// The product's sub-LUN cloning helper (the "SubLUNCloning DLL", CSubLUNCloneHelper), missing
-// from the first commit: it creates the destination file beside the source VHD and maps both
+// The product's sub-LUN cloning helper (the "SubLUNCloning DLL", CSubLUNCloneHelper):
+// it creates the destination file beside the source VHD and maps both
 // files' clusters (FSCTL_GET_RETRIEVAL_POINTERS) to the 512-byte blocks of the LUN under the
 // volume, giving the block ranges that the controller's "clone start" copies. NTFS on Windows.
 using System;

@@ -1,4 +1,4 @@
-// The product's VM creation task (CreateVMTask), missing from the first commit: creates one
+// The product's VM creation task (CreateVMTask): creates one
 // VM from the template on the host, its disks being the cloned VHDs that TemplateCloneEngine
 // moved into the job group, and signals the engine when done. Pattern: ScCloneTask.
 using System;

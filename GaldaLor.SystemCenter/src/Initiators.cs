@@ -1,4 +1,4 @@
-// Initiator name checks (InitiatorIscsi, InitiatorFcp), missing from the first commit: the
+// Initiator name checks (InitiatorIscsi, InitiatorFcp): the
 // iSCSI names (iqn./eui. forms) and FC world wide port names that New-Storage and the igroup
 // code accept.
 using System.Text.RegularExpressions;

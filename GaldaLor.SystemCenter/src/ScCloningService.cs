@@ -1,4 +1,4 @@
-// The product's cloning service (ScCloningService), missing from the first commit: the
+// The product's cloning service (ScCloningService): the
 // IScCloningService provider that New-Clone creates in-process and the service host hosts;
 // it hands the request to ScCloneServiceManager.
 using System;

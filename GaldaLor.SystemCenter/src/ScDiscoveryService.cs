@@ -1,4 +1,4 @@
-// The product's discovery service (ScDiscoveryService), missing from the first commit: the
+// The product's discovery service (ScDiscoveryService): the
 // disks of a host (WMI: Win32_DiskDrive, partitions, drive letters, Win32_Volume) matched by
 // serial number to the LUNs of the storage systems in StorageSystems.xml.
 using System;

@@ -1,4 +1,4 @@
-// Missing from the first commit: while a service operation runs for a WCF caller, the
+// While a service operation runs for a WCF caller, the
 // LogManager progress messages go to the caller's IGenericEvent callback, as the delegators hand
 // them to the cmdlets. A call made in-process (no OperationContext) is left alone.
 using System;

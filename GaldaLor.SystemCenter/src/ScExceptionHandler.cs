@@ -1,4 +1,4 @@
-// The product's error handler (ScExceptionHandler), missing from the first commit: it logs an
+// The product's error handler (ScExceptionHandler): it logs an
 // error and raises it as the FaultException<ScFault> that the service contracts declare.
 // Every ProcessScError throws: the callers' checks rely on it.
 using System;

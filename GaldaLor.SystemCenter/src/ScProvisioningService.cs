@@ -1,4 +1,4 @@
-// The product's provisioning service (ScProvisioningService), missing from the first commit: the
+// The product's provisioning service (ScProvisioningService): the
 // IScProvisioningService provider that the service host hosts; it hands each request to
 // ScProvisioningServiceManager, the engine the storage cmdlets call in-process.
 namespace GaldaLor.SystemCenter

@@ -1,4 +1,4 @@
-// The product's host helpers (UtilityHelper), missing from the first commit: host identity,
+// The product's host helpers (UtilityHelper): host identity,
 // mount point checks, open files and the FC ports of a host. The WMI queries run on Windows.
 using System;
 using System.Collections.Generic;

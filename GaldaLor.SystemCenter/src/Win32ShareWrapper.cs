@@ -1,4 +1,4 @@
-// The product's share helper (Win32ShareWrapper), missing from the first commit: the local
+// The product's share helper (Win32ShareWrapper): the local
 // folder behind a share of a host, read from WMI Win32_Share (Windows).
 using System.Management;
 
