@@ -585,7 +585,7 @@ namespace GaldaLor.SystemCenter
 
                     if (cloneHasBlocks && !cloneStatus.Equals("failed", StringComparison.OrdinalIgnoreCase))
                     {
-                        List<ScVHD> lstVhds = new List<ScVHD>();
+                        List<ScVHD> lstVhds;
                         // The swap makes the next clone iteration read from the new copy instead
                         // of the original LUN. Because the VHD list is shared, the new key points
                         // at the same list.
@@ -613,7 +613,6 @@ namespace GaldaLor.SystemCenter
                         ScCloneClearRequest cloneClearRequest = new ScCloneClearRequest();
                         cloneClearRequest.CloneIdInfo.iCloneOpId = cloneStartResponse.CloneIdInfo.iCloneOpId;
                         cloneClearRequest.CloneIdInfo.szVolumeUuid = cloneStartResponse.CloneIdInfo.szVolumeUuid;
-                        new ScCloneClearResponse();
                         osStorageMgr.SCCloneClear(cloneClearRequest);
 
                         // delete the luns that failed

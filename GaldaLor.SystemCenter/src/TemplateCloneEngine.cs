@@ -523,9 +523,8 @@ namespace GaldaLor.SystemCenter
                     CloneRequest.AppObjects.Add(vhd);
                 }
                 
-                ScCreateCloneResponse VHDCloneResp = new ScCreateCloneResponse();
                 VHDCloneEngine vhdCloneEngine = new VHDCloneEngine();
-                VHDCloneResp = vhdCloneEngine.Clone(CloneRequest);
+                ScCreateCloneResponse VHDCloneResp = vhdCloneEngine.Clone(CloneRequest);
 
                 List<ScVHD> listClonedVHD = new List<ScVHD>();
                 // Cloned VHDs are kept in the order VHDCloneEngine returns them.

@@ -314,7 +314,7 @@ namespace GaldaLor.SystemCenter
                         }
                         else
                         {
-                            List<ScVHD> givenBySource = new List<ScVHD>();
+                            List<ScVHD> givenBySource;
                             dictionaryClonedVHDs.TryGetValue(destinationLunPath, out givenBySource);
                             givenBySource.Add(vhd);
                             dictionaryClonedVHDs[destinationLunPath] = givenBySource;
@@ -352,8 +352,7 @@ namespace GaldaLor.SystemCenter
                     List<ScVHD> lstNew = new List<ScVHD>();
                     foreach (ScVHD obj in kvp.Value)
                     {
-                        ScVHD vhd = new ScVHD();
-                        vhd = obj.Clone() as ScVHD;
+                        ScVHD vhd = obj.Clone() as ScVHD;
                         lstNew.Add(vhd);
                     }
                     dictVHDsbyDestinationLUN.Add(kvp.Key, lstNew);
@@ -391,8 +390,7 @@ namespace GaldaLor.SystemCenter
                                     LogManager.Log("ConnectLun succeeded");
                                     foreach (ScVHD vhdClone in entry.Value)
                                     {
-                                        ScVHD vhdCloned = new ScVHD();
-                                        vhdCloned = vhdClone.Clone() as ScVHD;
+                                        ScVHD vhdCloned = vhdClone.Clone() as ScVHD;
                                         vhdCloned.LUNPath = entry.Key;
                                         string szVHDPath = string.Empty;
 
@@ -427,8 +425,7 @@ namespace GaldaLor.SystemCenter
                             {
                                 foreach (ScVHD vhdClone in entry.Value)
                                 {
-                                    ScVHD vhdCloned = new ScVHD();
-                                    vhdCloned = vhdClone.Clone() as ScVHD;
+                                    ScVHD vhdCloned = vhdClone.Clone() as ScVHD;
                                     vhdCloned.LUNPath = entry.Key;
                                     lstCloned.Add(vhdCloned);
                                 }
@@ -501,8 +498,7 @@ namespace GaldaLor.SystemCenter
                             LogManager.Log("ConnectLun succeeded");
                             foreach (ScVHD vhdClone in kvp.Value)
                             {
-                                ScVHD vhdCloned = new ScVHD();
-                                vhdCloned = vhdClone.Clone() as ScVHD;
+                                ScVHD vhdCloned = vhdClone.Clone() as ScVHD;
                                 vhdCloned.LUNPath = kvp.Key;
                                 string szVHDPath = string.Empty;
 
@@ -557,8 +553,7 @@ namespace GaldaLor.SystemCenter
                                 }
                                 foreach (ScVHD vhdClone in kvp.Value)
                                 {
-                                    ScVHD vhdCloned = new ScVHD();
-                                    vhdCloned = vhdClone.Clone() as ScVHD;
+                                    ScVHD vhdCloned = vhdClone.Clone() as ScVHD;
                                     vhdCloned.LUNPath = kvp.Key;
                                     string szVHDPath = string.Empty;
 
@@ -619,9 +614,8 @@ namespace GaldaLor.SystemCenter
                 // clear request can carry default ids.
                 request.CloneIdInfo.iCloneOpId = cloneIdInfo.iCloneOpId;
                 request.CloneIdInfo.szVolumeUuid = cloneIdInfo.szVolumeUuid;
-                ScCloneClearResponse response = new ScCloneClearResponse();
                 OntapStorageManager storageManager = new OntapStorageManager(FilerName);
-                response = storageManager.SCCloneClear(request);
+                storageManager.SCCloneClear(request);
             }
             catch (Exception ex)
             {
