@@ -1530,7 +1530,7 @@ namespace GaldaLor.OM.Server.MetroCluster.Library {
             foreach (MonitoringObject vmObject in vmInstances)
             {
                 HashSet<string> unavailableVolumeSet = new HashSet<string>();
-                HashSet<string> tookenOverSet = new HashSet<string>();
+                HashSet<string> takenOverSet = new HashSet<string>();
                 HashSet<string> normalSet = new HashSet<string>();
 
                 string vmId = vmObject.GetMonitoringPropertyValue(publicVmClassIdProperty).ToString();
@@ -1602,7 +1602,7 @@ namespace GaldaLor.OM.Server.MetroCluster.Library {
                     }
                     else if ("TAKEN OVER".Equals(cfStatus.State, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        tookenOverSet.Add(volumeAndFilerName);
+                        takenOverSet.Add(volumeAndFilerName);
                     }
                     else
                     {
@@ -1616,9 +1616,9 @@ namespace GaldaLor.OM.Server.MetroCluster.Library {
 
                 EventLogEntryType eventType = EventLogEntryType.Information;
                 // A takeover gives a Warning even when other volumes could not be checked.
-                if (tookenOverSet.Count > 0)
+                if (takenOverSet.Count > 0)
                 {
-                    eventMsg.Append(string.Format(loc("vmStorageControllersTakenOverArg"), string.Join("; ", tookenOverSet.ToArray())));
+                    eventMsg.Append(string.Format(loc("vmStorageControllersTakenOverArg"), string.Join("; ", takenOverSet.ToArray())));
                     eventMsg.Append(eventSeparator);
                     eventMsg.Append(eventSeparator);
                     eventType = WorstOf(eventType, EventLogEntryType.Warning);

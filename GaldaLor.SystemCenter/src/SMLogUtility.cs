@@ -102,7 +102,7 @@ namespace GaldaLor.SystemCenter
         {
             if (uniqueInstance != null)
             {
-                sMessage = RepalceParams(sMessage, pa);
+                sMessage = ReplaceParams(sMessage, pa);
                 uniqueInstance.WriteLine(msglevel, sMessage);
             }
         }
@@ -111,7 +111,7 @@ namespace GaldaLor.SystemCenter
         /// Replaces {i} placeholders in plain text, without string.Format rules. A null element in
         /// pa is replaced with an empty string.
         /// </summary>
-        private static string RepalceParams(string str, params object[] pa)
+        private static string ReplaceParams(string str, params object[] pa)
         {
             if (pa != null)
             {

@@ -342,12 +342,12 @@ namespace GaldaLor.SystemCenter
                 if (initiatorGroups != null)
                 {
                     // just unmap the LUN from all its iGroups.
-                    bool gotError = initiatorGroups.Length > 0;
+                    bool allUnmapped = initiatorGroups.Length > 0;
                     // Every mapped igroup is unmapped, and the value returned is true only when
                     // every unmap succeeded.
                     foreach (InitiatorGroupInfo initiatorGroup in initiatorGroups)
-                        gotError = UnmapLunFromIgroup(myFiler, initiatorGroup.InitiatorGroupName, scLunPath) && gotError;
-                    return gotError;
+                        allUnmapped = UnmapLunFromIgroup(myFiler, initiatorGroup.InitiatorGroupName, scLunPath) && allUnmapped;
+                    return allUnmapped;
                 }
                 else
                 {
