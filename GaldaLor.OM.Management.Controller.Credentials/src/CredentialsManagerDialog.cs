@@ -500,7 +500,7 @@ namespace GaldaLor.OM.Management.Controller.Credentials
             if (eventLogContainer)
             {
                 log.WriteEntry(builder.ToString(), System.Diagnostics.EventLogEntryType.Information,
-                                1040, 1);
+                                (int)GaldaLor.OM.Library.EventLog.Events.FilerEventID.FILER_CREDENTIALS_OK, (short)GaldaLor.OM.Library.EventLog.Events.EventCategory.FILER);
             }
         }
 

@@ -93,13 +93,13 @@ namespace GaldaLor.OM.Server.Discovery
 			if (ipAddresses.Count > 0)
 			{
 				string logString = string.Format(DiscoveryLibraryResources.logRecentNetworkDevicesHeader + Environment.NewLine + "{0}", string.Join(Environment.NewLine, ipAddresses.ToArray()));
-				// Event ID 1050 matches the case in TriggerDiscovery that routes to
-				// TriggerRecentNetworkDevicesDiscover. Changing either number breaks that link.
-				eventLog.WriteEntry(logString, EventLogEntryType.Information, 1050, (short)1);
+				// Event ID 1050 is the one that TriggerDiscovery routes to
+				// TriggerRecentNetworkDevicesDiscover.
+				eventLog.WriteEntry(logString, EventLogEntryType.Information, (int)GaldaLor.OM.Library.EventLog.Events.FilerEventID.RECENT_NETWORK_DEVICE, (short)GaldaLor.OM.Library.EventLog.Events.EventCategory.FILER);
 			}
 			else
 			{
-				log.Debug(string.Format(DiscoveryLibraryResources.logNoRecentNetworkDevices, (int)3600));
+				log.Debug(string.Format(DiscoveryLibraryResources.logNoRecentNetworkDevices, 3600));
 			}
 			return true;
 		}
@@ -118,11 +118,11 @@ namespace GaldaLor.OM.Server.Discovery
 			{
 				switch (eventIDNum)
 				{
-					case 1030:
+					case (int)GaldaLor.OM.Library.EventLog.Events.FilerEventID.FILER_ADD_OK:
 						return this.TriggerAddControllerDiscover(managementServerName, eventDescription);
-					case 1040:
+					case (int)GaldaLor.OM.Library.EventLog.Events.FilerEventID.FILER_CREDENTIALS_OK:
 						return this.TriggerCredentialsControllersDiscover(managementServerName, eventDescription);
-					case 1050:
+					case (int)GaldaLor.OM.Library.EventLog.Events.FilerEventID.RECENT_NETWORK_DEVICE:
 						return this.TriggerRecentNetworkDevicesDiscover(managementServerName, eventDescription);
 					default:
 						log.Error(String.Format(DiscoveryLibraryResources.invaildTriggerDiscoveryMethodCalled, eventID));

@@ -151,7 +151,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     // The event id carries the OK/warning/critical grade for the monitoring side.
                     // The last argument is the entry's category, and each kind of check here
                     // passes a different value.
-                    eventLog.WriteEntry(evtMsg.ToString(), evtLevel, (int)evtId, (short)8);
+                    eventLog.WriteEntry(evtMsg.ToString(), evtLevel, (int)evtId, (short)AppWatchEventCategory.DISK);
                 }
             }
 
@@ -357,7 +357,7 @@ namespace GaldaLor.OM.Server.Monitoring
 
                     evtMsg.Append(string.Format(loc("shelfUidArg"), shelf.ShelfUid));
 
-                    eventLog.WriteEntry(evtMsg.ToString(), evtLevel, (int)evtId, (short)7);
+                    eventLog.WriteEntry(evtMsg.ToString(), evtLevel, (int)evtId, (short)AppWatchEventCategory.SHELF);
 
                     // ----------------------------
 
@@ -420,7 +420,7 @@ namespace GaldaLor.OM.Server.Monitoring
                                 // runs.
                                 fanMsg.Append(string.Format(loc("fanUidArg"), shelf.ShelfUid + "_" + fan.CoolingElementNumber.Value));
 
-                                eventLog.WriteEntry(fanMsg.ToString(), fanLvl, (int)fanId, (short)9);
+                                eventLog.WriteEntry(fanMsg.ToString(), fanLvl, (int)fanId, (short)AppWatchEventCategory.FAN);
                             }
                         }
                     }
@@ -482,7 +482,7 @@ namespace GaldaLor.OM.Server.Monitoring
 
                                 psuMsg.Append(string.Format(loc("psUidArg"), shelf.ShelfUid + "_" + psu.PowerSupplyElementNumber.Value));
 
-                                eventLog.WriteEntry(psuMsg.ToString(), psuLvl, (int)psuId, (short)10);
+                                eventLog.WriteEntry(psuMsg.ToString(), psuLvl, (int)psuId, (short)AppWatchEventCategory.POWER_SUPPLY);
                             }
                         }
                     }
@@ -736,7 +736,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     evtMsg.Append(string.Format(loc("volumeUuidArg"), volume.Uuid));
                     evtMsg.Append(eventSeparator);
 
-                    eventLog.WriteEntry(evtMsg.ToString(), evtLevel, (int)evtId, (short)4);
+                    eventLog.WriteEntry(evtMsg.ToString(), evtLevel, (int)evtId, (short)AppWatchEventCategory.VOLUME);
 
                     // --------------------------
                     QtreeInfo[] treeList = ZAPIUtils.GetQTreeList(filer, volume);
@@ -790,7 +790,7 @@ namespace GaldaLor.OM.Server.Monitoring
                             evtTreeMsg.Append(string.Format(loc("qtreeUidArg"), volume.Uuid + "_" + tree.Id.Value));
                             evtTreeMsg.Append(eventSeparator);
 
-                            eventLog.WriteEntry(evtTreeMsg.ToString(), evtTreeLevel, (int)evtTreeId, (short)5);
+                            eventLog.WriteEntry(evtTreeMsg.ToString(), evtTreeLevel, (int)evtTreeId, (short)AppWatchEventCategory.QTREE);
                         }
                     }
                 }

@@ -226,7 +226,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     eventMessage.Append(eventSeparator);
                 }
                 // Category 30 is the same for every check in this class.
-                eventLog.WriteEntry(eventMessage.ToString(), eventType, (int)numArg, 30);
+                eventLog.WriteEntry(eventMessage.ToString(), eventType, (int)numArg, (short)AppWatchEventCategory.SCVMM_PRO);
             }
 
             return true;
@@ -456,7 +456,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     eventMessage.Append(String.Join(";", vmIgroupCriticals.ToArray()));
                     eventMessage.Append(eventSeparator);
                 }
-                eventLog.WriteEntry(eventMessage.ToString(), eventType, (int)numArg, 30);
+                eventLog.WriteEntry(eventMessage.ToString(), eventType, (int)numArg, (short)AppWatchEventCategory.SCVMM_PRO);
             }
 
             return true;
@@ -726,7 +726,7 @@ namespace GaldaLor.OM.Server.Monitoring
 
                 // Category 30 is passed the same way by all three checks, so entries from every
                 // check share it.
-                eventLog.WriteEntry(lunReplicationMessageBuilder.ToString(), eventType, (int)numArg, 30);
+                eventLog.WriteEntry(lunReplicationMessageBuilder.ToString(), eventType, (int)numArg, (short)AppWatchEventCategory.SCVMM_PRO);
             }
             return true;
         }

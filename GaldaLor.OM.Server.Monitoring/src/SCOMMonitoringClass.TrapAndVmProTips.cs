@@ -125,7 +125,7 @@ namespace GaldaLor.OM.Server.Monitoring
             eventLogData.Append(eventSeparator);
             eventLogData.Append(string.Format(loc("addressArg"), filerAddress));
 
-            eventLog.WriteEntry(eventLogData.ToString(), eventType, (int)eventID, (short)1);
+            eventLog.WriteEntry(eventLogData.ToString(), eventType, (int)eventID, (short)AppWatchEventCategory.FILER);
 
             return true;
         }
@@ -356,7 +356,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     eventLogData.ToString(),
                     eventType,
                     eventID,
-                    (short)30);
+                    (short)AppWatchEventCategory.SCVMM_PRO);
             }
 
             return true;
@@ -649,7 +649,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     vmEventLogData.ToString(),
                     eventPriority,
                     (int)eventID,
-                    (short)30);
+                    (short)AppWatchEventCategory.SCVMM_PRO);
             }
 
 
@@ -879,7 +879,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     eventLogData.ToString(),
                     eventType,
                     eventID,
-                    (short)30);
+                    (short)AppWatchEventCategory.SCVMM_PRO);
             }
 
             return true;

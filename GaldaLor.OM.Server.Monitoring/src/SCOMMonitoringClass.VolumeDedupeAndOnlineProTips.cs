@@ -341,7 +341,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     builder.Append(eventSeparator);
                 }
                 // Event id comes from the AppWatchProEvent value, and the category is 30.
-                eventLog.WriteEntry(builder.ToString(), eventLogLevel, (int)logged, 30);
+                eventLog.WriteEntry(builder.ToString(), eventLogLevel, (int)logged, (short)AppWatchEventCategory.SCVMM_PRO);
 
                 // log ineligible VMs
                 builder = new StringBuilder();
@@ -391,7 +391,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     builder.Append(string.Join(";", ineligibleVms.ToArray())); // semicolon separator needed for display code
                     builder.Append(eventSeparator);
                 }
-                eventLog.WriteEntry(builder.ToString(), eventLogLevel, (int)logged, 30);
+                eventLog.WriteEntry(builder.ToString(), eventLogLevel, (int)logged, (short)AppWatchEventCategory.SCVMM_PRO);
             }
 
             return true;
@@ -671,7 +671,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     builder.Append(string.Join(";", offlineVms.ToArray())); // semicolon separator needed for display code
                     builder.Append(eventSeparator);
                 }
-                eventLog.WriteEntry(builder.ToString(), eventLogLevel, (int)logged, 30);
+                eventLog.WriteEntry(builder.ToString(), eventLogLevel, (int)logged, (short)AppWatchEventCategory.SCVMM_PRO);
             }
 
             return true;

@@ -120,7 +120,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     eventMessage.Append(string.Format(loc("volumeUuidArg"), volumeInfo.Uuid));
                     // Each flex volume gets one entry per run, including healthy ones, so the
                     // monitor sees an OK event that can clear an earlier alert.
-                    eventLog.WriteEntry(eventMessage.ToString(), severity, (int)eventId, (Int16)4);
+                    eventLog.WriteEntry(eventMessage.ToString(), severity, (int)eventId, (short)AppWatchEventCategory.VOLUME);
                 }
             }
             return true;
@@ -226,7 +226,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     eventMessage.Append(eventSeparator);
 
                     eventMessage.Append(string.Format(MonitoringLibraryResources.volumeUuidArg, volumeInfo.Uuid));
-                    eventLog.WriteEntry(eventMessage.ToString(), severity, (int)eventId, (Int16)4);
+                    eventLog.WriteEntry(eventMessage.ToString(), severity, (int)eventId, (short)AppWatchEventCategory.VOLUME);
                 }
             }
             return true;
@@ -303,7 +303,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     eventMessage.Append(eventSeparator);
 
                     eventMessage.Append(string.Format(loc("volumeUuidArg"), volumeInfo.Uuid));
-                    eventLog.WriteEntry(eventMessage.ToString(), severity,(int) eventId, (Int16)4);
+                    eventLog.WriteEntry(eventMessage.ToString(), severity,(int) eventId, (short)AppWatchEventCategory.VOLUME);
                 }
             }
             return true;
@@ -540,7 +540,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     eventMessage.Append(eventSeparator);
                     // Category 4 is used for every volume event in this class, and category 5 for
                     // qtree events below, so both kinds can be filtered separately in the log.
-                    eventLog.WriteEntry(eventMessage.ToString(), severity, (int)volumeEventId, (Int16)4);
+                    eventLog.WriteEntry(eventMessage.ToString(), severity, (int)volumeEventId, (short)AppWatchEventCategory.VOLUME);
 
                     // Qtrees are listed per flex volume and reported even when the volume has
                     // quotas disabled, in which case each one gets its own unknown event.
@@ -648,7 +648,7 @@ namespace GaldaLor.OM.Server.Monitoring
                             // The qtree identifier is the volume UUID and the qtree id joined by
                             // an underscore. For example, UUID abc with id 3 gives "abc_3".
                             qtreeEventMessage.Append(string.Format(loc("qtreeUidArg"), (volumeInfo.Uuid + "_" + qtreeInfo.Id.Value)));
-                            eventLog.WriteEntry(qtreeEventMessage.ToString(), qtreeEventSeverity, (int)qtreeEventId, (Int16)5);
+                            eventLog.WriteEntry(qtreeEventMessage.ToString(), qtreeEventSeverity, (int)qtreeEventId, (short)AppWatchEventCategory.QTREE);
                         }
                     }
                 }
@@ -717,7 +717,7 @@ namespace GaldaLor.OM.Server.Monitoring
 
                     eventMessage.Append(string.Format(loc("lunUuidArg"), lunInfo.Uuid));
                     // LUN events use category 6, separate from the volume and qtree categories.
-                    eventLog.WriteEntry(eventMessage.ToString(), severity, (int)eventId, (Int16)6);
+                    eventLog.WriteEntry(eventMessage.ToString(), severity, (int)eventId, (short)AppWatchEventCategory.LUN);
 
                 }
             }

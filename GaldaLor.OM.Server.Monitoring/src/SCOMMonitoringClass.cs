@@ -424,15 +424,15 @@ namespace GaldaLor.OM.Server.Monitoring
             {
                 case ZAPIUtils.FilerGlobalStatus.NOTIFY_CRITICAL:
                 case ZAPIUtils.FilerGlobalStatus.NOTIFY_NONRECOVERABLE:
-                    eventLog.WriteEntry(sb.ToString(), EventLogEntryType.Error, 1002, 1);
+                    eventLog.WriteEntry(sb.ToString(), EventLogEntryType.Error, 1002, (short)AppWatchEventCategory.FILER);
                     break;
                 case ZAPIUtils.FilerGlobalStatus.NOTIFY_OK:
-                    eventLog.WriteEntry(sb.ToString(), EventLogEntryType.Information, 1000, 1);
+                    eventLog.WriteEntry(sb.ToString(), EventLogEntryType.Information, 1000, (short)AppWatchEventCategory.FILER);
                     break;
                 case ZAPIUtils.FilerGlobalStatus.NOTIFY_OTHER:
                 case ZAPIUtils.FilerGlobalStatus.NOTIFY_NONCRITICAL:
                 case ZAPIUtils.FilerGlobalStatus.NOTIFY_UNKNOWN:
-                    eventLog.WriteEntry(sb.ToString(), EventLogEntryType.Warning, 1001, 1);
+                    eventLog.WriteEntry(sb.ToString(), EventLogEntryType.Warning, 1001, (short)AppWatchEventCategory.FILER);
                     break;
             }
 
@@ -495,7 +495,7 @@ namespace GaldaLor.OM.Server.Monitoring
             sb.Append(eventSeparator);
             sb.Append(string.Format(loc("addressArg"), filerAddress));
 
-            eventLog.WriteEntry(sb.ToString(), eventType, (int)filerEvent, 1);
+            eventLog.WriteEntry(sb.ToString(), eventType, (int)filerEvent, (short)AppWatchEventCategory.FILER);
 			return true;
         }
 
@@ -548,7 +548,7 @@ namespace GaldaLor.OM.Server.Monitoring
             }
             sb.Append(eventSeparator);
             sb.Append(string.Format(loc("addressArg"), filerAddress));
-            eventLog.WriteEntry(sb.ToString(), eventType, (int)filerEvent, 1);
+            eventLog.WriteEntry(sb.ToString(), eventType, (int)filerEvent, (short)AppWatchEventCategory.FILER);
             return true;
         }
 
@@ -653,7 +653,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     sb.Append(eventSeparator);
                     sb.Append(string.Format(loc("aggregateUuidArg"), aggr.Uuid));
                     // The category is 3 for aggregate events, while controller events use 1.
-                    eventLog.WriteEntry(sb.ToString(), eventType, (int)aggrEvent, 3);
+                    eventLog.WriteEntry(sb.ToString(), eventType, (int)aggrEvent, (short)AppWatchEventCategory.AGGREGATE);
                 }
             }
 
@@ -761,7 +761,7 @@ namespace GaldaLor.OM.Server.Monitoring
                     sb.Append(string.Format(MonitoringLibraryResources.addressArg, filerAddress));
                     sb.Append(eventSeparator);
                     sb.Append(string.Format(MonitoringLibraryResources.aggregateUuidArg, aggr.Uuid));
-					eventLog.WriteEntry(sb.ToString(), eventType, (int)aggrEvent, 3);
+					eventLog.WriteEntry(sb.ToString(), eventType, (int)aggrEvent, (short)AppWatchEventCategory.AGGREGATE);
                 }
             }
             return true;

@@ -356,7 +356,7 @@ namespace GaldaLor.OM.Management.Controller.AddController
             eventLog.WriteEntry(
                     String.Format(GaldaLor.OM.Management.Controller.AddController.Properties.Resources.EventControllerAddOK, systemAddress),
                     EventLogEntryType.Information,
-                    1030, 1);
+                    (int)GaldaLor.OM.Library.EventLog.Events.FilerEventID.FILER_ADD_OK, (short)GaldaLor.OM.Library.EventLog.Events.EventCategory.FILER);
         }
 
         /// <summary>
