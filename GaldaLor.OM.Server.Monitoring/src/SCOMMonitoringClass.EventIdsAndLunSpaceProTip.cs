@@ -682,8 +682,8 @@ namespace GaldaLor.OM.Server.Monitoring
                     }
                     catch (Exception e)
                     {
+                        // status stays UNKNOWN
                         log.Debug(e.Message, e);
-                        status = MonitoringStatus.UNKNOWN;
                     }
                     switch (status)
                     {

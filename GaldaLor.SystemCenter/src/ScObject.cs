@@ -247,8 +247,7 @@ namespace GaldaLor.SystemCenter
         /// </summary>
         public override int GetHashCode()
         {
-            int hashid = this.Name == null ? 0 : this.Name.ToLower().GetHashCode();
-            return hashid;
+            return this.Name == null ? 0 : this.Name.ToLower().GetHashCode();
         }
 
         public string GetDescription()
