@@ -68,6 +68,24 @@ namespace GaldaLor.OM.Library.Tests
         }
 
         [Fact]
+        public void CredentialsSavedToAFileLoadBackWithoutAPlainPassword()
+        {
+            string file = storePath + ".credentials.xml";
+            CredentialsManager manager = new CredentialsManager();
+            manager.SetFilerCredentialsByAddress("127.0.0.2", new FilerCreds("filer1", "root", "s3cret", "LAB", true));
+            Assert.True(manager.SaveCredentialsToFile(file));
+            Assert.DoesNotContain("s3cret", File.ReadAllText(file));
+
+            CredentialsManager loaded = new CredentialsManager();
+            Assert.True(loaded.LoadCredentialsFromFile(file));
+            File.Delete(file);
+            FilerCreds creds = loaded.GetCredentialsByAddress("127.0.0.2");
+            Assert.Equal("root", creds.Userid);
+            Assert.Equal("s3cret", creds.Password);
+            Assert.True(creds.RequireHttps);
+        }
+
+        [Fact]
         public void GetSCOMControllerFindsByAddressAndThrowsForUnknown()
         {
             ManagementGroup mg = SCOMUtilsClass.ConnectToManagementGroup(Server);

@@ -124,6 +124,12 @@ namespace GaldaLor.OM.Server.Utility.Credentials
                         } else if (node.LocalName.Equals("Password", StringComparison.InvariantCultureIgnoreCase))
                         {
                             head.Password = node.InnerText;
+                        } else if (node.LocalName.Equals("Credentials", StringComparison.InvariantCultureIgnoreCase))
+                        {
+                            head.Password = new FilerCreds(node.InnerText).Password;
+                        } else if (node.LocalName.Equals("RequireHttps", StringComparison.InvariantCultureIgnoreCase))
+                        {
+                            head.RequireHttps = bool.Parse(node.InnerText);
                         } else if (node.LocalName.Equals("Domain", StringComparison.InvariantCultureIgnoreCase))
                         {
                             head.Domain = node.InnerText;
@@ -179,8 +185,9 @@ namespace GaldaLor.OM.Server.Utility.Credentials
                     xtw.WriteElementString("Address", record.Key);
                     xtw.WriteElementString("Controller", record.Value.FilerName);
                     xtw.WriteElementString("Userid", record.Value.Userid);
-                    xtw.WriteElementString("Password", record.Value.Password);
+                    xtw.WriteElementString("Credentials", record.Value.ToString());
                     xtw.WriteElementString("Domain", record.Value.Domain);
+                    xtw.WriteElementString("RequireHttps", record.Value.RequireHttps.ToString());
                     xtw.WriteEndElement();
                 }
 
