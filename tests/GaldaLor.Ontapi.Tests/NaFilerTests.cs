@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
@@ -35,6 +36,22 @@ namespace GaldaLor.Ontapi.Tests
                 Assert.Equal("lun-list-info", sent.Name.LocalName);
                 Assert.Equal("/vol/v1/l0", (string)sent.Element("path"));
                 Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("LAB\\root:pw")), server.Authorizations[0]);
+            }
+        }
+
+        [Fact]
+        public void EveryEntryInAWrapperIsRead()
+        {
+            using (ReplyServer server = new ReplyServer())
+            {
+                server.Reply = "<results status=\"passed\"><fcp-cfmode>single_image</fcp-cfmode><invalid-cfmode-settings>"
+                    + "<invalid-cfmode-setting-info><local-fcp-cfmode>partner</local-fcp-cfmode><partner-fcp-cfmode>single_image</partner-fcp-cfmode></invalid-cfmode-setting-info>"
+                    + "<invalid-cfmode-setting-info><local-fcp-cfmode>standby</local-fcp-cfmode><partner-fcp-cfmode>single_image</partner-fcp-cfmode></invalid-cfmode-setting-info>"
+                    + "</invalid-cfmode-settings></results>";
+
+                GaldaLor.Ontapi.Filer.Lun.LunConfigCheckCfmodeInfoResult result = new GaldaLor.Ontapi.Filer.Lun.LunConfigCheckCfmodeInfo().Invoke(server.Filer());
+
+                Assert.Equal(new[] { "partner", "standby" }, result.InvalidCfmodeSettings.Select(s => s.LocalFcpCfmode));
             }
         }
 

@@ -20,15 +20,11 @@ namespace GaldaLor.Ontapi.Filer.Lun {
         private string FcpCfmodeField;
         
         /// <summary>
-        /// Unlike its siblings, this is a single element and not an array, so it maps to one
-        /// invalid-cfmode-settings node.
-        /// </summary>
-        private InvalidCfmodeSettingInfo InvalidCfmodeSettingsField;
-        
-        /// <summary>
         /// Each array is wrapped in a container element that holds repeated item elements. An
         /// absent wrapper leaves the array null, not empty.
         /// </summary>
+        private InvalidCfmodeSettingInfo[] InvalidCfmodeSettingsField;
+        
         private InvalidOstypeCfmodeSettingInfo[] InvalidOstypeCfmodeSettingsField;
         
         private InvalidUsePartnerCfmodeSettingInfo[] InvalidUsePartnerCfmodeSettingsField;
@@ -49,8 +45,9 @@ namespace GaldaLor.Ontapi.Filer.Lun {
             }
         }
         
-        [XmlElement("invalid-cfmode-settings")]
-        public InvalidCfmodeSettingInfo InvalidCfmodeSettings {
+        [XmlArrayItem("invalid-cfmode-setting-info")]
+        [XmlArray("invalid-cfmode-settings")]
+        public InvalidCfmodeSettingInfo[] InvalidCfmodeSettings {
             get {
                 return this.InvalidCfmodeSettingsField;
             }
