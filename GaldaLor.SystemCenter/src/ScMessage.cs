@@ -49,8 +49,7 @@ namespace GaldaLor.SystemCenter
     }
 
     /// <summary>
-    /// The result field has no DataMember attribute, so only the operation id inherited from
-    /// ScMessage goes over the wire.
+    /// Carries the result with the operation id inherited from ScMessage.
     /// </summary>
     [DataContract]
     public class ScResponse : ScMessage
@@ -66,6 +65,7 @@ namespace GaldaLor.SystemCenter
         #endregion
 
         #region Fields
+        [DataMember]
         protected SCResult scResult = new SCResult();
 
         #endregion
