@@ -25,99 +25,104 @@ namespace GaldaLor.OM.Server.Discovery
             UInt32 Useless = 0;
             UInt32 OutputBufLen = 512 * 1024;
             IntPtr hMemory = Marshal.AllocHGlobal((int)OutputBufLen);
-            hDevice = Imported.OpenFile(DeviceName);
-            if (hDevice.Equals(IntPtr.Zero))
-            { throw new Exception("Failed to acquire a handle to device. Error: " + Marshal.GetLastWin32Error().ToString()); }
-
-            OperatingSystem os = System.Environment.OSVersion;
-            // This picks the older non-EX layout IOCTL when the minor version is 0 and the major
-            // version is not 6. Any other OS version takes the EX branch.
-            if ((0 == os.Version.Minor) && (!(6 == os.Version.Major)))
+            try
             {
+                hDevice = Imported.OpenFile(DeviceName);
+                if (hDevice.Equals(IntPtr.Zero))
+                { throw new Exception("Failed to acquire a handle to device. Error: " + Marshal.GetLastWin32Error().ToString()); }
 
-                thisDisk[(int)OutputFields.Partition] = PARTITION_STYLE.MBR.ToString();
-                IsSuccess = Imported.DeviceIoControl(hDevice, DevConst.IOCTL_DISK_GET_DRIVE_LAYOUT,
-                            IntPtr.Zero, 0, hMemory, OutputBufLen, out Useless, IntPtr.Zero);
-                if (IsSuccess.Equals(false))
-                { throw new Exception("Failed to open device. Error: " + Marshal.GetLastWin32Error().ToString()); }
-
-                // Moves the pointer itself. From here on hMemory no longer holds the address that
-                // AllocHGlobal returned.
-                hMemory = (IntPtr)((UInt32)hMemory + 32);// PartitionStyle==32 bytes; First Partition-1 starts at 32+12 bytes       
-                byte ptNum = (byte)Marshal.PtrToStructure(hMemory, typeof(byte));
-                string ptStrNum = ptNum.ToString("X2");
-
-                // The byte at the offset is shown as two hex digits, and only the listed codes get
-                // a name. Any other value is reported as "Undef".
-                if (ptStrNum.Equals("00"))
-                { thisDisk[(int)OutputFields.PartitionBehavior] = "None"; }
-                else if (ptStrNum.Equals("07"))
-                { thisDisk[(int)OutputFields.PartitionBehavior] = "Basic"; }
-                else if (ptStrNum.Equals("42"))
-                { thisDisk[(int)OutputFields.PartitionBehavior] = "Dynamic"; }
-                else
-                { thisDisk[(int)OutputFields.PartitionBehavior] = "Undef"; }
-            }
-            else
-            {
-                IsSuccess = Imported.DeviceIoControl(hDevice, DevConst.IOCTL_DISK_GET_DRIVE_LAYOUT_EX,
-                            IntPtr.Zero, 0, hMemory, OutputBufLen, out Useless, IntPtr.Zero);
-
-                if (IsSuccess.Equals(false))
-                { throw new Exception("Failed to open device. Error: " + Marshal.GetLastWin32Error().ToString()); }
-
-                // The first UInt32 of the EX layout is the partition style, and it chooses which
-                // offset is read next.
-                UInt32 ptUInt = (UInt32)Marshal.PtrToStructure(hMemory, typeof(UInt32));
-
-                switch (ptUInt)
+                OperatingSystem os = System.Environment.OSVersion;
+                // This picks the older non-EX layout IOCTL on 5.0 and earlier, which lack the EX
+                // one. Any later OS version takes the EX branch.
+                if ((0 == os.Version.Minor) && (os.Version.Major < 6))
                 {
 
-                    case ((UInt32)DevConst.PARTITION_STYLE.PARTITION_STYLE_MBR):
-                        thisDisk[(int)OutputFields.Partition] = PARTITION_STYLE.MBR.ToString();
-                        // 80 bytes past the start is where the MBR branch reads its single type
-                        // byte.
-                        hMemory = (IntPtr)((UInt32)hMemory + 80);// ParititonStyle==32 - Union{ MBR==40; GPT==48} == 72; Partition-1 begins at 72+12 bytes
-                        byte ptNumb = (byte)Marshal.PtrToStructure(hMemory, typeof(byte));
-                        string ptStrNumb = ptNumb.ToString("X2");
+                    thisDisk[(int)OutputFields.Partition] = PARTITION_STYLE.MBR.ToString();
+                    IsSuccess = Imported.DeviceIoControl(hDevice, DevConst.IOCTL_DISK_GET_DRIVE_LAYOUT,
+                                IntPtr.Zero, 0, hMemory, OutputBufLen, out Useless, IntPtr.Zero);
+                    if (IsSuccess.Equals(false))
+                    { throw new Exception("Failed to open device. Error: " + Marshal.GetLastWin32Error().ToString()); }
 
-                        if (ptStrNumb.Equals("00"))
-                        { thisDisk[(int)OutputFields.PartitionBehavior] = "None"; }
-                        else if (ptStrNumb.Equals("07"))
-                        { thisDisk[(int)OutputFields.PartitionBehavior] = "Basic"; }
-                        else if (ptStrNumb.Equals("42"))
-                        { thisDisk[(int)OutputFields.PartitionBehavior] = "Dynamic"; }
-                        else
-                        { thisDisk[(int)OutputFields.PartitionBehavior] = "Undef"; }
-                        break;
+                    // PartitionStyle==32 bytes; First Partition-1 starts at 32+12 bytes
+                    byte ptNum = (byte)Marshal.PtrToStructure(IntPtr.Add(hMemory, 32), typeof(byte));
+                    string ptStrNum = ptNum.ToString("X2");
 
-                    case ((UInt32)DevConst.PARTITION_STYLE.PARTITION_STYLE_GPT):
-                        thisDisk[(int)OutputFields.Partition] = PARTITION_STYLE.GPT.ToString();
-                        // 95 bytes past the start is where the GPT branch reads its byte. A GPT
-                        // disk whose byte is not 00, B3 or AD is reported as Basic.
-                        hMemory = (IntPtr)((UInt32)hMemory + 95); //Partition-1 begins at 56 in GPT structure; thus plus 8
-                        byte ptNumbRaw = (byte)Marshal.PtrToStructure(hMemory, typeof(byte));
-                        string ptStrNumbRaw = ptNumbRaw.ToString("X2");
+                    // The byte at the offset is shown as two hex digits, and only the listed codes get
+                    // a name. Any other value is reported as "Undef".
+                    if (ptStrNum.Equals("00"))
+                    { thisDisk[(int)OutputFields.PartitionBehavior] = "None"; }
+                    else if (ptStrNum.Equals("07"))
+                    { thisDisk[(int)OutputFields.PartitionBehavior] = "Basic"; }
+                    else if (ptStrNum.Equals("42"))
+                    { thisDisk[(int)OutputFields.PartitionBehavior] = "Dynamic"; }
+                    else
+                    { thisDisk[(int)OutputFields.PartitionBehavior] = "Undef"; }
+                }
+                else
+                {
+                    IsSuccess = Imported.DeviceIoControl(hDevice, DevConst.IOCTL_DISK_GET_DRIVE_LAYOUT_EX,
+                                IntPtr.Zero, 0, hMemory, OutputBufLen, out Useless, IntPtr.Zero);
 
-                        if (ptStrNumbRaw.Equals("00"))
-                        { thisDisk[(int)OutputFields.PartitionBehavior] = "None"; }
-                        else if (ptStrNumbRaw.Equals("B3") || ptStrNumbRaw.Equals("AD"))
-                        { thisDisk[(int)OutputFields.PartitionBehavior] = "Dynamic"; }
-                        else
-                        { thisDisk[(int)OutputFields.PartitionBehavior] = "Basic"; }
-                        break;
+                    if (IsSuccess.Equals(false))
+                    { throw new Exception("Failed to open device. Error: " + Marshal.GetLastWin32Error().ToString()); }
 
-                    case ((UInt32)DevConst.PARTITION_STYLE.PARTITION_STYLE_RAW):
-                        thisDisk[(int)OutputFields.Partition] = PARTITION_STYLE.RAW.ToString();
-                        thisDisk[(int)OutputFields.PartitionBehavior] = "None";
-                        break;
+                    // The first UInt32 of the EX layout is the partition style, and it chooses which
+                    // offset is read next.
+                    UInt32 ptUInt = (UInt32)Marshal.PtrToStructure(hMemory, typeof(UInt32));
 
-                    // For an unknown style the thisDisk slots are left as they were.
-                    default:
-                        break;
+                    switch (ptUInt)
+                    {
+
+                        case ((UInt32)DevConst.PARTITION_STYLE.PARTITION_STYLE_MBR):
+                            thisDisk[(int)OutputFields.Partition] = PARTITION_STYLE.MBR.ToString();
+                            // 80 bytes past the start is where the MBR branch reads its single type
+                            // byte.
+                            // ParititonStyle==32 - Union{ MBR==40; GPT==48} == 72; Partition-1 begins at 72+12 bytes
+                            byte ptNumb = (byte)Marshal.PtrToStructure(IntPtr.Add(hMemory, 80), typeof(byte));
+                            string ptStrNumb = ptNumb.ToString("X2");
+
+                            if (ptStrNumb.Equals("00"))
+                            { thisDisk[(int)OutputFields.PartitionBehavior] = "None"; }
+                            else if (ptStrNumb.Equals("07"))
+                            { thisDisk[(int)OutputFields.PartitionBehavior] = "Basic"; }
+                            else if (ptStrNumb.Equals("42"))
+                            { thisDisk[(int)OutputFields.PartitionBehavior] = "Dynamic"; }
+                            else
+                            { thisDisk[(int)OutputFields.PartitionBehavior] = "Undef"; }
+                            break;
+
+                        case ((UInt32)DevConst.PARTITION_STYLE.PARTITION_STYLE_GPT):
+                            thisDisk[(int)OutputFields.Partition] = PARTITION_STYLE.GPT.ToString();
+                            // 95 bytes past the start is where the GPT branch reads its byte. A GPT
+                            // disk whose byte is not 00, B3 or AD is reported as Basic.
+                            //Partition-1 begins at 56 in GPT structure; thus plus 8
+                            byte ptNumbRaw = (byte)Marshal.PtrToStructure(IntPtr.Add(hMemory, 95), typeof(byte));
+                            string ptStrNumbRaw = ptNumbRaw.ToString("X2");
+
+                            if (ptStrNumbRaw.Equals("00"))
+                            { thisDisk[(int)OutputFields.PartitionBehavior] = "None"; }
+                            else if (ptStrNumbRaw.Equals("B3") || ptStrNumbRaw.Equals("AD"))
+                            { thisDisk[(int)OutputFields.PartitionBehavior] = "Dynamic"; }
+                            else
+                            { thisDisk[(int)OutputFields.PartitionBehavior] = "Basic"; }
+                            break;
+
+                        case ((UInt32)DevConst.PARTITION_STYLE.PARTITION_STYLE_RAW):
+                            thisDisk[(int)OutputFields.Partition] = PARTITION_STYLE.RAW.ToString();
+                            thisDisk[(int)OutputFields.PartitionBehavior] = "None";
+                            break;
+
+                        // For an unknown style the thisDisk slots are left as they were.
+                        default:
+                            break;
+                    }
                 }
             }
-            Imported.CloseHandle(hDevice);
+            finally
+            {
+                Marshal.FreeHGlobal(hMemory);
+                Imported.CloseHandle(hDevice);
+            }
 
 		}
 
@@ -202,6 +207,7 @@ namespace GaldaLor.OM.Server.Discovery
             catch (Exception ex)
             { Utility.PrintError(ex); }
             Imported.CloseHandle(hDevice);
+            Marshal.FreeHGlobal(hMemory);
         }
 		/// <summary>
 		/// On failure only Status is set, to the last Win32 error. It is never reset to 0 on
@@ -244,10 +250,12 @@ namespace GaldaLor.OM.Server.Discovery
                 Status = Marshal.GetLastWin32Error();
                 return;
             }
-
-            Marshal.FreeHGlobal(inBuffer);
-            Marshal.FreeHGlobal(outBuffer);
-            Imported.CloseHandle(hDevice);
+            finally
+            {
+                Marshal.FreeHGlobal(inBuffer);
+                Marshal.FreeHGlobal(outBuffer);
+                Imported.CloseHandle(hDevice);
+            }
 		}
 		/// <summary>
 		/// Returns null when the pass-through fails. FilerInfo then leaves its controller fields
