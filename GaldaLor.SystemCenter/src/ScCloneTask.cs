@@ -516,9 +516,9 @@ namespace GaldaLor.SystemCenter
 
                 s.SrcPath = SrcLun.Key.LunPath;
 
-                // The argument is ignored in this mode: the path is always base name + "_" +
-                // increment, for example "vol1_lun" with increment 2 gives "vol1_lun_2".
-                destinationLunPath = BuildDestinationPath(m_szLunBaseName);
+                // The source lun's own base name (its path without the "_<n>" suffix) + "_" +
+                // increment, for example "vol1_lun_1" with increment 2 gives "vol1_lun_2".
+                destinationLunPath = BuildDestinationPath(SrcLun.Key.LunPath.Substring(0, SrcLun.Key.LunPath.LastIndexOf('_')));
                 s.DestPath = destinationLunPath;
                 LogManager.Log("calling clone-start zapi with source lun " + s.SrcPath + " and dest lun " + destinationLunPath);
 
@@ -729,7 +729,7 @@ namespace GaldaLor.SystemCenter
             }
             else
             {
-                szDestPath = m_szLunBaseName + "_" + m_iIncrement.ToString();
+                szDestPath = sourceLunOrVHDPath + "_" + m_iIncrement.ToString();
             }
             LogManager.Log("ScCloneTask::BuildDestinationPath-Exit");
             return szDestPath;

@@ -161,15 +161,19 @@ namespace GaldaLor.SystemCenter
                     {
                         szLunCreated = GetDestinationLunPath(item.Key.LunPath);
 
-                        // Holds only the last source lun visited, so with several source luns only
-                        // the final one's base path reaches the clone tasks.
+                        // Holds only the last source lun visited; the clone tasks take each source
+                        // lun's base path from its own clone.
                         szGoldenImageLunPath = szLunCreated;
 
                         LogManager.Log("Obtain new unique lun path for clone of: " + item.Key.LunPath);
                         // Overwrites the "_clone" path with the numbered unique path.
                         // szGoldenImageLunPath above keeps the un-numbered form for the clone
                         // tasks.
-                        szLunCreated = CreateUniqueLunPathName(szLunCreated, item.Key.FilerName, out iCloneIncrement);
+                        int iLunCloneIncrement;
+                        szLunCreated = CreateUniqueLunPathName(szLunCreated, item.Key.FilerName, out iLunCloneIncrement);
+                        // The clone tasks number every source lun's clones from the highest
+                        // suffix, so no task's lun name is already taken.
+                        iCloneIncrement = Math.Max(iCloneIncrement, iLunCloneIncrement);
                         bUniquePathFound = !String.IsNullOrEmpty(szLunCreated);
 
                         szLunCreated = item.Key.FilerName + ":" + szLunCreated;

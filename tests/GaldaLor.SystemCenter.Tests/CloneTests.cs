@@ -205,6 +205,26 @@ namespace GaldaLor.SystemCenter.Tests
         }
 
         /// <summary>
+        /// A clone task whose map holds two source LUNs clones each to a LUN named after its own.
+        /// </summary>
+        [Fact]
+        public void CloneTask_ClonesEachSourceLunToALunOfItsOwn()
+        {
+            OntapStorageManager manager = new OntapStorageManager(Good);
+            Dictionary<ScLunPath, List<ScVHD>> vhdsBySourceLun = new Dictionary<ScLunPath, List<ScVHD>>();
+            foreach (string source in new[] { "/vol/vol1/lun0", "/vol/vol1/lun0_c" })
+            {
+                manager.SCCloneStart(new ScCloneStartRequest { SrcPath = source, DestPath = source + "_clone_1" });
+                vhdsBySourceLun.Add(new ScLunPath(Good + ":" + source + "_clone_1"), new List<ScVHD> { Vhd(Good) });
+            }
+            ScCloneTask task = new ScCloneTask(false, ref vhdsBySourceLun, new List<ScObject>(), 1, 2, new Dictionary<ScLunPath, string>(), "/vol/vol1/lun0_c_clone");
+
+            Assert.Equal(ScStatus.ScStatusSuccess, task.Execute());
+            Assert.Equal(new[] { "/vol/vol1/lun0_clone_2", "/vol/vol1/lun0_c_clone_2" }, task.CloneTaskResponse.dicVHDsbyDestinationLUN.Keys.Select(l => l.LunPath));
+            Assert.NotNull(Lun(Good, "/vol/vol1/lun0_clone_2"));
+        }
+
+        /// <summary>
         /// "clone start" at advanced privilege as the engine issues it, its ID read from the
         /// output, the operation listed until cleared; output without success gives no ID.
         /// </summary>
