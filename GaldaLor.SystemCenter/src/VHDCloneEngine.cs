@@ -792,10 +792,10 @@ namespace GaldaLor.SystemCenter
                                 ScCloneListStatusResponse cloneListStatusResponse = storageManager.SCCloneListStatus(scCloneListStatusRequest);
                                 if (cloneListStatusResponse.APIStatus.szStatus.Equals("passed", StringComparison.OrdinalIgnoreCase))
                                 {
-                                    // An empty operation list is taken to mean the clone has
-                                    // finished and been removed from the list, so it counts as
-                                    // success.
-                                    if (cloneListStatusResponse.OpInfoList.Count() == 0)
+                                    // A list without this clone (or an empty one) is taken to mean
+                                    // the clone has finished and been removed from the list, so it
+                                    // counts as success.
+                                    if (!cloneListStatusResponse.OpInfoList.Any(item => item.cloneIdInfo.iCloneOpId == nCloneId))
                                     {
                                         szCloneStatus = "success";
                                         break;
@@ -813,9 +813,13 @@ namespace GaldaLor.SystemCenter
                                         }
                                     }
                                 }
-                                // A status that is neither "completed" nor "failed" keeps the loop
-                                // polling. So does a response that did not pass, or a list in
-                                // which this id is missing.
+                                else
+                                {
+                                    szCloneStatus = "failed";
+                                    break;
+                                }
+                                // A status other than "completed", "failed" or "halted" keeps the
+                                // loop polling.
                                 if (szCloneStatus.Equals("completed", StringComparison.OrdinalIgnoreCase)){
                                     break;
                                 }
@@ -823,6 +827,11 @@ namespace GaldaLor.SystemCenter
                                 // but ideally we should never come to this situation as we use ONTAP api's( calls) to clone
                                 else if (szCloneStatus.Equals("failed", StringComparison.OrdinalIgnoreCase))
                                 {
+                                    break;
+                                }
+                                else if (szCloneStatus.Equals("halted", StringComparison.OrdinalIgnoreCase))
+                                {
+                                    szCloneStatus = "failed";
                                     break;
                                 }
                             }
