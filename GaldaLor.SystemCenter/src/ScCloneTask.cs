@@ -569,7 +569,7 @@ namespace GaldaLor.SystemCenter
                                     break;
                                 }
                             }
-                            if (!bFound)
+                            if (!bFound || cloneStatus.Equals("halted", StringComparison.OrdinalIgnoreCase))
                             {
                                 cloneStatus = "failed";
                                 break;
